@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using TelmeVel;
+using TorroVan.Views;
+using CyveZo;
+using Newtonsoft.Json;
+
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace TorroVan.ViewModels
+{
+    /// <summary>
+    /// View model for the outstanding report; same flow as the others but totals Balance per row.
+    /// </summary>
+    public class RptOutstandingViewModel : ViewModelBaseClass
+    {
+        #region PROPERTIES
+        private bool _EnableCategoryFilter = false;
+        public bool EnableCategoryFilter
+        {
+            get => _EnableCategoryFilter;
+            set => SetProperty(ref _EnableCategoryFilter, value);
+        }
+        #endregion
+        #region List
+        List<MobOnlineRptOutStandingType> SourceData { get; set; }
+        #endregion
+        #region Menu
+
+        #region Buttons
+
+        #endregion
+        #endregion
+
+        #region PROPERTIES
+        /// <summary>
+        /// Read once when the view model is built, so a later change to the device default is not
+        /// seen by this instance.
+        /// </summary>
+        int SalesManId = HorizonMainClass.DeviceAppDefaults.SalesManId;
+        public DateTime FromDate
+        {
+            get => _FromDate;
+            set
+            {
+                _FromDate = value;
+                OnPropertyChanged("FromDate");
+            }
+        }
+        public DateTime ToDate
+        {
+            get => _ToDate;
+            set
+            {
+                _ToDate = value;
+                OnPropertyChanged("ToDate");
+            }
+        }
+        public ObservableCollection<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> FilterList
+        {
+            get => _FilterList;
+            set
+            {
+                _FilterList = value;
+                OnPropertyChanged("FilterList");
+            }
+        }
+        public ObservableCollection<MobOnlineRptOutStandingType> ReportData
+        {
+            get => _ReportData;
+            set
+            {
+                _ReportData = value;
+                OnPropertyChanged("ReportData");
+            }
+        }
+        /// <summary>
+        /// Recomputed on every read; LoadReportData raises its change notice because assigning
+        /// ReportData does not.
+        /// </summary>
+        public double ReportTotal
+        {
+            get
+            {
+                return GetReportTotal();
+            }
+        }
+        public Command LoadReportCommand
+        {
+            get
+            {
+                return new Command(async () => await LoadReportData().ConfigureAwait(false));
+            }
+        }
+        #endregion
+        #region VARIABLES
+        /// <summary>
+        /// Defaults to the last day: from this moment yesterday up to now.
+        /// </summary>
+        DateTime _FromDate = DateTime.Now.AddDays(-1);
+        DateTime _ToDate = DateTime.Now;
+        ObservableCollection<MobOnlineRptOutStandingType> _ReportData = new ObservableCollection<MobOnlineRptOutStandingType>();
+        ObservableCollection<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> _FilterList = new ObservableCollection<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
+        #endregion
+        public RptOutstandingViewModel()
+        {
+            Title = "Outstanding Report";
+        }
+
+
+        public async Task LoadLists()
+        {
+            // Only full internet access counts; any other state just shows a message and leaves
+            // FilterList unchanged.
+            if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+            {
+                try
+                {
+                    FilterList = await LoadCollection(await GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>("Route").ConfigureAwait(false));
+                }
+                catch (Exception _e) { _ = _e; throw; }
+            }
+            else
+                await _messageServiceVM.ShowAsync("No Connectivity", "Horizon ERP");
+        }
+
+
+
+        async Task LoadReportData()
+        {
+            // Order matters: fetch, then filter, then materialise, and only then refresh the total
+            // from the new rows.
+            ReportData = await LoadCollection(ApplyFilters_Formatting(await ExecuteLoadReportData().ConfigureAwait(false))).ConfigureAwait(false);
+            OnPropertyChanged("ReportTotal");
+        }
+
+        private async Task<IAsyncEnumerable<MobOnlineRptOutStandingType>> ExecuteLoadReportData()
+        {
+            // Dates go to the server as fixed MM/dd/yyyy strings, with the time part dropped.
+            string _FromDate = FromDate.ToString("MM/dd/yyyy");
+            string _ToDate = ToDate.ToString("MM/dd/yyyy");
+            IAsyncEnumerable<MobOnlineRptOutStandingType> Ret = null;
+
+            IsBusy = true;
+            try
+            {
+                Ret = await GetData.MobOnlineRptOutStanding<MobOnlineRptOutStandingType>(_FromDate, _ToDate, SalesManId).ConfigureAwait(false);
+            }
+            catch (Exception _e)
+            {
+                _ = _e;
+                await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+
+            // Null when the call throws; the caller goes on and filters that null.
+            return Ret;
+        }
+
+        IAsyncEnumerable<MobOnlineRptOutStandingType> ApplyFilters_Formatting(IAsyncEnumerable<MobOnlineRptOutStandingType> _Dat)
+        {
+            var _ret = _Dat;
+            _ret = Apply_Filter(_ret);
+            return _ret;
+        }
+
+        IAsyncEnumerable<MobOnlineRptOutStandingType> Apply_Filter(IAsyncEnumerable<MobOnlineRptOutStandingType> _Dat)
+        {
+            var _ret = (IAsyncEnumerable<MobOnlineRptOutStandingType>)null;
+
+            if (EnableCategoryFilter)
+            {
+                List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> UnselectedCategories = new List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
+                // The unselected routes are captured when the query is built; the row filter
+                // itself runs when LoadCollection enumerates.
+                UnselectedCategories = FilterList.Where(x => x.IsSelected == false)?.ToList();
+                // A row is dropped only if its RouteId matches an unselected route; routes missing
+                // from FilterList are kept.
+                _ret = _Dat.Where(x => UnselectedCategories.Any(y => y.Id == x.RouteId) == false);
+            }
+            else
+            {
+                _ret = _Dat;
+            }
+            return _ret;
+        }
+
+        private double GetReportTotal()
+        {
+            // Sum of Balance rounded to two places; an empty report gives 0.
+            return (Convert.ToDouble(Math.Round(ReportData.Sum(Pi => Pi.Balance), 2)));
+        }
+
+        public async Task OnAppearing()
+        {
+            // Set here but cleared only by a report fetch, so the busy flag stays on after the
+            // route list loads.
+            IsBusy = true;
+            await LoadLists().ConfigureAwait(false);
+        }
+
+        protected override void ValidateData(string PropertyName)
+        {
+        }
+    }
+}

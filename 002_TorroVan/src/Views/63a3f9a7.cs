@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+using TorroVan.ViewModels;
+using Xamarin.Forms;
+
+namespace TorroVan.Views
+{
+}

@@ -1,0 +1,9 @@
+#nullable disable
+using Xamarin.Forms;
+
+namespace TorroVan.Views
+{
+    public partial class RptOrdersPage : ContentPage
+    {
+    }
+}

@@ -1,0 +1,79 @@
+using TorroVan.ViewModels;
+using CyveZo;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+
+namespace TorroVan.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RptSalesPage : ContentPage
+    {
+
+        public RptSalesPage()
+        {
+            InitializeComponent();
+        }
+		
+        /// <summary>
+        /// Runs on every tick change, including changes pushed in through the two-way IsSelected
+        /// binding. It only queries CanExecute on the report command and does not execute it. It
+        /// assumes BindingContext is an RptSalesViewModel, since any other context makes the cast
+        /// null and the call throws.
+        /// </summary>
+        private void Filter_CheckedChanged(object sender, CheckedChangedEventArgs e)
+        {
+            (BindingContext as RptSalesViewModel).LoadReportCommand.CanExecute(null);
+        }
+
+        private DataTemplate CreateFilterItemTemplate()
+        {
+            // The factory runs once per realized item, so each row gets its own grid, label and
+            // checkbox.
+            return new DataTemplate(() =>
+            {
+                var grid = new Grid
+                {
+                    HorizontalOptions = LayoutOptions.Center,
+                    ColumnSpacing = 1
+                };
+                // A headless grid is flattened out of the native view tree; it suits this grid
+                // because it draws no background of its own.
+                CompressedLayout.SetIsHeadless(grid, true);
+                grid.RowDefinitions.Add(new RowDefinition { Height = 20 });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                // The name takes the remaining width, and the checkbox keeps a fixed 25-unit
+                // column.
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = 25 });
+
+                var nameLabel = new Label
+                {
+                    Margin = new Thickness(0),
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    TextColor = Color.MidnightBlue,
+                    FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
+                    HorizontalOptions = LayoutOptions.Center
+                };
+                Grid.SetColumn(nameLabel, 0);
+                nameLabel.SetBinding(Label.TextProperty, new Binding("Name", BindingMode.OneWay));
+                grid.Children.Add(nameLabel);
+
+                var selectionCheckBox = new CheckBox
+                {
+                    Margin = new Thickness(0),
+                    Color = Color.Green,
+                    HorizontalOptions = LayoutOptions.Center
+                };
+                Grid.SetColumn(selectionCheckBox, 1);
+                // Two-way, so ticking writes IsSelected back to the bound item before the
+                // CheckedChanged handler runs.
+                selectionCheckBox.SetBinding(CheckBox.IsCheckedProperty, new Binding("IsSelected", BindingMode.TwoWay));
+                selectionCheckBox.CheckedChanged += Filter_CheckedChanged;
+                grid.Children.Add(selectionCheckBox);
+
+                return grid;
+            });
+        }
+		
+    }
+}

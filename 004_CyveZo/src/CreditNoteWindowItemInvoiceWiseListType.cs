@@ -1,0 +1,50 @@
+namespace CyveZo
+{
+    /// <summary>
+    /// Invoice-wise item line offered on the credit note screen; the shape mirrors the debit note
+    /// line except that it carries Cost where the debit note has SupInvNo.
+    /// </summary>
+    public class CreditNoteWindowItemInvoiceWiseListType
+    {
+        public string ItemName { get; set; }
+        public decimal MRP { get; set; }
+        public decimal Qty { get; set; }
+        public string InvNo { get; set; }
+        public string BillDate { get; set; }
+        public long ItemId { get; set; }
+        public int ItemBaseUnitId { get; set; }
+        public string ItemBaseUnitName { get; set; }
+        public string Unit { get; set; }
+        public int ItemTaxConfId { get; set; }
+        public decimal SalesMargin { get; set; }
+        public decimal MarginOnMrp { get; set; }
+        /// <summary>
+        /// OuterPerCase and NosPerOuter give the packing: with 4 outers per case and 12 per outer,
+        /// one case is 48 base units.
+        /// </summary>
+        public int OuterPerCase { get; set; }
+        public int NosPerOuter { get; set; }
+        public bool MaintainBatch { get; set; }
+        public bool MaintainPartNo { get; set; }
+        public bool MrpTax { get; set; }
+        public bool MrpInclOfTax { get; set; }
+        public decimal InputRate { get; set; }
+        public decimal SchemeAmt { get; set; }
+        public string Series { get; set; }
+        public int Vno { get; set; }
+        public int FinYear { get; set; }
+        public string ListName { get; set; }
+        public string Itemcode { get; set; }
+        public int NoDays { get; set; }
+        public bool AllowDecimal { get; set; }
+        public decimal Cost { get; set; }
+        public int BatchId { get; set; }
+        public string TransType { get; set; }
+        /// <summary>
+        /// Identifies the source item detail row this line was taken from.
+        /// </summary>
+        public int TransactionItemDetailUID { get; set; }
+    }
+
+
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace CyveZo
+{
+    /// <summary>
+    /// Past sale of an item; TrnDate is text while BillDate is a DateTime.
+    /// </summary>
+    public class GetItemBillingHistoryType
+    {
+        public string TrnDate { get; set; }
+        public decimal MRP { get; set; }
+        public decimal InputRate { get; set; }
+        public decimal Qty { get; set; }
+        public decimal Discount { get; set; }
+        public decimal LineDiscountPercent { get; set; }
+        public decimal Scheme { get; set; }
+        public DateTime BillDate { get; set; }
+        public decimal FreeQty { get; set; }
+    }
+
+
+}

@@ -1,0 +1,20 @@
+namespace CyveZo
+{
+
+	/// <summary>
+	/// Ledger line of a debit note, with the same fields as the sales ledger line.
+	/// </summary>
+	public class GetMastDataForViewEditType_DebitNoteAccChild
+	{
+		public int SlNo { get; set; }
+		public int LedgerId { get; set; }
+		public string LedgerName { get; set; }
+		public decimal Amount { get; set; }
+		public decimal ValueConverter { get; set; }
+		public decimal FinalAmount { get; set; }
+		public bool AcGridDat { get; set; }
+		public bool IsSurcharge { get; set; }
+		public int SurchargeParentLedger { get; set; }
+		public decimal SurchargePercent { get; set; }
+	}
+}

@@ -1,0 +1,42 @@
+namespace CyveZo
+{
+
+	/// <summary>
+	/// Item details offered when adding an item to a purchase order. The fields match the stock
+	/// journal lookup, plus IsRawMaterial and without the discount, cost and tax fields.
+	/// </summary>
+	public class GetMastDataForViewEditType_PurchaseOrdItemAdd
+	{
+		public string ItemName { get; set; }
+		public decimal Mrp { get; set; }
+		public decimal StockBalance { get; set; }
+		/// <summary>
+		/// This is a long, but the order item line stores ItemId as an int. Narrowing it needs a
+		/// cast.
+		/// </summary>
+		public long ItemId { get; set; }
+		public string ListName { get; set; }
+		public string Itemcode { get; set; }
+		public int TaxConfId { get; set; }
+		public int UnitId { get; set; }
+		public decimal SalesMargin { get; set; }
+		public decimal MarginOnMrp { get; set; }
+		public int OuterPerCase { get; set; }
+		public int NosPerOuter { get; set; }
+		public bool MaintainBatch { get; set; }
+		public bool MaintainPartNo { get; set; }
+		public bool MrpTax { get; set; }
+		public bool MrpIncTax { get; set; }
+		public string UnitName { get; set; }
+		public bool TaxableInclusiveOfScheme { get; set; }
+		public string LastPInputUnit { get; set; }
+		public decimal LastPInputRate { get; set; }
+		public decimal LastSInputRate { get; set; }
+		public string LastSInputUnit { get; set; }
+		public decimal SelRate { get; set; }
+		public bool AllowDecimal { get; set; }
+        public bool IsRawMaterial { get; set; }
+		public string Discription { get; set; }
+		public decimal LastPurchaseRate { get; set; }
+	}
+}
