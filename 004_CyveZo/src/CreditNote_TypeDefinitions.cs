@@ -1,5 +1,3 @@
-using HelpersNS;
-using MasterDBModel;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 

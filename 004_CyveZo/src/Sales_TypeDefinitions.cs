@@ -1,6 +1,4 @@
 using System;
-using HelpersNS;
-using MasterDBModel;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 

@@ -1,14 +1,8 @@
 using System;
-using POS;
 using System.Data;
-using ERP_DAL;
-using MVC.Models;
 using System.Text.Json;
-using HorizonBase;
-using HorizonBase.BusinessModel.HUtils;
 using Newtonsoft.Json;
 using System.Numerics;
-using static CyveZo.cnsSyncDownloadDeliveryNoteItemDetBlend;
 
 namespace CyveZo
 {
