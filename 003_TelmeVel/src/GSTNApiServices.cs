@@ -1,10 +1,5 @@
-using TelmeVel.DailyTransactions;
-using TelmeVel.GeneralClasses.Globals;
-using TelmeVel.UserControlLibrary;
 using TelmeVel.ViewModels;
 using CyveZo;
-using CyveZo.DataSourceTypes;
-using CyveZo.EFversion;
 using HorizonMobility2021;
 using Newtonsoft.Json;
 using Org.BouncyCastle.Crypto.Tls;
@@ -954,7 +949,7 @@ namespace TelmeVel
         /// A godown named exactly "Main Location" after trimming uses the company address; any
         /// other godown uses its own address columns. The from GSTIN and to GSTIN are both the
         /// company's, and all state codes are the company's. Tax totals are sent as 0. Company data
-        /// here comes from HorizonMainClass.CompanyInfo, not from EnvironmentValues.
+        /// here comes from TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.
         /// </summary>
         private async Task<EWayBill_InvoiceMasterDet> LoadEwayBillStkJournalMasterData(int StkJournalId)
         {
@@ -963,28 +958,28 @@ namespace TelmeVel
 
             var Details = (await GetData.EWayBillGetStkJournalHeader(StkJournalId)).AsEnumerable().Select(b => new EWayBill_InvoiceMasterDet
             {
-                userGstin = HorizonMobility2021.HorizonMainClass.CompanyInfo.GSTIN,
+                userGstin = TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.GSTIN,
                 fromTrdName = b.Field<string>("SourceGodownName").ToString().Trim(),
-                fromGstin = HorizonMobility2021.HorizonMainClass.CompanyInfo.GSTIN,
-                fromAddr1 = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.DoorNo.Trim() + "," + HorizonMobility2021.HorizonMainClass.CompanyInfo.Street.Trim() : b.Field<string>("SourceGodowAdd1").ToString().Trim(),
-                fromAddr2 = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.City : b.Field<string>("SourceGodowAdd2").ToString().Trim(),
-                fromPlace = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.District : b.Field<string>("SourceGodowAdd3").ToString().Trim(),
-                fromPincode = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? (HorizonMobility2021.HorizonMainClass.CompanyInfo.PinCode == "" ? 0 : Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.PinCode)) : (int.TryParse(b.Field<string>("SourceGodowPinCode"), out _) == false ? 666666 : Convert.ToInt32(b.Field<string>("SourceGodowPinCode")) == 0 ? 666666 : Convert.ToInt32(b.Field<string>("SourceGodowPinCode"))),
-                fromStateCode = Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.StateCode),
-                actualFromStateCode = Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.StateCode),
+                fromGstin = TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.GSTIN,
+                fromAddr1 = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.DoorNo.Trim() + "," + TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.Street.Trim() : b.Field<string>("SourceGodowAdd1").ToString().Trim(),
+                fromAddr2 = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.City : b.Field<string>("SourceGodowAdd2").ToString().Trim(),
+                fromPlace = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.District : b.Field<string>("SourceGodowAdd3").ToString().Trim(),
+                fromPincode = (b.Field<string>("SourceGodownName").ToString().Trim()) == "Main Location" ? (TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.PinCode == "" ? 0 : Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.PinCode)) : (int.TryParse(b.Field<string>("SourceGodowPinCode"), out _) == false ? 666666 : Convert.ToInt32(b.Field<string>("SourceGodowPinCode")) == 0 ? 666666 : Convert.ToInt32(b.Field<string>("SourceGodowPinCode"))),
+                fromStateCode = Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.StateCode),
+                actualFromStateCode = Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.StateCode),
                 subSupplyType = b["SubSupplyTypeCode"].GetType() == typeof(int) ? Convert.ToInt32(b.Field<int>("SubSupplyTypeCode").ToString().Trim()) : Convert.ToInt32(b.Field<long>("SubSupplyTypeCode").ToString().Trim()),
                 supplyType = b.Field<string>("SupplyTypeCode").ToString().Trim(),
                 docType = b.Field<string>("DocType").ToString().Trim(),
                 docNo = b.Field<string>("DocNo").ToString().Trim(),
                 docDate = b.Field<string>("DocDate"),
-                toGstin = HorizonMobility2021.HorizonMainClass.CompanyInfo.GSTIN,
+                toGstin = TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.GSTIN,
                 toTrdname = b.Field<string>("DestinationGodownName").ToString().Trim(),
-                toAddr1 = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.DoorNo.Trim() + "," + HorizonMobility2021.HorizonMainClass.CompanyInfo.Street.Trim() : b.Field<string>("DestinationGodowAdd1").ToString().Trim(),
-                toAddr2 = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.City : b.Field<string>("DestinationGodowAdd2").ToString().Trim(),
-                toPlace = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? HorizonMobility2021.HorizonMainClass.CompanyInfo.District : b.Field<string>("DestinationGodowAdd3").ToString().Trim(),
-                toPincode = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? (HorizonMobility2021.HorizonMainClass.CompanyInfo.PinCode == "" ? 0 : Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.PinCode)) : (int.TryParse(b.Field<string>("DestinationGodowPinCode"), out _) == false ? 666666 : Convert.ToInt32(b.Field<string>("DestinationGodowPinCode")) == 0 ? 666666 : Convert.ToInt32(b.Field<string>("DestinationGodowPinCode"))),
-                toStateCode = Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.StateCode),
-                actualToStateCode = Convert.ToInt32(HorizonMobility2021.HorizonMainClass.CompanyInfo.StateCode),
+                toAddr1 = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.DoorNo.Trim() + "," + TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.Street.Trim() : b.Field<string>("DestinationGodowAdd1").ToString().Trim(),
+                toAddr2 = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.City : b.Field<string>("DestinationGodowAdd2").ToString().Trim(),
+                toPlace = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.District : b.Field<string>("DestinationGodowAdd3").ToString().Trim(),
+                toPincode = (b.Field<string>("DestinationGodownName").ToString().Trim()) == "Main Location" ? (TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.PinCode == "" ? 0 : Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.PinCode)) : (int.TryParse(b.Field<string>("DestinationGodowPinCode"), out _) == false ? 666666 : Convert.ToInt32(b.Field<string>("DestinationGodowPinCode")) == 0 ? 666666 : Convert.ToInt32(b.Field<string>("DestinationGodowPinCode"))),
+                toStateCode = Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.StateCode),
+                actualToStateCode = Convert.ToInt32(TelmeVel.GeneralClasses.EnvironmentValues.CompanyInfo.StateCode),
                 totalValue = 0,
                 cgstValue = 0,
                 sgstValue = 0,

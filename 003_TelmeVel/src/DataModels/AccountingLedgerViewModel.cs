@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using TelmeVel.ViewModels;
 using TelmeVel.GeneralClasses;
-using TelmeVel.DataProvider;
 
 using CyveZo;
 
@@ -254,7 +253,7 @@ namespace TelmeVel.DataModels
                 // uses whichever company is active at that moment.
                 WebApiHandler.ResetHeadersWebApiHandler(CompanyInfo.DBname, SftInfo, UserInfo, false, "");
 
-                string res = await WebApiHandler.SaveDataService<Ledger>(_Saveitem, "SaveLedger", "SaveData", false).ConfigureAwait(false);
+                string res = await WebApiHandler.SaveDataService(_Saveitem, "SaveLedger", "SaveData", false).ConfigureAwait(false);
 
                 // The reply may arrive quoted. Quotes become spaces and are trimmed, so "\"TRUE\""
                 // gives TRUE. The comparison is case-sensitive. Any other text is thrown as the

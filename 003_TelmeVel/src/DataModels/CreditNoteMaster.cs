@@ -6,11 +6,9 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeVel.ViewModels;
-using static TelmeVel.DatabaseLayer.GetData;
 using System.Collections.Concurrent;
 using System.Reflection;
 using TelmeVel.GeneralClasses;
-using TelmeVel.DatabaseLayer;
 
 namespace TelmeVel.DataModels
 {
@@ -351,12 +349,12 @@ namespace TelmeVel.DataModels
         {
             var tasks = new List<Task>
             {
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Customer"),
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Godown"),
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("SeriesCreditNote"),
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Salesman"),
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Deliveryman"),
-                GetInv_Name_Id_List<GetInv_Name_Id_ListType>("NoteIssueReason")
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Customer"),
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Godown"),
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("SeriesCreditNote"),
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Salesman"),
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Deliveryman"),
+                GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("NoteIssueReason")
             };
             await Task.WhenAll(tasks).ConfigureAwait(false);
             // The casts rely on the order of the task list above. Reordering the list without
@@ -388,8 +386,8 @@ namespace TelmeVel.DataModels
             _LedgerId = LedgerInfo.LedgerId;
             List<Task> tasks1 = new()
                 {
-                     ScreenAccountHeads<ScreenAccountHeadsType>("CREDITNOTE"),
-                     GetVoucherNo(Series, 3, FinYear),
+                     GetData.ScreenAccountHeads<ScreenAccountHeadsType>("CREDITNOTE"),
+                     GetData.GetVoucherNo(Series, 3, FinYear),
                      UserRgtd()
                 };
             await Task.WhenAll(tasks1).ConfigureAwait(false);
@@ -407,9 +405,9 @@ namespace TelmeVel.DataModels
             {
                 var tasks = new List<Task>
                 {
-                     GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Customer"),
-                      GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Godown"),
-                    GetInv_Name_Id_List<GetInv_Name_Id_ListType>("SeriesCreditNoteOrder", 0, 0, 0, 0)
+                     GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Customer"),
+                      GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("Godown"),
+                    GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType>("SeriesCreditNoteOrder", 0, 0, 0, 0)
                };
                 await Task.WhenAll(tasks).ConfigureAwait(false);
                 LedgerNameList = new NameIdListObjList(((Task<IAsyncEnumerable<GetInv_Name_Id_ListType>>)tasks[0]).Result, true);
@@ -451,7 +449,7 @@ namespace TelmeVel.DataModels
             if (SaveMode == "UPDATE") return;
             var tasks = new List<Task>
             {
-                GetVoucherNo(Series, 3, FinYear)
+                GetData.GetVoucherNo(Series, 3, FinYear)
             };
             await Task.WhenAll(tasks).ConfigureAwait(false);
             var VoucherNoList = ((Task<IAsyncEnumerable<GetVoucherNoType>>)tasks[0]).Result;
@@ -658,7 +656,7 @@ namespace TelmeVel.DataModels
             // Headers are reset with the current company database and user before every save
             // request.
             TelmeVel.GeneralClasses.WebApiHandler.ResetHeadersWebApiHandler(CompanyInfo.DBname, SftInfo, UserInfo, false);
-            string Result = await TelmeVel.GeneralClasses.WebApiHandler.SaveDataService<Save_CreditNoteObject>(_Mast, "SaveCreditNote", "SaveData", false).ConfigureAwait(false);
+            string Result = await TelmeVel.GeneralClasses.WebApiHandler.SaveDataService(_Mast, "SaveCreditNote", "SaveData", false).ConfigureAwait(false);
 
             Result = Result.Replace('"', ' ').Trim();
             int SavedId;
@@ -696,8 +694,8 @@ namespace TelmeVel.DataModels
                 IAsyncEnumerable<GetMastDataForViewEditType_CreditNoteMaster> TempMast = null;
                 List<Task> tasks = new()
                 {
-                    GetMastDataForViewEdit<GetMastDataForViewEditType_CreditNoteMaster>("CreditNoteMaster", Id, 1, 24, 1),
-                    GetMastDataForViewEditWebFetch<GetMastDataForViewEditType_CreditNoteAccChild>("CreditNoteAccChild", Id, 1, 24, 1),
+                    GetData.GetMastDataForViewEdit<GetMastDataForViewEditType_CreditNoteMaster>("CreditNoteMaster", Id, 1, 24, 1),
+                    GetData.GetMastDataForViewEditWebFetch<GetMastDataForViewEditType_CreditNoteAccChild>("CreditNoteAccChild", Id, 1, 24, 1),
                     LoadScreenChildData(Id),
                 };
                 // The master, account child and item child loads run together. The items are
@@ -774,8 +772,8 @@ namespace TelmeVel.DataModels
                 IAsyncEnumerable<GetMastDataForViewEditType_CreditNoteItemChild> ChildTable = null;
                 IAsyncEnumerable<GetCreditNoteItemTaxConfDataType> VchTax = null;
 
-                tasks.Add(GetMastDataForViewEditWebFetch<GetMastDataForViewEditType_CreditNoteItemChild>("CreditNoteItemChild", Id, 1, 24, 1));
-                tasks.Add(GetCreditNoteItemTaxConfData(Id));
+                tasks.Add(GetData.GetMastDataForViewEditWebFetch<GetMastDataForViewEditType_CreditNoteItemChild>("CreditNoteItemChild", Id, 1, 24, 1));
+                tasks.Add(GetData.GetCreditNoteItemTaxConfData(Id));
 
                 await Task.WhenAll(tasks.ToArray()).ConfigureAwait(false);
 
@@ -887,7 +885,7 @@ namespace TelmeVel.DataModels
 
         private async Task GetLedgerInfo(long LedgerId)
         {
-            await foreach (var p in await GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(LedgerId).ConfigureAwait(false))
+            await foreach (var p in await GetData.GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(LedgerId).ConfigureAwait(false))
             {
                 _LedgerInfo.LedgerId = Convert.ToInt32(LedgerId);
                 _LedgerInfo.LedgerName = p.LedgerName.Trim();
@@ -1216,7 +1214,7 @@ namespace TelmeVel.DataModels
             // When no references were picked, or automatic referencing is on, an empty reference
             // record is used, so the voucher is saved on account.
             if (RefVoucherList.Count == 0 || IsAutoRef == true)
-                List1 = await GetEmptyRefRecord().ConfigureAwait(false);
+                List1 = await GetData.GetEmptyRefRecord().ConfigureAwait(false);
             else
                 List1 = GetVoucherList(RefVoucherList);
 
@@ -1266,7 +1264,7 @@ namespace TelmeVel.DataModels
         {
             // The stored procedure call is built by concatenating strings. TransactionType is
             // wrapped in single quotes, and the item path passes "C".
-            return await PurchaseWindowTaxConf<PurchaseWindowTaxConfType>("GetItemTaxConfiguration " + LedgerId.ToString() + ", " + ItemID.ToString() + ", " + TaxConfId.ToString() + ",'" + TransactionType + "'").ConfigureAwait(false);
+            return await GetData.PurchaseWindowTaxConf<PurchaseWindowTaxConfType>("GetItemTaxConfiguration " + LedgerId.ToString() + ", " + ItemID.ToString() + ", " + TaxConfId.ToString() + ",'" + TransactionType + "'").ConfigureAwait(false);
         }
 
         public async Task<string> EInvoiceGeneration(int CreditNoteId)

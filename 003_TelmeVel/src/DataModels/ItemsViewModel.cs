@@ -1056,7 +1056,7 @@ namespace TelmeVel.DataModels
                         var Ret = new ObservableCollection<PriceList>();
                         // The price lists come based on the current Mrp, so it should be set
                         // before this runs.
-                        var _PriceList = await GetData.GetAllPriceList<GetAllPriceListType>(Convert.ToDouble(Mrp));
+                        var _PriceList = await GetData.GetAllPriceList<GetPriceListItemWiseType>(Convert.ToDouble(Mrp));
                         var itms = new List<PriceList>();
                         return new ObservableCollection<PriceList>
                           (_PriceList.ToEnumerable().Select(b => new PriceList

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Threading.Tasks;
-using static TelmeVel.GeneralClasses.SqlHandler;
 
 namespace TelmeVel.DataModels
 {
@@ -103,7 +102,7 @@ namespace TelmeVel.DataModels
             try
             {
                 // The Id must be set before this call because it selects the record to load.
-                var DrRes = await GetData.GetMastDataForViewEdit<CyveZo.GetMastDataForViewEditType_PriceList>(TableName, Id, 1, DisplayCount: 24, FlgForUI: 1).ConfigureAwait(false);
+                var DrRes = await GetData.GetMastDataForViewEdit<CyveZo.GetMastDataForViewEditType_PriceList>(TableName, Id, 1, 24, 1).ConfigureAwait(false);
                 if (DrRes != null)
                 {
                     // If more than one row comes back, each one overwrites the fields, so the last

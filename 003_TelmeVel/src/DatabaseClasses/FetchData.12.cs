@@ -6,8 +6,6 @@ using System.Data;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using TelmeVel.Models.DatabaseClasses_POST;
-using TelmeVel.Models;
 using Newtonsoft.Json;
 
 

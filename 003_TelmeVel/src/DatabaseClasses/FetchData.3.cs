@@ -5,10 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using TelmeVel.GeneralClasses;
 using Newtonsoft.Json;
-using TelmeVel.OnlineFetchandPost;
 using CyveZo;
-using TelmeVel.SqliteHandler;
-using TelmeVel.GeneralClasses.WebService;
 
 namespace TelmeVel.DatabaseClasses
 {

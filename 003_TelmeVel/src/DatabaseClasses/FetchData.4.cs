@@ -1,5 +1,4 @@
 using TelmeVel.GeneralClasses;
-using TelmeVel.ViewModel;
 using CyveZo;
 using System;
 using System.Collections.Generic;

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Threading.Tasks;
-using static TelmeVel.Global;
-using SQLiteMasterDataForViewEditFetch = TelmeVel.SQLiteDatabaseClasses.MasterDataForViewEditFetch;
 using TelmeVel.GeneralClasses;
-using HorizonERP_SQLiteDB.Views;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TelmeVel.SQLiteDatabaseClasses;
 
 namespace TelmeVel.DatabaseClasses
 {

@@ -71,7 +71,7 @@ namespace TelmeVel.DatabaseClasses
             DataTable TempDataTable = new DataTable();
             try
             {
-                if (HorizonMobility2021.HorizonMainClass.SftInfo.RemoteLogin != "FALSE")
+                if (EnvironmentValues.SftInfo.RemoteLogin != "FALSE")
                 {
                     Temp = await (await WebApiHandler.FetchService<IAsyncEnumerable<GetSalesOrderItemTaxConfDataBulkType>>(SalesOrderIdLst, "GetSalesOrderItemTaxConfDataBulk", "FetchData", false)).ToListAsync();
                 }
@@ -98,7 +98,7 @@ namespace TelmeVel.DatabaseClasses
             List<GetSalesOrderItemDetBulkType> Temp = new List<GetSalesOrderItemDetBulkType>();
             try
             {
-                if (HorizonMobility2021.HorizonMainClass.SftInfo.RemoteLogin != "FALSE")
+                if (EnvironmentValues.SftInfo.RemoteLogin != "FALSE")
                 {
                     Temp = await (await WebApiHandler.FetchService<IAsyncEnumerable<GetSalesOrderItemDetBulkType>>(SalesOrderIdLst, "GetSalesOrderItemDetBulk", "FetchData", false)).ToListAsync();
                 }
@@ -124,7 +124,7 @@ namespace TelmeVel.DatabaseClasses
             List<GetSalesOrderMasterDETPendingOrdersType> Temp = new List<GetSalesOrderMasterDETPendingOrdersType>();
             try
             {
-                if (HorizonMobility2021.HorizonMainClass.SftInfo.RemoteLogin != "FALSE")
+                if (EnvironmentValues.SftInfo.RemoteLogin != "FALSE")
                 {
                     Temp = await (await WebApiHandler.FetchService<IAsyncEnumerable<GetSalesOrderMasterDETPendingOrdersType>>("GetSalesOrderMasterDETPendingOrders", "", "FetchData", false)).ToListAsync();
                 }
@@ -150,7 +150,7 @@ namespace TelmeVel.DatabaseClasses
             List<GetSalesOrderMasterDETPendingOrdersType> Temp = new List<GetSalesOrderMasterDETPendingOrdersType>();
             try
             {
-                if (HorizonMobility2021.HorizonMainClass.SftInfo.RemoteLogin != "FALSE")
+                if (EnvironmentValues.SftInfo.RemoteLogin != "FALSE")
                 {
                     Temp = await (await WebApiHandler.FetchService<IAsyncEnumerable<GetSalesOrderMasterDETPendingOrdersType>>("GetSalesOrderMasterDETPendingOrdersRouteWise", "RouteId=" + RouteId.ToString(), "FetchData", false)).ToListAsync();
                 }
@@ -177,7 +177,7 @@ namespace TelmeVel.DatabaseClasses
             List<GetSalesOrderProcessingOrderQtyStockValidationGodownWiseType> Temp = new List<GetSalesOrderProcessingOrderQtyStockValidationGodownWiseType>();
             try
             {
-                if (HorizonMobility2021.HorizonMainClass.SftInfo.RemoteLogin != "FALSE")
+                if (EnvironmentValues.SftInfo.RemoteLogin != "FALSE")
                 {
                     Temp = await (await WebApiHandler.FetchService<IAsyncEnumerable<GetSalesOrderProcessingOrderQtyStockValidationGodownWiseType>>(IDet, "GetSalesOrderProcessingOrderQtyStockValidationGodownWise", "FetchData", false)).ToListAsync();
                 }

@@ -16,7 +16,7 @@ namespace TelmeVel.DatabaseClasses
     /// SftInfo.RemoteLogin is not exactly "FALSE", and the result comes back either as a DataTable
     /// or as an IAsyncEnumerable&lt;T&gt;.
     /// </summary>
-    public class FetchData
+    public partial class FetchData
     {
         public Object Con;
         /// <summary>

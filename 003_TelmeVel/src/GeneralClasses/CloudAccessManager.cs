@@ -18,7 +18,6 @@ namespace TelmeVel.GeneralClasses
         private readonly SoftwareInfo SftInfo = new SoftwareInfo();
         private readonly CyveZo.CurrentUser UserInfo = new CyveZo.CurrentUser();
         private readonly HUtil Util = new HUtil();
-        private readonly HardWareInfo DevInfo = new HardWareInfo();
 
         private string CloudUserName = "";
         private string HardDiskSerial = "";
@@ -41,9 +40,7 @@ namespace TelmeVel.GeneralClasses
             CloudAccessConf = _CloudAccessConf;
             SftInfo = _SftInfo;
             UserInfo = _UserInfo;
-            CAMApiHandler.InitialiseCAMApiHandler(FrameworkType: "Horizon", 
-                                                SftInfo: SftInfo, 
-                                                UserInfo: UserInfo);
+            CAMApiHandler.InitialiseCAMApiHandler("Horizon", SftInfo, UserInfo);
             UpdateSystemVariables();
         }
 

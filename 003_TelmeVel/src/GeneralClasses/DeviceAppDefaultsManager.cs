@@ -25,7 +25,7 @@ namespace TelmeVel.GeneralClasses
             }
             catch (Exception ex)
             {
-                Util.ErrLogger(ex.Message.ToString(), "Error Msg", showMessageBox: true);
+                Util.ErrLogger(ex.Message.ToString(), "Error Msg", ShowMsg: true);
             }
             return Res;
         }
@@ -53,7 +53,7 @@ namespace TelmeVel.GeneralClasses
             }
             catch (Exception ex)
             {
-                Util.ErrLogger(ex.Message.ToString(), "Error Msg", showMessageBox: true);
+                Util.ErrLogger(ex.Message.ToString(), "Error Msg", ShowMsg: true);
             }
             return DeviceDefaultsConfig;
         }

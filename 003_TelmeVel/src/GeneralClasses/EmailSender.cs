@@ -83,7 +83,7 @@ namespace TelmeVel.GeneralClasses
             }
             catch (Exception ex)
             {
-                Util.ErrLogger(ex.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", showMessageBox: false);
+                Util.ErrLogger(ex.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", ShowMsg: false);
             }
             return Task.CompletedTask;
         }

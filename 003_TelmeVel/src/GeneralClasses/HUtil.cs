@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Scrypt;
 using System;
 using System.Collections.Generic;
 using System.Data;
