@@ -1,4 +1,5 @@
 using TorroVan.Views;
+using TorroVan.ViewModels;
 using TelmeVel;
 using TelmeVel.GeneralClasses;
 using CyveZo;

@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Xamarin.Forms;
 using CyveZo;
+using TorroVan.ViewModels;
 using TelmeVel.GeneralClasses;
 using TelmeVel.DatabaseClasses;
 using System.Linq;
@@ -43,6 +44,14 @@ namespace TorroVan
         protected HUtil Util = HorizonMainClass.Util;
 
         protected abstract void ValidateData(string PropertyName);
+
+        /// <summary>
+        /// Called by a page when it closes; a view model that holds something to release overrides
+        /// it.
+        /// </summary>
+        public virtual void Dispose()
+        {
+        }
 
         [ObjectPropertyAttributes("@ServerId", SqlDbType.Int)]
         [CsvIgnore]

@@ -11,7 +11,6 @@ using TorroVan.ViewModels;
 using System.Data;
 using TelmeVel.DataModels;
 using Xamarin.Essentials;
-using TorroVan.DataAccess;
 
 namespace TorroVan.ViewModels
 {
@@ -27,7 +26,6 @@ namespace TorroVan.ViewModels
         /// from this list, and ItemList holds only their result.
         /// </summary>
         private List<MobOnlineGetItemListWithPriceType> SourceData { get; set; } = new List<MobOnlineGetItemListWithPriceType>();
-        private List<GetSalesItemCartListType> ItemCartData { get; set; } = new List<GetSalesItemCartListType>();
         public bool CounterMode { get; set; }
 
         public string SelectedCustomerMessage { get; private set; }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using TelmeVel.DataModels;
-using static TorroVan.MainPage;
 
 namespace TorroVan.ViewModels
 {

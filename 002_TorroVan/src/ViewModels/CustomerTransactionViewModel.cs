@@ -1,7 +1,6 @@
 using TorroVan.Views;
 using TelmeVel;
 using CyveZo;
-using MenuItem = CyveZo.MenuItem;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using TelmeVel.ExtensionMethods;
 using TorroVan.Views;
 using TelmeVel.GeneralClasses;
 using CyveZo;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using System.IO;
-using TelmeVel.BaseClasses;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;

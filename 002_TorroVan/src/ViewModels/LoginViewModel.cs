@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Reflection;
 using TorroVan.Views;
-using TorroVan.Controls;
 using TelmeVel.DatabaseClasses;
 using TelmeVel.GeneralClasses;
 using CyveZo;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using CyveZo;
-using TelmeVel.Classes;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
@@ -29,7 +28,6 @@ namespace TorroVan.ViewModels
         //Local Object Data Used To Store Records filtered From The Database to accelerate items search
         private List<MobOnlineGetItemListWithPriceType> SourceData { get; set; } = new List<MobOnlineGetItemListWithPriceType>();
         //Local Object Data used to temorarily store cart items 
-        private List<GetSalesOrderItemCartListType> ItemCartData { get; set; } = new List<GetSalesOrderItemCartListType>();
         public IList<MobOnlineGetItemListWithPriceType> EmptyItemList
         {
             get; private set;

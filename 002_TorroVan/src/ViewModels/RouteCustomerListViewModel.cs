@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Xamarin.Forms;
 
 using TelmeVel.DataModels;
-using TelmeVel.Services;
 using CyveZo;
 using TelmeVel.GeneralClasses;
 

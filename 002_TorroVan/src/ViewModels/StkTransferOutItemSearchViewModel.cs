@@ -8,10 +8,8 @@ using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using TorroVan.LocalModels;
 using TorroVan.Views;
 using TelmeVel;
-using EntitiesAccess = TelmeVel.EntitiesAccess;
 using TelmeVel.DataModels;
 
 namespace TorroVan.ViewModels

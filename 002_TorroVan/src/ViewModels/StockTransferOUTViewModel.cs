@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using TelmeVel.Models;
 using CyveZo;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CyveZo.Models;
 
 namespace TorroVan.Views
 {

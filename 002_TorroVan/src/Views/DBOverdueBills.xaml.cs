@@ -6,9 +6,7 @@ using Xamarin.Forms.Xaml;
 using XForms = Xamarin.Forms;
 using Xamarin.Essentials;
 using TorroVan.ViewModels;
-using TorroVan.DBL;
 using Newtonsoft.Json;
-using HRMS.API.DBL;
 using System.Linq.Expressions;
 
 namespace TorroVan.Views

@@ -4,11 +4,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorroVan.ViewModels;
-using TorroVan.Services;
 using Xamarin.Essentials;
-using TorroVan.Models;
 using CyveZo;
-using TelmeVel.Models;
 using TelmeVel.DataModels;
 
 namespace TorroVan.Views

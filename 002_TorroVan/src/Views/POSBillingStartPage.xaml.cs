@@ -1,5 +1,4 @@
 using TorroVan.ViewModels;
-using TelmeVel.Models;
 using TelmeVel.ViewModels;
 using CyveZo;
 using System;

@@ -7,8 +7,6 @@ using TelmeVel;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using TelmeVel.ViewModels;
-using TelmeVel.Views;
-using TelmeVel.Models;
 using CyveZo;
 using System.Net.Http;
 

@@ -1,4 +1,3 @@
-using TorroVan.DataService;
 using TorroVan.ViewModels;
 using System;
 using Xamarin.Essentials;

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorroVan.ViewModels;
 using CyveZo;
-using TorroVan.Models;
 using System.Linq;
 
 namespace TorroVan.Views

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.ExceptionServices;
-using TorroVan.Services;
 using TorroVan.ViewModels;
-using Horizon_MobilityLibrary.Services;
 using CyveZo;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,6 +1,4 @@
-using TorroVan.Services;
 using TorroVan.ViewModels;
-using TorroVan.ViewModels.VoucherEntry;
 using TelmeVel.DataModels;
 using CyveZo;
 using Newtonsoft.Json;

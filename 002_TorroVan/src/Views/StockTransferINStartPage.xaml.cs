@@ -1,8 +1,6 @@
 #pragma warning disable CS0168
 using CyveZo;
 using TelmeVel;
-using TelmeVel.Models;
-using TelmeVel.Services;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

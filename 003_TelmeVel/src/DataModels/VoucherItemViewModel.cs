@@ -107,9 +107,8 @@ namespace TelmeVel.DataModels
             TaxTot = Math.Round(TaxConf == null ? 0 : TaxConf.Where(x => x.IsTax).Sum(x => x.ComputedAmount), 2);
             LineTotal = Math.Round(Taxable + TaxTot - (TaxableInclusiveOfScheme ? LineSchemeAmountTot : 0), 2);
 
-            foreach (var Name in new[] { "BaseUnitQty", "BaseUnitRate", "OuterQty", "OuterRate", "CaseQty", "CaseRate", "ItemTotal",
-                "LineDiscountAmountTot", "LineSchemeAmountTot", "Taxable", "TaxTot", "LineTotal" })
-                OnPropertyChanged(Name);
+            // An empty name tells bindings that every computed value may have changed.
+            OnPropertyChanged(string.Empty);
         }
 
         protected override void ValidateData(string PropertyName)
