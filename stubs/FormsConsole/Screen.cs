@@ -46,7 +46,9 @@ namespace FormsConsole
         public T Find<T>(string nameOrText) where T : class => OnUi(() =>
         {
             var found = Resolve(Scan(), nameOrText).Select(n => n.Element).OfType<T>().FirstOrDefault();
-            return found ?? ConsolePlatform.ShownChain().LastOrDefault()?.FindByName(nameOrText) as T;
+            if (found != null) return found;
+            try { return ConsolePlatform.ShownChain().LastOrDefault()?.FindByName(nameOrText) as T; }
+            catch (InvalidOperationException) { return null; }   // a page built in code has no name scope
         });
 
         /// <summary>The current page as text.</summary>
@@ -114,7 +116,7 @@ namespace FormsConsole
                 case Label label:
                     string text = LabelText(label);
                     if (string.IsNullOrEmpty(text)) return null;
-                    return text + (!inRow && HasTap(label) ? "  (tap)" : "");
+                    return inRow ? text : text + tag + (HasTap(label) ? "  (tap)" : "");
                 case Button b: return $"[{b.Text}]{tag}{Disabled(b)}";
                 case ImageButton ib: return $"[image{tag}]{Disabled(ib)}";
                 case SearchBar s: return $"search{tag}{Hint(s.Placeholder, n.Name)}: \"{s.Text}\"";
