@@ -113,6 +113,7 @@ namespace FormsConsole
             Add(n => string.Equals(n.Name, spec, StringComparison.OrdinalIgnoreCase));
             Add(n => n.Text != null && n.Text.Trim() == spec);
             Add(n => n.Text != null && string.Equals(n.Text.Trim(), spec, StringComparison.OrdinalIgnoreCase));
+            Add(n => string.Equals(n.Element.GetType().Name, spec, StringComparison.OrdinalIgnoreCase));   // e.g. "CheckBox": the first one
             return result;
         }
 
