@@ -94,6 +94,7 @@ namespace FormsConsole
         static List<Node> Resolve(List<Node> nodes, string spec)
         {
             spec = (spec ?? "").Trim();
+            if (spec.Length > 1 && spec[0] == '"' && spec[spec.Length - 1] == '"') spec = spec.Substring(1, spec.Length - 2);
             var m = RowSpec.Match(spec);
             IEnumerable<Node> scope = nodes;
             if (m.Success)

@@ -116,7 +116,7 @@ namespace FormsConsole
                 case Label label:
                     string text = LabelText(label);
                     if (string.IsNullOrEmpty(text)) return null;
-                    return inRow ? text : text + tag + (HasTap(label) ? "  (tap)" : "");
+                    return inRow ? text : text + (tag.Length > 0 ? " " + tag : "") + (HasTap(label) ? "  (tap)" : "");
                 case Button b: return $"[{b.Text}]{tag}{Disabled(b)}";
                 case ImageButton ib: return $"[image{tag}]{Disabled(ib)}";
                 case SearchBar s: return $"search{tag}{Hint(s.Placeholder, n.Name)}: \"{s.Text}\"";
