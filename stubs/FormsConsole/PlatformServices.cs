@@ -83,20 +83,28 @@ namespace FormsConsole
         public override double ScalingFactor => 3;
     }
 
-    /// <summary>No frames are drawn here, so every animation is finished at once on the UI thread.</summary>
+    /// <summary>No frames are drawn here, so while the ticker runs each tick finishes every animation at once.</summary>
     sealed class ConsoleTicker : Ticker
     {
         readonly UiThread _ui;
+        bool _on;
         int _posted;
         public ConsoleTicker(UiThread ui) { _ui = ui; }
 
-        protected override void EnableTimer()
+        protected override void EnableTimer() { _on = true; Tick(); }
+        protected override void DisableTimer() => _on = false;
+
+        void Tick()
         {
             if (Interlocked.Exchange(ref _posted, 1) == 1) return;
-            _ui.Enqueue(() => { _posted = 0; SendFinish(); });
+            _ui.Enqueue(() =>
+            {
+                _posted = 0;
+                if (!_on) return;
+                SendFinish();
+                if (_on) Tick();   // an animation started while finishing another one
+            });
         }
-
-        protected override void DisableTimer() { }
     }
 
     /// <summary>The Device.Styles keys that XAML reaches with DynamicResource.</summary>
