@@ -36,6 +36,7 @@ namespace ErpServer
                 ApplicationName = typeof(ErpServerApp).Assembly.GetName().Name
             });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            builder.Logging.AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information); // "Now listening on: ..."
             var app = builder.Build();
             var server = new Server(Seed.Load());
             app.MapMethods("/{controller}/{action}", new[] { "GET", "POST" },

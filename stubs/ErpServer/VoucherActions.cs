@@ -169,7 +169,7 @@ namespace ErpServer
             });
             // E33: the same bills as allocation rows (ReferenceId = the bill's id).
             Api("GetCustomerBillWiseRef", r => Json.Rows(r.Erp.Bills(r.QI("LedgerId")).Where(b => b.Balance > 0).Select(b => new GetCustomerBillWiseRefType
-            { Series = b.Series, Vno = b.Vno, Finyear = b.FinYear, Trn = b.Trn, ReferenceId = b.RefId, BillDate = Json.Dmy(b.Date), balance = b.Balance, AdjAmt = 0, BalAmt = b.Balance, IsAdjusted = false })));
+            { Series = b.Series, Vno = b.Vno, Finyear = b.FinYear, Trn = b.Trn, ReferenceId = b.RefId, BillDate = b.Date.ToString("yyyy-MM-dd"), balance = b.Balance, AdjAmt = 0, BalAmt = b.Balance, IsAdjusted = false })));
 
             // E34–E36: payments of a godown; stock transfers into / out of a godown.
             Api("MobOnlineGetGodownWisePaymentsSummary", r => Json.Rows(r.Erp.LivePayments.Where(p => p.M.GodownId == r.QI("GodownId"))
