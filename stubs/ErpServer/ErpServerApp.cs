@@ -213,7 +213,7 @@ namespace ErpServer
             return v;
         }
 
-        static readonly string[] DateFormats = { "MM/dd/yyyy", "M/d/yyyy", "MM/dd/yyyy HH:mm:ss", "M/d/yyyy h:mm:ss tt", "M/d/yyyy H:mm:ss", "yyyy-MM-dd", "dd/MM/yyyy", "dd-MM-yyyy" };
+        static readonly string[] DateFormats = { "MM/dd/yyyy", "M/d/yyyy", "MM-dd-yyyy", "MM.dd.yyyy", "MM/dd/yyyy HH:mm:ss", "M/d/yyyy h:mm:ss tt", "M/d/yyyy H:mm:ss", "yyyy-MM-dd", "dd/MM/yyyy", "dd-MM-yyyy" };
 
         /// <summary>Reads a date the way the app sends them (MM/dd/yyyy in queries, ISO in bodies).</summary>
         public static DateTime? Date(string s)
