@@ -80,7 +80,7 @@ namespace TorroVan
                 {
                     // In this branch Ret is returned as constructed, with no fields set. The
                     // manager receives the CloudAccessConf held before LicRead replaces it.
-                    await new CloudAccessManager(sftinfo: HorizonMainClass.SftInfo, userinfo: HorizonMainClass.UserInfo,_cloudaccessconfig: HorizonMainClass.CloudAccessConf, _DeviceId: DeviceId, _DeviceName: DeviceName).GenerateCloudAccessConfig().ConfigureAwait(false);
+                    await new CloudAccessManager(HorizonMainClass.SftInfo, HorizonMainClass.UserInfo, HorizonMainClass.CloudAccessConf, DeviceId, DeviceName).GenerateCloudAccessConfig().ConfigureAwait(false);
                 }
                 else
                 {

@@ -59,6 +59,7 @@ namespace TorroVan.ViewModels
         private MobOnlineGetCustomerWiseReceiptsSummaryType _SelectedReceipt = new MobOnlineGetCustomerWiseReceiptsSummaryType();
         private LedgersViewModel _NewCustomer;
         #endregion
+        public bool isPopupActive { get; set; }
         public string CustomerPrivilageCardCode
         {
             get => _CustomerPrivilageCardCode;

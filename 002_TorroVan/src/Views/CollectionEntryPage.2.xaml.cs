@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CollectionEntryPage : ContentPage
     {
         bool BillAllocation = false;
@@ -19,19 +18,6 @@ namespace TorroVan.Views
         private CollectionEntryPage CollectionEntry;
         private ContentView PopUpBillAllocation;
         private CollectionView BillRefList;
-
-        public CollectionEntryPage()
-        {
-            // Construction errors are only logged, so the page can open with a partial layout.
-            try
-            {
-                InitializeComponent();
-            }
-            catch (Exception ex)
-            {
-                Debug.WriteLine(ex);
-            }
-        }
 
         private void InitializeComponent()
         {
@@ -365,10 +351,7 @@ namespace TorroVan.Views
             nameScope.RegisterName("BillRefList", BillRefList);
             Grid.SetRow(BillRefList, 1);
             BillRefList.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ReceiptDat.RefVoucherList", BindingMode.OneWay));
-            var billRefTemplate = new BillRefTemplate { root = this };
-            var billRefDataTemplate = new DataTemplate(billRefTemplate.LoadDataTemplate);
-            billRefTemplate.parentValues = new object[] { billRefDataTemplate, BillRefList, allocationGrid, popUpFrameGrid, PopUpBillAllocation, rootGrid, this };
-            BillRefList.ItemTemplate = billRefDataTemplate;
+            BillRefList.ItemTemplate = CreateBillRefItemTemplate();
             allocationGrid.Children.Add(BillRefList);
 
             var okButton = new Button
@@ -387,87 +370,8 @@ namespace TorroVan.Views
             Content = rootGrid;
         }
 
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // Subscribed on appearing and removed on disappearing so the static event does not
-            // keep this page alive or call it twice after navigating back.
-            CollectionEntryViewModel.Current_Rec_Count += DetailCount;
-        }
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-            CollectionEntryViewModel.Current_Rec_Count -= DetailCount;
-        }
-
         public void DetailCount(object sender, EventArgs e)
         {
-        }
-        /// <summary>
-        /// Saves the receipt; if the voucher pop-up was confirmed, the manual bill list is added
-        /// first, then the receipt is written off the UI thread.
-        /// </summary>
-        private async void Save_Receipt_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                // BillAllocation is set only by the pop-up's Ok button and cleared when auto
-                // allocation is checked.
-                if (BillAllocation)
-                    ((CollectionEntryViewModel)BindingContext).Receipt_Add_ListBill();
-                await Task.Run(() => ((CollectionEntryViewModel)BindingContext).Receipt_Add());
-
-                // The save may leave a notification in application resources; it is shown once and
-                // then removed so the next save does not repeat it.
-                if (Xamarin.Forms.Application.Current.Resources.TryGetValue(TelmeVel.DataModels.AppConstants.AppSettingDataNotification, out object Data))
-                {
-                    string notifyData = Data.ToString();
-                    await Xamarin.Essentials.MainThread.InvokeOnMainThreadAsync(() => DisplayAlert("Message", notifyData, "ok"));
-                    Application.Current.Resources.Remove(TelmeVel.DataModels.AppConstants.AppSettingDataNotification);
-                }
-            }
-            catch (Exception ex)
-            {
-                Debug.WriteLine(ex);
-            }
-        }
-
-        /// <summary>
-        /// Hides the pop-up and marks that manual allocation must be applied on Save.
-        /// </summary>
-        private void BillRef_Ok_Clicked(object sender, EventArgs e)
-        {
-            PopUpBillAllocation.IsVisible = false;
-            BillAllocation = true;
-        }
-
-        private async void Cancel_Receipt_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                await Shell.Current.GoToAsync("..", true);
-            }
-            catch (Exception ex)
-            {
-                Debug.WriteLine(ex);
-            }
-        }
-        /// <summary>
-        /// Switching to auto hides the pop-up and clears voucher verification and selection, so an
-        /// earlier manual choice is not saved.
-        /// </summary>
-        private void AutoAllocation_Checked(object sender, CheckedChangedEventArgs e)
-        {
-            PopUpBillAllocation.IsVisible = false;
-            ((CollectionEntryViewModel)BindingContext).Remove_Voucher_Verification();
-            BillRefList.SelectedItem = null;
-            BillAllocation = false;
-        }
-
-        private void ManualAllocation_Checked(object sender, CheckedChangedEventArgs e)
-        {
-            PopUpBillAllocation.IsVisible = true;
-            ((CollectionEntryViewModel)BindingContext).Remove_Voucher_Verification();
         }
     }
 }

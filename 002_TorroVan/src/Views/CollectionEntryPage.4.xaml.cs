@@ -6,7 +6,7 @@ namespace TorroVan.Views
 {
   public partial class CollectionEntryPage : ContentPage
   {
-    private sealed partial class ReceivableRowTemplate
+    private sealed partial class PendingBillTemplate
     {
       internal object LoadDataTemplate()
       {
@@ -102,7 +102,7 @@ namespace TorroVan.Views
       }
     }
 
-    private sealed partial class PageTemplateContext
+    private sealed partial class PendingBillTemplate
     {
       internal object[] parentValues;
       internal CollectionEntryPage root;

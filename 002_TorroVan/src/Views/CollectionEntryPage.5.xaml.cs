@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CollectionEntryPage : ContentPage
     {
-        public CollectionEntryPage()
-        {
-            InitializeComponent();
-        }
-
         // Row template for the bill reference allocations of the collection.
         private DataTemplate CreateBillRefItemTemplate()
         {

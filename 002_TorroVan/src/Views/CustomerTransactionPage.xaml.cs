@@ -38,12 +38,10 @@ namespace TorroVan.Views
 
         /// <summary>
         /// Tab selections are cleared on leaving so that tapping the same row again on return
-        /// counts as a new selection. The view model's bill-related events are detached here and
-        /// reattached only by whatever the view model does on reload.
+        /// counts as a new selection.
         /// </summary>
         protected async override void OnDisappearing()
         {
-            _viewModel.DisposingBillRelatedEvents();
             SalesReportListView.SelectedItem = null;
             OrderReportListView.SelectedItem = null;
             ReceiptReportListView.SelectedItem = null;
@@ -52,7 +50,7 @@ namespace TorroVan.Views
         {
             // Bills are reloaded each time the page appears, including on return from a pushed
             // page.
-            await _viewModel.LoadBills().ConfigureAwait(false);
+            await _viewModel.OnAppearing().ConfigureAwait(false);
         }
         protected override bool OnBackButtonPressed()
         {

@@ -3,14 +3,12 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorroVan.ViewModels;
-using TorroVan.Services;
 using CyveZo;
 using System.Net.Http;
 using TorroVan.Views;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptOutstandingPage : ContentPage
     {
         private CollectionView ReportListView;
@@ -20,11 +18,6 @@ namespace TorroVan.Views
         /// </summary>
         private ContentView PopUpRptFilter;
         private CollectionView FilterListView;
-
-        public RptOutstandingPage()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -112,7 +105,7 @@ namespace TorroVan.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             filterChips.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("FilterList", BindingMode.OneWay));
-            BindableLayout.SetItemTemplate(filterChips, new DataTemplate(new FilterChipTemplate { root = this }.LoadDataTemplate));
+            BindableLayout.SetItemTemplate(filterChips, new DataTemplate(() => CreateReportCell("Name", 0, TextAlignment.Start)));
             filterScroll.Content = filterChips;
             filterBar.Children.Add(filterScroll);
             reportGrid.Children.Add(filterBar);
@@ -179,7 +172,7 @@ namespace TorroVan.Views
             ReportListView = new CollectionView
             {
                 SelectionMode = SelectionMode.Single,
-                ItemTemplate = new DataTemplate(new ReportRowTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = new DataTemplate(LoadOutstandingItemTemplate)
             };
             ReportListView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ReportData", BindingMode.OneWay));
             refreshView.Content = ReportListView;
@@ -360,7 +353,7 @@ namespace TorroVan.Views
             FilterListView = new CollectionView
             {
                 SelectionMode = SelectionMode.Single,
-                ItemTemplate = new DataTemplate(new FilterRouteTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = CreateFilterItemTemplate()
             };
             Grid.SetRow(FilterListView, 2);
             FilterListView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("FilterList", BindingMode.OneWay));
@@ -381,17 +374,5 @@ namespace TorroVan.Views
 
             Content = mainLayout;
         }
-
-        private void FilterReport_Clicked(object sender, EventArgs e)
-        {
-            PopUpRptFilter.IsVisible = true;
-        }
-
-        private void Filter_Ok_Clicked(object sender, EventArgs e)
-        {
-            // Only hides the overlay; nothing here reloads the report after the filter changes.
-            PopUpRptFilter.IsVisible = false;
-        }
-
     }
 }

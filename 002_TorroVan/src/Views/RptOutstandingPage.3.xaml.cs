@@ -4,11 +4,6 @@ namespace TorroVan.Views
 {
     public partial class RptOutstandingPage : ContentPage
     {
-        public RptOutstandingPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the row template for the filter list: column 0 shows the entry's Name, column 1
         /// holds a checkbox bound to its IsSelected.

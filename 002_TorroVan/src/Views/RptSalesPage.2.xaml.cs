@@ -5,13 +5,11 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptSalesPage : ContentPage
     {
-        public RptSalesPage()
-        {
-            InitializeComponent();
-        }
+        private CollectionView ReportListView;
+        private ContentView PopUpRptFilter;
+        private CollectionView FilterListView;
 
         /// <summary>
         /// Both check boxes bind EnableCategoryFilter two-way, so toggling either one updates the
@@ -138,7 +136,7 @@ namespace TorroVan.Views
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             filterTagsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("FilterList", BindingMode.OneWay));
-            BindableLayout.SetItemTemplate(filterTagsLayout, new DataTemplate(LoadFilterTagTemplate));
+            BindableLayout.SetItemTemplate(filterTagsLayout, CreateItemDataTemplate());
             filterTagsScrollView.Content = filterTagsLayout;
             filterBarGrid.Children.Add(filterTagsScrollView);
             mainGrid.Children.Add(filterBarGrid);
@@ -173,7 +171,7 @@ namespace TorroVan.Views
             {
                 StyleId = "ReportListView",
                 SelectionMode = SelectionMode.Single,
-                ItemTemplate = new DataTemplate(LoadReportRowTemplate)
+                ItemTemplate = new DataTemplate(new gy().LoadDataTemplate)
             };
             ReportListView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ReportData", BindingMode.OneWay));
             reportRefreshView.Content = ReportListView;
@@ -343,7 +341,7 @@ namespace TorroVan.Views
             {
                 StyleId = "FilterListView",
                 SelectionMode = SelectionMode.Single,
-                ItemTemplate = new DataTemplate(LoadFilterItemTemplate)
+                ItemTemplate = CreateFilterItemTemplate()
             };
             Grid.SetRow(FilterListView, 2);
             FilterListView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("FilterList", BindingMode.OneWay));

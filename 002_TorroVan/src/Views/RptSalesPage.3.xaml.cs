@@ -6,26 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptSalesPage : ContentPage
     {
-
-        public RptSalesPage()
-        {
-            InitializeComponent();
-        }
-		
-        /// <summary>
-        /// Runs on every tick change, including changes pushed in through the two-way IsSelected
-        /// binding. It only queries CanExecute on the report command and does not execute it. It
-        /// assumes BindingContext is an RptSalesViewModel, since any other context makes the cast
-        /// null and the call throws.
-        /// </summary>
-        private void Filter_CheckedChanged(object sender, CheckedChangedEventArgs e)
-        {
-            (BindingContext as RptSalesViewModel).LoadReportCommand.CanExecute(null);
-        }
-
         private DataTemplate CreateFilterItemTemplate()
         {
             // The factory runs once per realized item, so each row gets its own grid, label and

@@ -8,6 +8,7 @@ namespace TorroVan.Views {
     /// </summary>
     public partial class RptSalesPage : global::Xamarin.Forms.ContentPage {
         private sealed partial class gy {
+            internal object[] parentValues;
             internal object LoadDataTemplate() {
                 var swipeView = new global::Xamarin.Forms.SwipeView();
                 swipeView.BackgroundColor = global::Xamarin.Forms.Color.White;
