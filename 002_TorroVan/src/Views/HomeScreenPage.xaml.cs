@@ -14,6 +14,7 @@ namespace TorroVan.Views
         public HomeScreenPage()
         {
             InitializeComponent();
+            SummaryListView.ItemTemplate = new DataTemplate(new cq().LoadDataTemplate);
             BindingContext = _viewModel = new HomeScreenViewModel();
         }
 

@@ -6,14 +6,8 @@ using CyveZo;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoginPage : ContentPage
     {
-        public LoginPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateDatabaseItemTemplate()
         {
             return new DataTemplate(() =>

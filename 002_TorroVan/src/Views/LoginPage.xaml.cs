@@ -16,6 +16,7 @@ namespace TorroVan.Views
         public LoginPage()
         {
             InitializeComponent();
+            DatabaseListView.ItemTemplate = CreateDatabaseItemTemplate();
             // The same view model serves as the binding context and as the object the handlers
             // call, so values typed on the page are the ones the view model submits.
             BindingContext = _viewModel = new LoginViewModel();

@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptStockPage : ContentPage
     {
-        public RptStockPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds each filter row as a name label beside a checkbox that toggles the item's
         /// IsSelected.
@@ -60,26 +54,6 @@ namespace TorroVan.Views
 
                 return grid;
             });
-        }
-
-        private void Filter_CheckedChanged(object sender, CheckedChangedEventArgs e)
-        {
-            // Assumes the page's BindingContext is an RptStockPageViewModel; any other context
-            // makes this cast throw.
-            RptStockPageViewModel model = (RptStockPageViewModel)this.BindingContext;
-
-            // The category filter stays enabled while at least one item is selected; with an empty
-            // list or none selected it is switched off, so clearing the last checkbox disables
-            // filtering instead of filtering to nothing.
-            if (model.FilterList.FirstOrDefault(rec => rec.IsSelected) == null)
-            {
-                model.EnableCategoryFilter = false;
-            }
-            else
-            {
-                model.EnableCategoryFilter = true;
-            }
-
         }
     }
 }

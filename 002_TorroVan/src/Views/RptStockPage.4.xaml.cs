@@ -5,14 +5,8 @@ using CyveZo;
 
 namespace TorroVan.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class RptStockPage : ContentPage
 	{
-		public RptStockPage ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Builds one list row in code. Returns object so it can serve as a DataTemplate factory;
 		/// each call makes a fresh view tree, so no views are shared between rows.

@@ -7,7 +7,6 @@ using static TorroVan.App;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptStockPage : ContentPage
     {
         /// <summary>

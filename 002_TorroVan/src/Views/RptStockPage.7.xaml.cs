@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptStockPage : ContentPage
     {
     }

@@ -20,6 +20,9 @@ namespace TorroVan.Views
         public RptStockPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(FilterChipsLayout, CreateSelectionItemTemplate());
+            FilterListView.ItemTemplate = CreateFilterItemTemplate();
+            ReportListView.ItemTemplate = new DataTemplate(LoadReportItemTemplate);
             BindingContext = _viewModel = new RptStockPageViewModel();
         }
 
