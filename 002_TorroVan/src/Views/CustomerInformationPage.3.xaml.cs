@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CustomerInformationPage : ContentPage
 	{
 		private DataTemplate CreateOrderHistoryItemTemplate()

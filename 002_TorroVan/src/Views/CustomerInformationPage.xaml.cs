@@ -16,6 +16,8 @@ namespace TorroVan.Views
         public CustomerInformationPage()
         {
             InitializeComponent();
+            TransactionHistoryListView.ItemTemplate = CreateOrderHistoryItemTemplate();
+            OrderHistoryListView.ItemTemplate = new DataTemplate(CreatePendingSalesOrderItem);
             BindingContext = _viewModel = new CustomerInformationViewModel();
         }
 
@@ -26,6 +28,8 @@ namespace TorroVan.Views
         public CustomerInformationPage(int _CustomerId)
         {
             InitializeComponent();
+            TransactionHistoryListView.ItemTemplate = CreateOrderHistoryItemTemplate();
+            OrderHistoryListView.ItemTemplate = new DataTemplate(CreatePendingSalesOrderItem);
             BindingContext = _viewModel = new CustomerInformationViewModel();
             _viewModel.CustomerId = _CustomerId;
         }
