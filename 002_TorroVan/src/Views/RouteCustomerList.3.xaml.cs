@@ -6,14 +6,8 @@ using CyveZo;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RouteCustomerList : ContentPage
     {
-        public RouteCustomerList()
-        {
-            InitializeComponent();
-        }
-
         // Builds one row of the route customer list.
         private View LoadCustomerItemTemplate()
         {

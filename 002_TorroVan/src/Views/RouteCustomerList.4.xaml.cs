@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RouteCustomerList : ContentPage
     {
         private static DataTemplate CreateCustomerTemplate()

@@ -26,6 +26,7 @@ namespace TorroVan.Views
         public RouteCustomerList()
         {
             InitializeComponent();
+            CustomerListView.ItemTemplate = new DataTemplate(LoadCustomerItemTemplate);
             BindingContext = _viewModel = new RouteCustomerListViewModel();
         }
 
@@ -36,6 +37,7 @@ namespace TorroVan.Views
         public RouteCustomerList(int _RouteId)
         {
             InitializeComponent();
+            CustomerListView.ItemTemplate = new DataTemplate(LoadCustomerItemTemplate);
             BindingContext = _viewModel = new RouteCustomerListViewModel();
             _viewModel.RouteId = _RouteId;
         }
