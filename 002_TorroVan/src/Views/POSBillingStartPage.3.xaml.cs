@@ -1,14 +1,11 @@
-using TorroVan.Helpers;
 using TorroVan.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CyveZo;
-using TelmeVel.DataManager;
 using Newtonsoft.Json;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class POSBillingStartPage : TabbedPage
     {
         /// <summary>

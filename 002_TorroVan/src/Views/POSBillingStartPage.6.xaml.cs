@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views {
-	[XamlCompilationAttribute (XamlCompilationOptions.Compile)]
 	public partial class POSBillingStartPage : TabbedPage {
 
 		/// <summary>

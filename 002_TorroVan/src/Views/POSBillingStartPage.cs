@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorroVan.ViewModels;
-using HorizonErpMobObjLibs.Requests;
 using Newtonsoft.Json;
 using CyveZo;
 
