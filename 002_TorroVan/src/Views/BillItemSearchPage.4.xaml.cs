@@ -6,7 +6,6 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BillItemSearchPage : ContentPage
     {
         /// <summary>

@@ -24,6 +24,8 @@ namespace TorroVan.Views
         {
             LedgerInfoSalesVoucher _LedgerInfo = new LedgerInfoSalesVoucher();
             InitializeComponent();
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = CreateBillingHistoryTemplate();
             BindingContext = _viewModel = new BillItemSearchViewModel(_LedgerInfo);
         }
 
@@ -34,6 +36,8 @@ namespace TorroVan.Views
         public BillItemSearchPage(LedgerInfoSalesVoucher __LedgerInfo,bool _CounterMode=false)
         {
             InitializeComponent();
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = CreateBillingHistoryTemplate();
             try
             {
                  _LedgerInfo = __LedgerInfo;
@@ -60,6 +64,8 @@ namespace TorroVan.Views
             SalesId = _SalesId;
             OrderConvertFlag = _OrderConvertFlag;
             InitializeComponent();
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = CreateBillingHistoryTemplate();
             BindingContext = _viewModel = new BillItemSearchViewModel();
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using TorroVan.Services;
-using TorroVan.Models;
 using TorroVan.ViewModels;
 using CyveZo;
 using TelmeVel.DataModels;
@@ -12,7 +10,6 @@ using System.Net.NetworkInformation;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrderItemSearchPage : ContentPage
     {
 		#region ResourceManagers
@@ -22,11 +19,6 @@ namespace TorroVan.Views
 
 		#endregion
 
-		public OrderItemSearchPage()
-        {
-            InitializeComponent();
-			
-        }
 
 		// Builds the row shown for each item in the search result list.
 		internal object LoadDataTemplate()

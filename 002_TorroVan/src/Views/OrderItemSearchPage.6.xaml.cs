@@ -3,7 +3,6 @@ using CyveZo;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TelmeVel.Logics;
 using TorroVan;
 using Xamarin.Forms.Internals;
 

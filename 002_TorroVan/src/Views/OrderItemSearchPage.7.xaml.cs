@@ -4,14 +4,9 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrderItemSearchPage : ContentPage
     {
 
-        public OrderItemSearchPage()
-        {
-            InitializeComponent();
-        }
 
         private sealed partial class BillingHistoryTemplate
         {

@@ -24,12 +24,18 @@ namespace TorroVan.Views
             // A new order with no ledger starts from an empty ledger record.
             LedgerInfoSalesVoucher NewLedgerInfo = new LedgerInfoSalesVoucher();
             InitializeComponent();
+            ItemListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = new DataTemplate(new BillingHistoryTemplate().LoadDataTemplate);
             BindingContext = this._viewModel = new OrderItemSearchViewModel(NewLedgerInfo);
         }
         //New Order from ledger
         public OrderItemSearchPage(LedgerInfoSalesVoucher _LedgerInfo)
         {
             InitializeComponent();
+            ItemListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = new DataTemplate(new BillingHistoryTemplate().LoadDataTemplate);
             try
             {
                 BindingContext = this._viewModel = new OrderItemSearchViewModel(_LedgerInfo);
@@ -46,6 +52,9 @@ namespace TorroVan.Views
         {
             SalesOrderId = _SalesOrderId;
             InitializeComponent();
+            ItemListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            ItemCategoryListView.ItemTemplate = CreateFilterItemTemplate();
+            BillingHistoryListView.ItemTemplate = new DataTemplate(new BillingHistoryTemplate().LoadDataTemplate);
             // For an existing order, the view model is built without ledger data. The order is
             // loaded in OnAppearing using SalesOrderId.
             BindingContext = this._viewModel = new OrderItemSearchViewModel();

@@ -1,8 +1,5 @@
 using TorroVan.ViewModels;
 using TelmeVel.DataModels;
-using TelmeVel.Helpers;
-using TelmeVel.Services;
-using TelmeVel.Validators;
 
 
 using Xamarin.Essentials;
@@ -11,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StkTransferInItemSearchPage : ContentPage
     {
         /// <summary>

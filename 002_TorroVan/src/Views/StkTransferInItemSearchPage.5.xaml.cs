@@ -12,13 +12,8 @@ using CyveZo;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StkTransferInItemSearchPage : ContentPage
     {
-        public StkTransferInItemSearchPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds one transfer-line row: a swipe-to-delete wrapper, then a five-column grid of

@@ -22,6 +22,9 @@ namespace TorroVan.Views
         public StkTransferInItemSearchPage()
         {
             InitializeComponent();
+            ItemListView.ItemTemplate = new DataTemplate(CreateItemView);
+            StockJournalItemList.ItemTemplate = new DataTemplate(LoadStockJournalItemTemplate);
+            ItemCategoryListView.ItemTemplate = CreateSelectionItemTemplate();
             BindingContext = _viewModel = new StkTransferInItemSearchViewModel();
         }
 
@@ -29,6 +32,9 @@ namespace TorroVan.Views
         {
             this.StkJournalId = _StkJournalId;
             InitializeComponent();
+            ItemListView.ItemTemplate = new DataTemplate(CreateItemView);
+            StockJournalItemList.ItemTemplate = new DataTemplate(LoadStockJournalItemTemplate);
+            ItemCategoryListView.ItemTemplate = CreateSelectionItemTemplate();
             BindingContext = _viewModel = new StkTransferInItemSearchViewModel();
         }
 

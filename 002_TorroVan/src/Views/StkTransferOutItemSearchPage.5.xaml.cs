@@ -1,11 +1,9 @@
 using TelmeVel.DataModels;
-using TelmeVel.ViewModels.MiscFunctions.Inventory;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StkTransferOutItemSearchPage : ContentPage
     {
         /// <summary>

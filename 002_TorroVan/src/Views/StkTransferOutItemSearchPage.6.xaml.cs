@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorroVan.ViewModels;
-using TelmeVel.Delegates;
 using CyveZo;
 using TelmeVel.DataModels;
 

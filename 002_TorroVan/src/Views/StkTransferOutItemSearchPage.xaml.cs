@@ -23,6 +23,8 @@ namespace TorroVan.Views
         public StkTransferOutItemSearchPage()
         {
             InitializeComponent();
+            StockJournalItemList.ItemTemplate = CreateStockJournalItemTemplate();
+            ItemCategoryListView.ItemTemplate = LoadDataTemplate();
             BindingContext = _viewModel = new StkTransferOutItemSearchViewModel();
         }
 
@@ -30,6 +32,8 @@ namespace TorroVan.Views
         {
             StkJournalId = _StkJournalId;
             InitializeComponent();
+            StockJournalItemList.ItemTemplate = CreateStockJournalItemTemplate();
+            ItemCategoryListView.ItemTemplate = LoadDataTemplate();
             BindingContext = _viewModel = new StkTransferOutItemSearchViewModel();
         }
         protected override async void OnDisappearing()
