@@ -2,23 +2,13 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using TelmeVel;
-using TelmeVel.Interfaces;
-using TelmeVel.Helper;
-using TorroVan.Services;
 using TorroVan.ViewModels;
 using CyveZo;
-using TelmeVel.Helper.Interfaces;
 
 namespace TorroVan.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class POSBillingStartPage : TabbedPage
     {
-		public POSBillingStartPage ()
-		{
-			InitializeComponent ();
-		}
-
         /// <summary>
         /// Builds the row template for the customer list. Each row is a SwipeView that wraps a
         /// two-row grid. The top row holds the customer name and the bottom row holds the balance

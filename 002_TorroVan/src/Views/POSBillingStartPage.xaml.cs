@@ -17,6 +17,7 @@ namespace TorroVan.Views
         public POSBillingStartPage()
         {
             InitializeComponent();
+            CustomerListView.ItemTemplate = LoadDataTemplate();
             BindingContext = _viewModel = new POSBillingStartPageViewModel();
         }
         /// <summary>

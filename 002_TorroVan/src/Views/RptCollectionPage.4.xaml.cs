@@ -7,7 +7,6 @@ using TelmeVel;
 
 namespace TorroVan.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RptCollectionPage : ContentPage
     {
         private DataTemplate CreateNameSelectionTemplate()

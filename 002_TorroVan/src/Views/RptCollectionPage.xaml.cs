@@ -16,6 +16,7 @@ namespace TorroVan.Views
         public RptCollectionPage()
         {
             InitializeComponent();
+            FilterListView.ItemTemplate = CreateNameSelectionTemplate();
             BindingContext = _viewModel = new RptCollectionViewModel();
         }
         protected async override void OnDisappearing()
