@@ -27,6 +27,16 @@ namespace VanSales.Tests
         public WebApplication Server { get; private set; }
         public string Url { get; private set; }
         public Screen Screen { get; } = new Screen();
+
+        /// <summary>
+        /// The device defaults the device is configured with before login (salesman 1, van 1 and
+        /// the seed's series), as J4 leaves them; null leaves the device unconfigured.
+        /// </summary>
+        public MobileDeviceDefaults Configured { get; set; } = new MobileDeviceDefaults
+        {
+            SalesManId = 1, SalesmanName = "RAVI KUMAR", GodownId = 2, GodownName = "VAN 1", BillSeries = "SB", SalesOrderSeries = "SO",
+            ReceiptSeries = "RC", PaymentSeries = "PY", StockJournalSeries = "SJ", DefaultBillingMode = "POS", DefaultPrintingMode = "PDF"
+        };
         public string Home { get; private set; }
 
         /// <summary>
@@ -78,6 +88,8 @@ namespace VanSales.Tests
         /// </summary>
         public async Task<string> LoginBehindLicence(string User = "ADMIN", string Password = "admin")
         {
+            if (Configured != null)
+                new DeviceAppDefaultsManager().SaveAppDefaults(Configured, "VANDEMO");
             HorizonMainClass.CloudAccessConf.CloudUserId = 1;
             var Companies = await new CloudAccessManager(HorizonMainClass.SftInfo, HorizonMainClass.UserInfo, HorizonMainClass.CloudAccessConf, Device, Device).GetCompanyListWeb(1);
             ConsolePlatform.Invoke(() =>

@@ -175,6 +175,10 @@ namespace TorroVan.Views
 
         private async void Switch_OnToggled(object sender, ToggledEventArgs e)
         {
+            // Only switching on starts the check. The switch also goes off when the page drops its
+            // binding on leaving, and the lead lists loaded below would then take the web handler
+            // away from the company just logged in to.
+            if (!e.Value) return;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 try
