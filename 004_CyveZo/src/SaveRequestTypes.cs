@@ -5,53 +5,30 @@ namespace CyveZo
     // Master records as posted to SaveData/Save… by TelmeVel's SaveData and data models. Only the
     // members the client sets are declared; the rest of each record is the server's.
 
-    public class LedgerStruct
+    /// <summary>
+    /// Who saves a record and from which device; SaveData stamps both before posting it.
+    /// </summary>
+    public class SavedBy
     {
         public int UserId { get; set; }
         public string MachineName { get; set; }
     }
 
-    public class ConnectedBankingRegStruct
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class LedgerStruct : SavedBy { }
 
-    public class RewardsSlab
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class ConnectedBankingRegStruct : SavedBy { }
 
-    public class SimpleEntityStruct
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class RewardsSlab : SavedBy { }
 
-    public class EntityWithParentStruct
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class SimpleEntityStruct : SavedBy { }
 
-    public class UserInfo
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class EntityWithParentStruct : SavedBy { }
 
-    public class ServiceMaster
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class UserInfo : SavedBy { }
 
-    public class SaveSeries
-    {
-        public int UserId { get; set; }
-        public string MachineName { get; set; }
-    }
+    public class ServiceMaster : SavedBy { }
+
+    public class SaveSeries : SavedBy { }
 
     public class DeviceInfo
     {
