@@ -114,6 +114,7 @@ namespace TorroVan.ViewModels
 			// Defaults load before RouteID is set, so the route id is applied last.
 			await NewCustomer.LoadDefaults().ConfigureAwait(false);
 			NewCustomer.RouteID = RouteId;
+			await LoadLists().ConfigureAwait(false);
 		}
 
 		public async Task LoadLists()

@@ -218,11 +218,9 @@ namespace TorroVan.Views
 
                 grdMain.Children.Add(grd2a);
 
-                // Resources here reads the page's own dictionary through an indexer, not
-                // Application.Current. A missing "Accent" key throws when the row is created.
                 SwipeView swipeContainer = new SwipeView
                 {
-                    BackgroundColor = (Color)Resources["Accent"],
+                    BackgroundColor = (Color)Application.Current.Resources["Accent"],
                     Padding = 0,
                     Content = grdMain,
 
