@@ -65,6 +65,7 @@ namespace TorroVan.Views
                 Grid.SetColumn(selectionCheckBox, 1);
                 // TwoWay lets a tick write IsSelected back to the bound item.
                 selectionCheckBox.SetBinding(CheckBox.IsCheckedProperty, new Binding("IsSelected", BindingMode.TwoWay));
+                selectionCheckBox.CheckedChanged += Filter_CheckedChanged;
                 grid.Children.Add(selectionCheckBox);
 
                 swipeView.Content = grid;
