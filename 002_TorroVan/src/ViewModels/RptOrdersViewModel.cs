@@ -95,6 +95,22 @@ namespace TorroVan.ViewModels
                 return new Command(async () => await LoadReportData().ConfigureAwait(false));
             }
         }
+        /// <summary>
+        /// A tap on a route chip drops that route from the filter and reloads; the filter goes off
+        /// with the last selected route.
+        /// </summary>
+        public Command RemoveFilterCommand
+        {
+            get
+            {
+                return new Command<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>(async (_Route) =>
+                {
+                    _Route.IsSelected = false;
+                    EnableCategoryFilter = FilterList.Any(p => p.IsSelected);
+                    await LoadReportData().ConfigureAwait(false);
+                });
+            }
+        }
         #endregion
         #region VARIABLES
         /// <summary>
