@@ -106,7 +106,7 @@ namespace ErpServer
                     {
                         lines.Add("");
                         lines.Add(Cols(("Against bill", 16), ("Bill date", 14), ("Adjusted", 12)));
-                        foreach (var a in x.Refs) lines.Add(Cols((a.S("Series") + "-" + a.I("Vno"), 16), (a.S("BillDate"), 14), (Amt(a.D("AdjAmt")), 12)));
+                        foreach (var a in x.Refs) lines.Add(Cols((a.S("Series") + "-" + a.I("Vno"), 16), (DateTime.TryParse(a.S("BillDate"), CultureInfo.InvariantCulture, DateTimeStyles.None, out var bd) ? Json.Dmy(bd) : a.S("BillDate"), 14), (Amt(a.D("AdjAmt")), 12)));
                     }
                     else lines.Add("On account");
                     lines.Add("");

@@ -88,6 +88,7 @@ namespace TorroVan.Views
 
             var amountEntry = new Entry
             {
+                StyleId = "AmountEntry",
                 Keyboard = Keyboard.Numeric,
                 HorizontalTextAlignment = TextAlignment.End,
                 FontSize = Device.GetNamedSize(NamedSize.Body, typeof(Entry)),
@@ -130,6 +131,7 @@ namespace TorroVan.Views
 
             var chequeNumberEntry = new Entry
             {
+                StyleId = "ChqNoEntry",
                 FontSize = Device.GetNamedSize(NamedSize.Body, typeof(Entry)),
                 TextColor = Color.MidnightBlue
             };
@@ -190,6 +192,7 @@ namespace TorroVan.Views
 
             var narrationEntry = new Entry
             {
+                StyleId = "NarrationEntry",
                 FontSize = Device.GetNamedSize(NamedSize.Body, typeof(Entry)),
                 TextColor = Color.MidnightBlue
             };
