@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CyveZo;
+using TelmeVel.DataModels;
+using TorroVan.ViewModels;
+using Xunit;
+
+namespace VanSales.Tests
+{
+    /// <summary>
+    /// J15 stock transfer out and J16 stock transfer in: the start pages, the item search pages,
+    /// StockTransferMaster and StockJournalItemsViewModel.
+    /// </summary>
+    public class StockTransferTests
+    {
+        /// <summary>Stock (base units) of an item in a godown as the server now answers it (E19).</summary>
+        private static async Task<decimal> Stock(int ItemId, int GodownId) =>
+            (await (await HorizonMainClass.GetData.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, GodownId)).FirstAsync(i => i.ItemId == ItemId)).StockBalance;
+
+        private static async Task<string> Cart(int SourceGodownId, int DestinationGodownId) =>
+            string.Join(",", await (await HorizonMainClass.GetData.GetSalableItemDETStockJournalCart<GetSalableItemDETStockJournalCartType>(SourceGodownId, DestinationGodownId, 1, 1))
+                .Select(l => l.ItemId + ":" + (double)l.Quantity).ToListAsync());
+
+        private static string Printed(AppHarness h, string Name) =>
+            File.ReadAllText(Directory.GetFiles(Path.Combine(h.Home, "pdf"), Name + "-*").OrderBy(f => f).Last());
+
+        [Fact]
+        public async Task TransferOutMovesStockFromTheVanClearsTheCartAndReopensToPrint()
+        {
+            await using var h = await AppHarness.Start();
+            await h.LoginBehindLicence();
+            await h.Do("tap Stock Transfer Out");
+            await h.Do("tap New Stock Transfer OUT");
+            Assert.Contains("Please Select Destination godown", await h.Do("tap Save"));
+            await h.Do("answer ok");
+            await h.Do("pick DestinationGodownPicker VAN 2");
+            await h.Do("step ItemListView 1 2");
+            await h.Do("step ItemListView 3 2");
+            Assert.Contains("Added : | 2 | picker \"Unit\": \"OUTER\"", await h.Do("pick ItemListView[3].Unit OUTER"));
+            Assert.Equal("1:2,3:2", await Cart(2, 3));
+            Assert.Contains("Stock Transfer OUT Saved", await h.Do("tap Save"));
+            Assert.Contains("1. SJ-1 |", await h.Do("answer ok"));
+
+            Assert.Equal((238m, 122m), (await Stock(1, 2), await Stock(1, 3)));
+            Assert.Equal((48m, 96m), (await Stock(3, 2), await Stock(3, 3)));
+            Assert.Equal("", await Cart(2, 3));
+
+            await h.Do("select ReportListView 1");
+            string Preview = await h.Do("tap Preview");
+            Assert.Contains("VAN 1\n To :\n VAN 2".Replace("\n ", Environment.NewLine), Preview.Replace("\r", ""));
+            Assert.Contains("list #StockJournalItemList: 2 rows", Preview);
+            await h.Do("tap Print");
+            await h.Do("answer no");
+            string Pdf = Printed(h, "StockTransfer");
+            Assert.Contains("STOCK TRANSFER OUT", Pdf);
+            Assert.Contains("From: VAN 1    To: VAN 2", Pdf);
+            Assert.Contains("MANGO DRINK 200ML         2       OUTER", Pdf);
+        }
+
+        [Fact]
+        public async Task TransferInBringsStockToTheVanAndItsCopyIsSavedAnew()
+        {
+            await using var h = await AppHarness.Start();
+            await h.LoginBehindLicence();
+            await h.Do("tap Stock Transfer In");
+            await h.Do("tap New Stock Transfer IN");
+            await h.Do("pick SourceGodownPicker VAN 2");
+            Assert.Contains("GLUCO BISCUIT 100G", await h.Do("select ItemListView 1"));
+            await h.Do("type ItemQtyEntry 4");
+            await h.Do("tap Add");
+            await h.Do("step ItemListView 2 3");
+            Assert.Contains("Stock Transfer IN Saved", await h.Do("tap Save"));
+            Assert.Contains("1. SJ-1 |", await h.Do("answer ok"));
+
+            await h.Do("select ReportListView 1");
+            await h.Do("tap Preview");
+            await h.Do("tap Duplicate");
+            Assert.Contains("SJ-2", await h.Do("answer yes"));
+            await h.Do("tap Print");
+            Assert.Contains("Stock Transfer Saved", await h.Do("answer yes"));
+            await h.Do("answer ok");
+
+            Assert.Equal((248m, 112m), (await Stock(1, 2), await Stock(1, 3)));
+            Assert.Equal((150m, 90m), (await Stock(2, 2), await Stock(2, 3)));
+            string Pdf = Printed(h, "StockTransfer");
+            Assert.Contains("STOCK TRANSFER IN", Pdf);
+            Assert.Contains("Voucher No: SJ-2", Pdf);
+            Assert.Contains("GLUCO BISCUIT 100G        4       PCS", Pdf);
+        }
+
+        [Fact]
+        public async Task TheSteppedCartIsKeptOnTheServerPerGodownPairAndReloaded()
+        {
+            await using var h = await AppHarness.Start();
+            await h.LoginBehindLicence();
+            await h.Do("tap Stock Transfer Out");
+            await h.Do("tap New Stock Transfer OUT");
+            await h.Do("pick DestinationGodownPicker VAN 2");
+            await h.Do("step ItemListView 1 2");
+            await h.Do("step ItemListView 3 1");
+            await h.Do("step ItemListView 3 0");
+            Assert.Equal("1:2", await Cart(2, 3));
+            Assert.Equal("", await Cart(2, 1));
+
+            await h.Do("back");
+            await h.Do("tap New Stock Transfer OUT");
+            Assert.Contains("1. GLUCO BISCUIT 100G | Stock : | 240 | MRP : | 10 | Price : | 8.5 | Added : | 2", await h.Do("pick DestinationGodownPicker VAN 2"));
+            var Vm = h.OnUi(() => (StkTransferOutItemSearchViewModel)h.Screen.CurrentPage.BindingContext);
+            Assert.Equal(("GLUCO BISCUIT 100G", 2.0, "PCS"), (Vm.StockTransferOutData.StockTransferItems.Single().ItemName, Vm.StockTransferOutData.StockTransferItems.Single().Qty, Vm.StockTransferOutData.StockTransferItems.Single().Unit));
+        }
+
+        [Theory]
+        [InlineData("SJ", 0, "## No Items to Save")]
+        [InlineData("", 5, "## Please Select Billing Series")]
+        public async Task ATransferIsCheckedBeforeItIsSent(string Series, double Qty, string Message)
+        {
+            await using var h = await AppHarness.Start();
+            await h.LoginBehindLicence();
+            var Transfer = new StockTransferMaster(HorizonMainClass.DeviceAppDefaults) { Series = Series, SourceGodown = 2, DestinationGodown = 3 };
+            await Transfer.AddItem(new StockJournalItemsViewModel { Slno = 1, ItemId = 1, ItemName = "GLUCO BISCUIT 100G", Unit = "PCS", Qty = Qty, InputRate = 8.5 });
+            Assert.Equal(Message, (await Assert.ThrowsAsync<Exception>(() => Transfer.Save())).Message);
+            Assert.Equal(0, Transfer.StkJournalId);
+            Assert.Equal(240m, await Stock(1, 2));
+        }
+    }
+}
