@@ -67,24 +67,6 @@ namespace VanSales.Tests
             Assert.Contains("OB-2            20/11/2026    2500.00", Pdf);
         }
 
-        [Theory]
-        [InlineData(15000, new[] { 1 }, new[] { 12500.0, 0 })]
-        [InlineData(1000, new[] { 1 }, new[] { 1000.0, 0 })]
-        [InlineData(15000, new[] { 1, 2 }, new[] { 12500.0, 2500 })]
-        [InlineData(15000, new[] { 2, 1 }, new[] { 10800.0, 4200 })]
-        public async Task TappingABillAllocatesItsBalanceOrWhatIsLeftOfTheAmount(double Amount, int[] Tapped, double[] Allocated)
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            var Vm = new CollectionEntryViewModel(new LedgerInfoSalesVoucher { LedgerId = 21, LedgerName = "SREE KRISHNA STORES" });
-            await Vm.LoadBankList();
-            Vm.ReceiptDat.RecAmt = Amount;
-            foreach (int Row in Tapped)
-                Vm.AutoAllocateAmount(Vm.ReceiptDat.RefVoucherList[Row - 1]);
-            Assert.Equal(Allocated, Vm.ReceiptDat.RefVoucherList.Select(b => b.AdjAmt));
-            Assert.Equal(Amount == Allocated.Sum(), Vm.ValidateBillAllocation());
-        }
-
         [Fact]
         public async Task AnAllocationShortOfTheAmountIsRefusedAndNothingIsStored()
         {

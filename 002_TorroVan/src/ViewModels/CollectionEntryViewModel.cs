@@ -112,8 +112,7 @@ namespace TorroVan.ViewModels
                     Trn = b.Trn,
                     ReferenceId = Convert.ToInt32(b.ReferenceId),
                     BillDate = b.BillDate,
-                    balance = Convert.ToDouble(b.balance),
-                    BalAmt = Convert.ToDouble(b.balance)
+                    balance = Convert.ToDouble(b.balance)
                 });
                 Ret = Dat.ToAsyncEnumerable();
             }
