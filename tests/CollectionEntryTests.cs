@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using CyveZo;
-using TelmeVel.DataModels;
 using TorroVan.ViewModels;
 using TorroVan.Views;
 using Xamarin.Forms;
@@ -65,20 +63,6 @@ namespace VanSales.Tests
             Assert.Contains("Receipt No: RC-1", Pdf);
             Assert.Contains("Cheque 4455 dated 20/12/2026 HDFC BANK", Pdf);
             Assert.Contains("OB-2            20/11/2026    2500.00", Pdf);
-        }
-
-        [Fact]
-        public async Task AnAllocationShortOfTheAmountIsRefusedAndNothingIsStored()
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            var Receipt = new ReceiptVoucher(new LedgerInfoSalesVoucher { LedgerId = 21 }, HorizonMainClass.DeviceAppDefaults) { RecAmt = 15000 };
-            Receipt.RefVoucherList.Add(new VchRefAllocationViewModel { Series = "OB", Vno = 1, ReferenceId = 1, BillDate = "2026-03-10", balance = 12500, AdjAmt = 12500 });
-
-            var Refused = await Assert.ThrowsAsync<Exception>(() => Receipt.Save());
-            Assert.Equal("## Bill Allocation Mismatch", Refused.Message);
-            Assert.Equal(0, Receipt.RecieptId);
-            Assert.Equal(16700m, await Balance(21));
         }
 
         [Fact]

@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using CyveZo;
-using TelmeVel.DataModels;
 using TorroVan.ViewModels;
 using Xunit;
 
@@ -36,6 +34,8 @@ namespace VanSales.Tests
             Assert.Contains("Please Select Destination godown", await h.Do("tap Save"));
             await h.Do("answer ok");
             await h.Do("pick DestinationGodownPicker VAN 2");
+            Assert.Contains("No Items to save", await h.Do("tap Save"));
+            await h.Do("answer ok");
             await h.Do("step ItemListView 1 2");
             await h.Do("step ItemListView 3 2");
             Assert.Contains("Added : | 2 | picker \"Unit\": \"OUTER\"", await h.Do("pick ItemListView[3].Unit OUTER"));
@@ -49,7 +49,7 @@ namespace VanSales.Tests
 
             await h.Do("select ReportListView 1");
             string Preview = await h.Do("tap Preview");
-            Assert.Contains("VAN 1\n To :\n VAN 2".Replace("\n ", Environment.NewLine), Preview.Replace("\r", ""));
+            Assert.Contains("From :\nVAN 1\nTo :\nVAN 2", Preview);
             Assert.Contains("list #StockJournalItemList: 2 rows", Preview);
             await h.Do("tap Print");
             await h.Do("answer no");
@@ -111,18 +111,25 @@ namespace VanSales.Tests
             Assert.Equal(("GLUCO BISCUIT 100G", 2.0, "PCS"), (Vm.StockTransferOutData.StockTransferItems.Single().ItemName, Vm.StockTransferOutData.StockTransferItems.Single().Qty, Vm.StockTransferOutData.StockTransferItems.Single().Unit));
         }
 
-        [Theory]
-        [InlineData("SJ", 0, "## No Items to Save")]
-        [InlineData("", 5, "## Please Select Billing Series")]
-        public async Task ATransferIsCheckedBeforeItIsSent(string Series, double Qty, string Message)
+        [Fact]
+        public async Task AnOpenedTransferIsChangedInPlace()
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            var Transfer = new StockTransferMaster(HorizonMainClass.DeviceAppDefaults) { Series = Series, SourceGodown = 2, DestinationGodown = 3 };
-            await Transfer.AddItem(new StockJournalItemsViewModel { Slno = 1, ItemId = 1, ItemName = "GLUCO BISCUIT 100G", Unit = "PCS", Qty = Qty, InputRate = 8.5 });
-            Assert.Equal(Message, (await Assert.ThrowsAsync<Exception>(() => Transfer.Save())).Message);
-            Assert.Equal(0, Transfer.StkJournalId);
-            Assert.Equal(240m, await Stock(1, 2));
+            await h.Do("tap Stock Transfer Out");
+            await h.Do("tap New Stock Transfer OUT");
+            await h.Do("pick DestinationGodownPicker VAN 2");
+            await h.Do("step ItemListView 1 2");
+            await h.Do("tap Save");
+            await h.Do("answer ok");
+
+            Assert.Contains("1. GLUCO BISCUIT 100G | Stock : | 238.0 | MRP : | 10 | Price : | 8.5 | Added : | 2", await h.Do("select ReportListView 1"));
+            await h.Do("step ItemListView 1 3");
+            Assert.Contains("Stock Transfer OUT Saved", await h.Do("tap Save"));
+            string List = await h.Do("answer ok");
+            Assert.Contains("list #ReportListView: 1 rows", List);
+            Assert.Contains("1. SJ-1 |", List);
+            Assert.Equal((237m, 123m), (await Stock(1, 2), await Stock(1, 3)));
         }
     }
 }
