@@ -225,11 +225,27 @@ namespace FormsConsole
             return view;
         }
 
+        static readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> CellCaches = new ConditionalWeakTable<ListView, Dictionary<object, Cell>>();
+
+        /// <summary>
+        /// The cells of a ListView, kept per item as a phone keeps the cells of the rows in view:
+        /// with RecycleElement, TemplatedItems builds a new cell (and fires its controls' change
+        /// events) on every read.
+        /// </summary>
         static List<Cell> Cells(ListView lv)
         {
             var templated = ((ITemplatedItemsView<Cell>)lv).TemplatedItems;
+            var cache = CellCaches.GetValue(lv, _ => new Dictionary<object, Cell>(ReferenceEqualityComparer.Instance));
+            var next = new Dictionary<object, Cell>(ReferenceEqualityComparer.Instance);
             var cells = new List<Cell>();
-            for (int i = 0; i < templated.Count; i++) cells.Add(templated[i]);
+            for (int i = 0; i < templated.Count; i++)
+            {
+                object key = templated.ListProxy[i] ?? "null#" + i;
+                if (!cache.TryGetValue(key, out var cell) || next.ContainsKey(key)) cell = templated[i];
+                next[key] = cell;
+                cells.Add(cell);
+            }
+            CellCaches.AddOrUpdate(lv, next);
             return cells;
         }
 
