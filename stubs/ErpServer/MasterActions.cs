@@ -279,8 +279,8 @@ namespace ErpServer
                     InputUnit = it.UnitName, MaxQty = maxQty != null && maxQty.TryGetValue(it.Id, out var m) ? m : 0
                 };
                 var node = JsonSerializer.SerializeToNode(row, Json.Out).AsObject();
-                if (!node.ContainsKey("LastSInputUnit")) node["LastSInputUnit"] = it.UnitName;
-                if (!node.ContainsKey("UnitName")) node["UnitName"] = it.UnitName;
+                node["LastSInputUnit"] = it.UnitName;
+                node["UnitName"] = it.UnitName;
                 arr.Add(node);
             }
             return Json.Node(arr);
