@@ -50,7 +50,8 @@ namespace TelmeVel.DataModels
 
         public int NosPerOuter { get => _NosPerOuter; set { _NosPerOuter = value; CalculateValues(); } }
         public int OuterPerCase { get => _OuterPerCase; set { _OuterPerCase = value; CalculateValues(); } }
-        public string Unit { get => _Unit; set { if (SetProperty(ref _Unit, value)) CalculateValues(); } }
+        // A unit picker writes null back when its list is replaced; the line keeps its unit then.
+        public string Unit { get => _Unit; set { if (value != null && SetProperty(ref _Unit, value)) CalculateValues(); } }
         public double Qty { get => _Qty; set { if (SetProperty(ref _Qty, value)) CalculateValues(); } }
         public double FQty { get => _FQty; set { if (SetProperty(ref _FQty, value)) CalculateValues(); } }
         public double InputRate { get => _InputRate; set { if (SetProperty(ref _InputRate, value)) CalculateValues(); } }
