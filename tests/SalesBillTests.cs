@@ -151,21 +151,25 @@ namespace VanSales.Tests
             await OpenCustomer(h, "PC1001");
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 1 12");
+            await h.Do("step ItemListView 6 20");                 // the van's whole stock of detergent
             await SaveOnScreen(h, "step ItemListView 2 5");
             await OpenCustomer(h, "PC1001");
-            string All = await h.Do("tap New Bill");
-            Assert.Contains("8 rows", All);
-            Assert.Contains("picker \"Unit\": \"KG\"", All);
+            Assert.Contains("picker \"Unit\": \"PCS\"", await h.Do("tap New Bill"));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 7, 8 }, Vm(h).ItemList.Select(x => (int)x.ItemId));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, await ListAfter(h, "toggle ZeroStockFilterCheckBox"));
+            await h.Do("toggle ZeroStockFilterCheckBox");
             await h.Do("select ItemListView 1");
             await h.Do("tap ItemListView[1].GLUCO BISCUIT 100G");
             var History = Vm(h).SalesBillItem.ItemBillingHistoryList.Single();
             Assert.Equal((12m, 1m), (History.Qty, History.FreeQty));
             await h.Do("tap Add");
 
-            Assert.Equal(new[] { 3, 4, 5, 6, 7, 8 }, await ListAfter(h, "toggle NonBilledFilterCheckBox"));
+            Assert.Equal(new[] { 3, 4, 5, 7, 8 }, await ListAfter(h, "toggle NonBilledFilterCheckBox"));
             await h.Do("toggle NonBilledFilterCheckBox");
             Assert.Equal(new[] { 1, 2 }, await ListAfter(h, "toggle TopBilledFilterCheckBox"));
             Assert.Equal(new[] { 12m, 5m }, Vm(h).ItemList.Select(x => x.MaxQty));
+            await h.Do("step ItemListView 2 1");                  // a new line in this view starts at the item's MaxQty
+            Assert.Equal(5, Vm(h).SalesBillData.SalesItems.Single().Qty);
             await h.Do("toggle TopBilledFilterCheckBox");
             Assert.Equal(new[] { 4 }, await ListAfter(h, "type searchBar soda"));
             await h.Do("type searchBar");
