@@ -123,6 +123,7 @@ namespace VanSales.Tests
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 1 1");
             await h.Do("step ItemListView 1 0");                  // back to 0: line removed, cart line deleted
+            Assert.Empty(await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2)));
             await h.Do("step ItemListView 2 3");
             await h.Do("step ItemListView 2 7");                  // a jump of more than one step is not taken
             await h.Do("select ItemListView 3");

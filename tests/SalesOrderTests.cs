@@ -28,6 +28,9 @@ namespace VanSales.Tests
             Assert.Contains("No Items to save", await h.Do("tap Save"));
             await h.Do("answer ok");
 
+            await h.Do("step ItemListView 2 1");
+            await h.Do("step ItemListView 2 0");                  // back to 0: line removed, cart line deleted
+            Assert.Empty(await Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2)));
             await h.Do("step ItemListView 1 3");                  // whole cart saved
             await h.Do("select ItemListView 3");                  // item detail
             await h.Do("type ItemQtyEntry 4");
