@@ -91,6 +91,7 @@ namespace VanSales.Tests
             if (Configured != null)
                 new DeviceAppDefaultsManager().SaveAppDefaults(Configured, "VANDEMO");
             HorizonMainClass.CloudAccessConf.CloudUserId = 1;
+            EnvironmentValues.CloudAccessConf = HorizonMainClass.CloudAccessConf;
             var Companies = await new CloudAccessManager(HorizonMainClass.SftInfo, HorizonMainClass.UserInfo, HorizonMainClass.CloudAccessConf, Device, Device).GetCompanyListWeb(1);
             ConsolePlatform.Invoke(() =>
             {

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using CyveZo;
 using TelmeVel.DatabaseClasses;
 using TelmeVel.DataModels;
-using TelmeVel.GeneralClasses;
 using TorroVan.ViewModels;
 using TorroVan.Views;
 using Xunit;
@@ -26,8 +25,6 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            // What a passed licence leaves (LoginViewModel): the licence key the e-invoice call sends.
-            EnvironmentValues.CloudAccessConf = HorizonMainClass.CloudAccessConf;
             await OpenCustomer(h, "9847000021");
             Assert.Contains("SB-1", await h.Do("tap New Bill"));
             Assert.Contains("No Items to save", await h.Do("tap Save"));

@@ -287,14 +287,14 @@ namespace TorroVan.Views
             Grid.SetRow(enableFilterLabel, 2);
             dateGrid.Children.Add(enableFilterLabel);
 
-            DatePicker fromDatePicker = new DatePicker { TextColor = Color.MidnightBlue };
+            DatePicker fromDatePicker = new DatePicker { TextColor = Color.MidnightBlue, StyleId = "FromDatePicker" };
             Grid.SetColumn(fromDatePicker, 1);
             Grid.SetRow(fromDatePicker, 0);
             fromDatePicker.SetBinding(DatePicker.DateProperty, new Binding("FromDate", BindingMode.TwoWay));
             fromDatePicker.FontSize = Device.GetNamedSize(NamedSize.Body, typeof(DatePicker));
             dateGrid.Children.Add(fromDatePicker);
 
-            DatePicker toDatePicker = new DatePicker { TextColor = Color.MidnightBlue };
+            DatePicker toDatePicker = new DatePicker { TextColor = Color.MidnightBlue, StyleId = "ToDatePicker" };
             Grid.SetColumn(toDatePicker, 1);
             Grid.SetRow(toDatePicker, 1);
             toDatePicker.SetBinding(DatePicker.DateProperty, new Binding("ToDate", BindingMode.TwoWay));

@@ -272,6 +272,7 @@ namespace TorroVan.Views
 
             var fromDatePicker = new DatePicker
             {
+                StyleId = "FromDatePicker",
                 TextColor = Color.MidnightBlue,
                 FontSize = Device.GetNamedSize(NamedSize.Body, typeof(DatePicker))
             };
@@ -282,6 +283,7 @@ namespace TorroVan.Views
 
             var toDatePicker = new DatePicker
             {
+                StyleId = "ToDatePicker",
                 TextColor = Color.MidnightBlue,
                 FontSize = Device.GetNamedSize(NamedSize.Body, typeof(DatePicker))
             };
