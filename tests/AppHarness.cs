@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using BillBook.Droid;
 using CyveZo;
 using ErpServer;
 using FormsConsole;
 using Microsoft.AspNetCore.Builder;
+using TelmeVel.DatabaseClasses;
 using TelmeVel.GeneralClasses;
 using TorroVan.ViewModels;
 using Xamarin.Forms;
@@ -103,6 +106,34 @@ namespace VanSales.Tests
             await Do("type PasswordEntry " + Password);
             return await Do("tap Login");
         }
+
+        /// <summary>The Billing start page with the customer of a phone number or privilege card found.</summary>
+        public async Task OpenCustomer(string Code)
+        {
+            await Do("tap Billing");
+            await Do("type CustomerCodeEntry " + Code);
+            await Do("tap Search");
+        }
+
+        /// <summary>Does the command on the open bill or order page, then saves it for cash.</summary>
+        public async Task SaveOnScreen(string Command)
+        {
+            await Do(Command);
+            await Do("tap Save");
+            Assert.Contains(" Saved", await Do("answer yes"));
+            await Do("answer ok");
+        }
+
+        /// <summary>What the server now holds, read through the program's own FetchData.</summary>
+        public static async Task<List<T>> Fetch<T>(Func<FetchData, Task<IAsyncEnumerable<T>>> Call) => await (await Call(HorizonMainClass.GetData)).ToListAsync();
+
+        /// <summary>The text of the PDF the head kept last.</summary>
+        public string LastPdf() =>
+            Encoding.Latin1.GetString(File.ReadAllBytes(Directory.GetFiles(Path.Combine(Home, "pdf")).OrderBy(f => File.GetLastWriteTimeUtc(f)).Last()));
+
+        /// <summary>The text of the last PDF the head kept from the app's file of that name.</summary>
+        public string Printed(string Name) =>
+            File.ReadAllText(Directory.GetFiles(Path.Combine(Home, "pdf"), Name + "-*").OrderBy(f => f).Last());
 
         public async ValueTask DisposeAsync()
         {

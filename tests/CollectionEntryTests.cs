@@ -28,9 +28,6 @@ namespace VanSales.Tests
         private static async Task<decimal> Balance(int CustomerId) =>
             (await (await HorizonMainClass.GetData.GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(CustomerId)).FirstAsync()).BalAmt;
 
-        private static string Printed(AppHarness h, string Name) =>
-            File.ReadAllText(Directory.GetFiles(Path.Combine(h.Home, "pdf"), Name + "-*").OrderBy(f => f).Last());
-
         [Fact]
         public async Task ReceiptAllocatedAgainstTwoBillsIsSavedLowersTheBillsAndIsPrinted()
         {
@@ -59,7 +56,7 @@ namespace VanSales.Tests
             var Bills = await (await HorizonMainClass.GetData.GetCustomerBillWiseRef<GetCustomerBillWiseRefType>(21)).ToListAsync();
             Assert.Equal(("OB", 2, 1700m), (Bills.Single().Series, Bills.Single().Vno, Bills.Single().balance));
             Assert.Equal(1700m, await Balance(21));
-            string Pdf = Printed(h, "ReceiptPrint");
+            string Pdf = h.Printed("ReceiptPrint");
             Assert.Contains("Receipt No: RC-1", Pdf);
             Assert.Contains("Cheque 4455 dated 20/12/2026 HDFC BANK", Pdf);
             Assert.Contains("OB-2            20/11/2026    2500.00", Pdf);
@@ -80,7 +77,7 @@ namespace VanSales.Tests
 
             Assert.Equal(3000m, (await (await HorizonMainClass.GetData.GetCustomerBillWiseRef<GetCustomerBillWiseRefType>(22)).SingleAsync()).balance);
             Assert.Equal(2000m, await Balance(22));
-            string Pdf = Printed(h, "ReceiptPrint");
+            string Pdf = h.Printed("ReceiptPrint");
             Assert.Contains("Amount: 1000.00    Cash", Pdf);
             Assert.Contains("On account", Pdf);
         }

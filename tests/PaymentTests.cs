@@ -14,9 +14,6 @@ namespace VanSales.Tests
     /// </summary>
     public class PaymentTests
     {
-        private static string Printed(AppHarness h, string Name) =>
-            File.ReadAllText(Directory.GetFiles(Path.Combine(h.Home, "pdf"), Name + "-*").OrderBy(f => f).Last());
-
         [Fact]
         public async Task PaymentsOfTheVanAreSavedListedAndPrinted()
         {
@@ -49,7 +46,7 @@ namespace VanSales.Tests
             Assert.Contains("| VAN MAINTENANCE VAN 1 | 400", List);
             Assert.Contains("| FUEL EXPENSES VAN 1 | 250", List);
 
-            string Pdf = Printed(h, "PaymentPrint");
+            string Pdf = h.Printed("PaymentPrint");
             Assert.Contains("Paid to: FUEL EXPENSES VAN 1    Godown: VAN 1", Pdf);
             Assert.Contains("Amount: 250.00    Cheque 123456 dated 20/12/2026 STATE BANK OF INDIA", Pdf);
             Assert.Contains("Narration: diesel", Pdf);

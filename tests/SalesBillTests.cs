@@ -25,7 +25,7 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "9847000021");
+            await h.OpenCustomer("9847000021");
             Assert.Contains("SB-1", await h.Do("tap New Bill"));
             Assert.Contains("No Items to save", await h.Do("tap Save"));
             await h.Do("answer ok");
@@ -38,7 +38,7 @@ namespace VanSales.Tests
             var Bill = Vm(h).SalesBillData;
             Assert.Equal(new[] { "12 PCS free 1", "4 PCS free 0" }, Bill.SalesItems.Select(x => $"{x.Qty} {x.Unit} free {x.FQty}"));
             Assert.Equal((152.0, 24.36, 176.0, -0.36), (Bill.ItemTotal, Bill.TaxTotal, Bill.GrandTotal, Bill.RoundOff));
-            Assert.Equal(2, (await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 21, 2))).Count);
+            Assert.Equal(2, (await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 21, 2))).Count);
 
             await h.Do("tap Save");
             Assert.Contains("Bill Saved", await h.Do("answer no"));
@@ -47,14 +47,14 @@ namespace VanSales.Tests
             await h.Do("answer ok");
             Assert.IsNotType<BillItemSearchPage>(h.Screen.CurrentPage);
 
-            var Saved = (await Fetch(g => g.GetMastDataForViewEdit<GetMastDataForViewEditType_SalesMaster>("SalesMaster", 1001))).Single();
+            var Saved = (await AppHarness.Fetch(g => g.GetMastDataForViewEdit<GetMastDataForViewEditType_SalesMaster>("SalesMaster", 1001))).Single();
             Assert.Equal(("SB", 1, 21, false), (Saved.Series, Saved.Vno, Saved.LedgerId, Saved.Iscash));
             string Irn = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("32AABCD1234E1Z5INVSB-1" + DateTime.Today.Year))).ToLowerInvariant();
             Assert.Equal(Irn, Saved.IRN);
-            var Stock = await Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2));
+            var Stock = await AppHarness.Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2));
             Assert.Equal(new[] { 227m, 92m }, new[] { Stock[0].StockBalance, Stock[2].StockBalance });
-            Assert.Equal(12500 + 4200 + 176m, (await Fetch(g => g.GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(21))).Single().BalAmt);
-            Assert.Empty(await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 21, 2)));
+            Assert.Equal(12500 + 4200 + 176m, (await AppHarness.Fetch(g => g.GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(21))).Single().BalAmt);
+            Assert.Empty(await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 21, 2)));
             Assert.Equal(2, (await (await HorizonMainClass.GetData.GetVoucherNo("SB", 1, 2026)).ToListAsync()).Last().Vno);
         }
 
@@ -63,7 +63,7 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 2 2");
             await h.Do("tap Preview");
@@ -75,7 +75,7 @@ namespace VanSales.Tests
             await h.Do("answer yes");
             Assert.Contains("Bill Saved", await h.Do("answer yes"));
             await h.Do("answer ok");
-            string Pdf = LastPdf(h);
+            string Pdf = h.LastPdf();
             Assert.StartsWith("%PDF", Pdf);
             Assert.Contains("(SALES INVOICE)", Pdf);
             Assert.Contains("Bill No: SB-1", Pdf);
@@ -88,15 +88,15 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
             await h.Do("tap Preview");
             Assert.Contains("No loaded bill to duplicate", await h.Do("tap Duplicate"));
             await h.Do("answer ok");
             await h.Do("tap Ok");
-            await SaveOnScreen(h, "step ItemListView 2 2");
+            await h.SaveOnScreen("step ItemListView 2 2");
 
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap Bills");
             await h.Do("select SalesReportListView 1");
             var Bill = Vm(h).SalesBillData;
@@ -107,7 +107,7 @@ namespace VanSales.Tests
             await h.Do("tap Duplicate");
             Assert.Contains("SB-2", await h.Do("answer yes"));
             Assert.Equal((0, "SAVE"), (Bill.SalesId, Bill.SaveMode));
-            var Cart = await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2));
+            var Cart = await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2));
             Assert.Equal("2 x2", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
         }
 
@@ -116,11 +116,11 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 1 1");
             await h.Do("step ItemListView 1 0");                  // back to 0: line removed, cart line deleted
-            Assert.Empty(await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2)));
+            Assert.Empty(await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2)));
             await h.Do("step ItemListView 2 3");
             await h.Do("step ItemListView 2 7");                  // a jump of more than one step is not taken
             await h.Do("select ItemListView 3");
@@ -130,7 +130,7 @@ namespace VanSales.Tests
             await h.Do("tap Add");
             Assert.Equal(new[] { 3.0, 2.0 }, Vm(h).SalesBillData.SalesItems.Select(x => x.Qty));
             double Total = Vm(h).SalesBillData.GrandTotal;
-            var Cart = await Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2));
+            var Cart = await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2));
             Assert.Equal("2 x3 0%,3 x2 10%", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##} {x.DiscountPercent:0.##}%")));
 
             await h.Do("back");
@@ -146,12 +146,12 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 1 12");
             await h.Do("step ItemListView 6 20");                 // the van's whole stock of detergent
-            await SaveOnScreen(h, "step ItemListView 2 5");
-            await OpenCustomer(h, "PC1001");
+            await h.SaveOnScreen("step ItemListView 2 5");
+            await h.OpenCustomer("PC1001");
             Assert.Contains("picker \"Unit\": \"PCS\"", await h.Do("tap New Bill"));
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 7, 8 }, Vm(h).ItemList.Select(x => (int)x.ItemId));
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, await ListAfter(h, "toggle ZeroStockFilterCheckBox"));
@@ -182,7 +182,7 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, Phone);
+            await h.OpenCustomer(Phone);
             await h.Do("tap New Bill");
             await h.Do("select ItemListView 1");
             await h.Do("tap ItemListView[1].GLUCO BISCUIT 100G");
@@ -198,18 +198,18 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
-            await SaveOnScreen(h, "step ItemListView 2 2");
-            await OpenCustomer(h, "PC1001");
+            await h.SaveOnScreen("step ItemListView 2 2");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap Auto Generate Bill");
             Assert.Equal("CREAM BISCUIT 75G 2", string.Join(",", Vm(h).SalesBillData.SalesItems.Select(x => x.ItemName + " " + x.Qty)));
             await h.Do("back");
 
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Order");
-            await SaveOnScreen(h, "step ItemListView 3 4");
-            await OpenCustomer(h, "PC1001");
+            await h.SaveOnScreen("step ItemListView 3 4");
+            await h.OpenCustomer("PC1001");
             Assert.Contains("SB-2", await h.Do("tap Auto Generate Bill"));
             Assert.Equal("MANGO DRINK 200ML 4", string.Join(",", Vm(h).SalesBillData.SalesItems.Select(x => x.ItemName + " " + x.Qty)));
         }
@@ -230,26 +230,9 @@ namespace VanSales.Tests
 
             Assert.Contains("SB-2", Next);
             Assert.Empty(Vm(h).SalesBillData.SalesItems);
-            Assert.Contains("Customer: COUNTER SALE", LastPdf(h));
-            var Saved = (await Fetch(g => g.GetMastDataForViewEdit<GetMastDataForViewEditType_SalesMaster>("SalesMaster", 1001))).Single();
+            Assert.Contains("Customer: COUNTER SALE", h.LastPdf());
+            var Saved = (await AppHarness.Fetch(g => g.GetMastDataForViewEdit<GetMastDataForViewEditType_SalesMaster>("SalesMaster", 1001))).Single();
             Assert.Equal((24, true), (Saved.LedgerId, Saved.Iscash));
-        }
-
-        /// <summary>The Billing start page with the customer of a phone number or privilege card found.</summary>
-        private static async Task OpenCustomer(AppHarness h, string Code)
-        {
-            await h.Do("tap Billing");
-            await h.Do("type CustomerCodeEntry " + Code);
-            await h.Do("tap Search");
-        }
-
-        /// <summary>Does the command on the open bill or order page, then saves it for cash.</summary>
-        private static async Task SaveOnScreen(AppHarness h, string Command)
-        {
-            await h.Do(Command);
-            await h.Do("tap Save");
-            Assert.Contains(" Saved", await h.Do("answer yes"));
-            await h.Do("answer ok");
         }
 
         private static async Task<int[]> ListAfter(AppHarness h, string Command)
@@ -259,10 +242,5 @@ namespace VanSales.Tests
         }
 
         private static BillItemSearchViewModel Vm(AppHarness h) => h.OnUi(() => (BillItemSearchViewModel)h.Screen.CurrentPage.BindingContext);
-
-        private static async Task<List<T>> Fetch<T>(Func<FetchData, Task<IAsyncEnumerable<T>>> Call) => await (await Call(HorizonMainClass.GetData)).ToListAsync();
-
-        private static string LastPdf(AppHarness h) =>
-            Encoding.Latin1.GetString(File.ReadAllBytes(Directory.GetFiles(Path.Combine(h.Home, "pdf")).OrderBy(f => File.GetLastWriteTimeUtc(f)).Last()));
     }
 }

@@ -23,20 +23,20 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             Assert.Contains("SO-1", await h.Do("tap New Order"));
             Assert.Contains("No Items to save", await h.Do("tap Save"));
             await h.Do("answer ok");
 
             await h.Do("step ItemListView 2 1");
             await h.Do("step ItemListView 2 0");                  // back to 0: line removed, cart line deleted
-            Assert.Empty(await Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2)));
+            Assert.Empty(await AppHarness.Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2)));
             await h.Do("step ItemListView 1 3");                  // whole cart saved
             await h.Do("select ItemListView 3");                  // item detail
             await h.Do("type ItemQtyEntry 4");
             await h.Do("tap Add");                                // one cart line saved
             await h.Do("step ItemListView 1 2");                  // one step down
-            var Cart = await Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2));
+            var Cart = await AppHarness.Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2));
             Assert.Equal("1 x3,3 x4", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
             var Order = Vm(h).SalesOrderData;
             Assert.Equal((2.0, 76.0), (Order.SalesItems[0].Qty, Order.GrandTotal));
@@ -46,11 +46,11 @@ namespace VanSales.Tests
             await h.Do("answer ok");
             Assert.IsNotType<OrderItemSearchPage>(h.Screen.CurrentPage);
 
-            var Pending = (await Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22))).Single();
+            var Pending = (await AppHarness.Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22))).Single();
             Assert.Equal(("SO-1", 76m, 1001L), (Pending.VchNo, Pending.GrandTotal, Pending.SalesOrderId));
-            Assert.Empty(await Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2)));
+            Assert.Empty(await AppHarness.Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2)));
             Assert.Equal(2, (await (await HorizonMainClass.GetData.GetVoucherNo("SO", 7, 2026)).ToListAsync()).Last().Vno);
-            Assert.Equal(240m, (await Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2)))[0].StockBalance);
+            Assert.Equal(240m, (await AppHarness.Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2)))[0].StockBalance);
         }
 
         [Fact]
@@ -69,16 +69,16 @@ namespace VanSales.Tests
             Assert.Contains("Do you want to save any modifications?", await h.Do("tap Print"));
             Assert.Contains("Order Modifications Saved", await h.Do("answer yes"));
             await h.Do("answer ok");
-            string Pdf = LastPdf(h);
+            string Pdf = h.LastPdf();
             Assert.Contains("(SALES ORDER)", Pdf);
             Assert.Contains("Order No: SO-1", Pdf);
             Assert.Contains("PENDING", Pdf);
-            Assert.Equal(40m, (await Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22))).Single().GrandTotal);
+            Assert.Equal(40m, (await AppHarness.Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22))).Single().GrandTotal);
 
             await h.Do("tap Duplicate");
             Assert.Contains("SO-2", await h.Do("answer yes"));
             Assert.Equal((0, "SAVE"), (Order.SalesOrderId, Order.SaveMode));
-            var Cart = await Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2));
+            var Cart = await AppHarness.Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2));
             Assert.Equal("1 x4", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
         }
 
@@ -87,13 +87,13 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Order");
             await h.Do("tap Preview");
             Assert.Contains("No Connectivity", await h.Do("tap Convert to Bill"));   // the code's message for an order not saved yet
             await h.Do("answer ok");
             await h.Do("tap Ok");
-            await SaveOnScreen(h, "step ItemListView 3 4");
+            await h.SaveOnScreen("step ItemListView 3 4");
 
             await OpenStoredOrder(h);
             await h.Do("tap Preview");
@@ -101,12 +101,12 @@ namespace VanSales.Tests
             var Bill = h.OnUi(() => ((BillItemSearchViewModel)h.Screen.CurrentPage.BindingContext).SalesBillData);
             Assert.Equal(("SO", 1, 22), (Bill.AgnstSeries, Bill.AgnstVno, Bill.LedgerId));
             Assert.Equal("MANGO DRINK 200ML 4", string.Join(",", Bill.SalesItems.Select(x => x.ItemName + " " + x.Qty)));
-            await SaveOnScreen(h, "show");
+            await h.SaveOnScreen("show");
 
-            Assert.Empty(await Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22)));
-            var Summary = (await Fetch(g => g.MobOnlineGetCustomerWiseOrderSummary<MobOnlineGetCustomerWiseOrderSummaryType>(22))).Single();
+            Assert.Empty(await AppHarness.Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22)));
+            var Summary = (await AppHarness.Fetch(g => g.MobOnlineGetCustomerWiseOrderSummary<MobOnlineGetCustomerWiseOrderSummaryType>(22))).Single();
             Assert.Equal((true, 56m), (Summary.BilledFlag, Summary.BillAmount));
-            Assert.Equal(92m, (await Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2)))[2].StockBalance);
+            Assert.Equal(92m, (await AppHarness.Fetch(g => g.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 2)))[2].StockBalance);
         }
 
         [Fact]
@@ -114,55 +114,34 @@ namespace VanSales.Tests
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
-            await SaveOnScreen(h, "step ItemListView 2 2");
-            await OpenCustomer(h, "PC1001");
+            await h.SaveOnScreen("step ItemListView 2 2");
+            await h.OpenCustomer("PC1001");
             Assert.Contains("SO-1", await h.Do("tap Auto Generate Order"));
             Assert.Equal("CREAM BISCUIT 75G 2", string.Join(",", Vm(h).SalesOrderData.SalesItems.Select(x => x.ItemName + " " + x.Qty)));
-            await SaveOnScreen(h, "step ItemListView 1 1");
+            await h.SaveOnScreen("step ItemListView 1 1");
 
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap Auto Generate Order");
             Assert.Equal("CREAM BISCUIT 75G 2,GLUCO BISCUIT 100G 1", string.Join(",", Vm(h).SalesOrderData.SalesItems.OrderBy(x => x.ItemName).Select(x => x.ItemName + " " + x.Qty)));
         }
 
-        private static async Task OpenCustomer(AppHarness h, string Code)
-        {
-            await h.Do("tap Billing");
-            await h.Do("type CustomerCodeEntry " + Code);
-            await h.Do("tap Search");
-        }
-
-        /// <summary>Does the command on the open bill or order page, then saves it for cash.</summary>
-        private static async Task SaveOnScreen(AppHarness h, string Command)
-        {
-            await h.Do(Command);
-            await h.Do("tap Save");
-            Assert.Contains(" Saved", await h.Do("answer yes"));
-            await h.Do("answer ok");
-        }
-
         private static async Task SaveOrder(AppHarness h, string Command)
         {
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap New Order");
-            await SaveOnScreen(h, Command);
+            await h.SaveOnScreen(Command);
         }
 
         /// <summary>The customer's first order, opened from the Orders tab of the Billing start page.</summary>
         private static async Task OpenStoredOrder(AppHarness h)
         {
-            await OpenCustomer(h, "PC1001");
+            await h.OpenCustomer("PC1001");
             await h.Do("tap Orders");
             await h.Do("select OrderReportListView 1");
         }
 
         private static OrderItemSearchViewModel Vm(AppHarness h) => h.OnUi(() => (OrderItemSearchViewModel)h.Screen.CurrentPage.BindingContext);
-
-        private static async Task<List<T>> Fetch<T>(Func<FetchData, Task<IAsyncEnumerable<T>>> Call) => await (await Call(HorizonMainClass.GetData)).ToListAsync();
-
-        private static string LastPdf(AppHarness h) =>
-            Encoding.Latin1.GetString(File.ReadAllBytes(Directory.GetFiles(Path.Combine(h.Home, "pdf")).OrderBy(f => File.GetLastWriteTimeUtc(f)).Last()));
     }
 }

@@ -21,9 +21,6 @@ namespace VanSales.Tests
             string.Join(",", await (await HorizonMainClass.GetData.GetSalableItemDETStockJournalCart<GetSalableItemDETStockJournalCartType>(SourceGodownId, DestinationGodownId, 1, 1))
                 .Select(l => l.ItemId + ":" + (double)l.Quantity).ToListAsync());
 
-        private static string Printed(AppHarness h, string Name) =>
-            File.ReadAllText(Directory.GetFiles(Path.Combine(h.Home, "pdf"), Name + "-*").OrderBy(f => f).Last());
-
         [Fact]
         public async Task TransferOutMovesStockFromTheVanClearsTheCartAndReopensToPrint()
         {
@@ -53,7 +50,7 @@ namespace VanSales.Tests
             Assert.Contains("list #StockJournalItemList: 2 rows", Preview);
             await h.Do("tap Print");
             await h.Do("answer no");
-            string Pdf = Printed(h, "StockTransfer");
+            string Pdf = h.Printed("StockTransfer");
             Assert.Contains("STOCK TRANSFER OUT", Pdf);
             Assert.Contains("From: VAN 1    To: VAN 2", Pdf);
             Assert.Contains("MANGO DRINK 200ML         2       OUTER", Pdf);
@@ -84,7 +81,7 @@ namespace VanSales.Tests
 
             Assert.Equal((248m, 112m), (await Stock(1, 2), await Stock(1, 3)));
             Assert.Equal((150m, 90m), (await Stock(2, 2), await Stock(2, 3)));
-            string Pdf = Printed(h, "StockTransfer");
+            string Pdf = h.Printed("StockTransfer");
             Assert.Contains("STOCK TRANSFER IN", Pdf);
             Assert.Contains("Voucher No: SJ-2", Pdf);
             Assert.Contains("GLUCO BISCUIT 100G        4       PCS", Pdf);
