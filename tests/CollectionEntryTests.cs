@@ -70,7 +70,10 @@ namespace VanSales.Tests
             await h.Do("tap Billing");
             await OpenReceipt(h, 22);
             await h.Do("type AmountEntry 1000");
-            await h.Do("toggle Auto");
+            await h.Do("toggle Bank");
+            await h.Do("pick \"Select Bank\" HDFC BANK");
+            await h.Do("type ChqNoEntry 7788");
+            await h.Do("toggle Auto");                            // the allocation leaves the payment mode
             Assert.Contains("Receipt Saved", await h.Do("tap Save"));
             await h.Do("answer ok");
             await h.Do("answer yes");
@@ -78,7 +81,7 @@ namespace VanSales.Tests
             Assert.Equal(3000m, (await (await HorizonMainClass.GetData.GetCustomerBillWiseRef<GetCustomerBillWiseRefType>(22)).SingleAsync()).balance);
             Assert.Equal(2000m, await Balance(22));
             string Pdf = h.Printed("ReceiptPrint");
-            Assert.Contains("Amount: 1000.00    Cash", Pdf);
+            Assert.Contains("Amount: 1000.00    Cheque 7788", Pdf);
             Assert.Contains("On account", Pdf);
         }
     }

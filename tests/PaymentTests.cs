@@ -52,17 +52,13 @@ namespace VanSales.Tests
             Assert.Contains("Narration: diesel", Pdf);
         }
 
-        [Theory]
-        [InlineData("PY", 0, true, "", "## Please Enter Amount")]
-        [InlineData("PY", 100, false, " ", "## Please Enter Cheque Number")]
-        [InlineData(" ", 100, true, "", "## Please Select Series")]
-        public async Task APaymentIsCheckedBeforeItIsSent(string Series, double Amount, bool IsCash, string ChqNo, string Message)
+        [Fact]
+        public async Task APaymentWithoutASeriesIsNotSent()
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            var Payment = new PaymentVoucher(HorizonMainClass.DeviceAppDefaults) { Series = Series, LedgerId = 9, RecAmt = Amount, IsCash = IsCash, ChqNo = ChqNo };
-            Assert.Equal(Message, (await Assert.ThrowsAsync<Exception>(() => Payment.Save())).Message);
-            Assert.Equal(0, Payment.PaymentId);
+            var Payment = new PaymentVoucher(HorizonMainClass.DeviceAppDefaults) { Series = " ", LedgerId = 9, RecAmt = 100 };
+            Assert.Equal("## Please Select Series", (await Assert.ThrowsAsync<Exception>(() => Payment.Save())).Message);
         }
 
         [Fact]

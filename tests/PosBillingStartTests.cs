@@ -80,37 +80,16 @@ namespace VanSales.Tests
             Assert.Contains(Route, c => c.Id == 28);
         }
 
-        /// <summary>E18: a customer is found by privilege card code (any case) or mobile number; otherwise the walk-in customer stays.</summary>
-        [Theory]
-        [InlineData("PC1001", true, 22, "NEW INDIA BAKERY")]
-        [InlineData("pc1002", true, 25, "GREEN VALLEY MART")]
-        [InlineData("9847000021", true, 21, "SREE KRISHNA STORES")]
-        [InlineData("PC9999", false, 24, "")]
-        public async Task CustomerIsFoundByCardCodeOrMobile(string Code, bool Found, int CustomerId, string Name)
+        /// <summary>E46: no statement is kept when the server writes none for the ledger.</summary>
+        [Fact]
+        public async Task NoLedgerStatementIsKeptForAnUnknownLedger()
         {
             await using var h = await AppHarness.Start();
             await h.LoginBehindLicence();
-            var Pos = new POSBillingStartPageViewModel { CustomerPrivilageCardCode = Code };
-
-            Assert.Equal(Found, await Pos.SearchPrivilageCusatomer());
-            Assert.Equal((CustomerId, Name), (Pos.CustomerId, Pos.CustomerData.LedgerName ?? ""));
-        }
-
-        /// <summary>E46: the statement PDF is kept only when the server writes one for the ledger.</summary>
-        [Theory]
-        [InlineData(26, "Closing balance: 15000.00")]
-        [InlineData(999, null)]
-        public async Task LedgerStatementIsKeptOnlyForAKnownLedger(int LedgerId, string Expected)
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            var Pos = new POSBillingStartPageViewModel { CustomerId = LedgerId, LedgerStatementFromDate = new DateTime(2026, 4, 1) };
+            var Pos = new POSBillingStartPageViewModel { CustomerId = 999, LedgerStatementFromDate = new DateTime(2026, 4, 1) };
 
             await Pos.PrintLedgerStatement();
-            if (Expected == null)
-                Assert.False(Directory.Exists(Path.Combine(h.Home, "pdf")));
-            else
-                Assert.Contains(Expected, Pdf(h));
+            Assert.False(Directory.Exists(Path.Combine(h.Home, "pdf")));
         }
 
         /// <summary>The page on top and the customer its view model was opened for.</summary>

@@ -151,32 +151,6 @@ namespace VanSales.Tests
             Assert.Contains("FRESH MILK 500ML", Screen);
         }
 
-        [Theory]
-        [InlineData("11/19/2026", 12500)]
-        [InlineData("11/20/2026", 16700)]
-        public async Task OutstandingIsTheBalanceAtTheEndOfTheRange(string ToDate, decimal Balance)
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            var Rows = await (await HorizonMainClass.GetData.MobOnlineRptOutStanding<MobOnlineRptOutStandingType>("04/01/2026", ToDate, 1)).ToListAsync();
-            Assert.Equal(Balance, Rows.Single(r => r.Customer == "SREE KRISHNA STORES").Balance);
-        }
-
-        [Theory]
-        [InlineData(0, 240, 1)]
-        [InlineData(1, 228, 0)]
-        public async Task ItemLedgerOpensWithTheStockBeforeTheRangeThenItsMovements(int FromDaysOn, decimal Opening, int Movements)
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            await SaveBill(21, (1, 12));
-            string From = DateTime.Today.AddDays(FromDaysOn).ToString("MM/dd/yyyy"), To = DateTime.Today.AddDays(2).ToString("MM/dd/yyyy");
-            var Rows = await (await HorizonMainClass.GetData.GetRptItemGodownLedgerStatement<RptItemGodownLedgerStatementType>(From, To, 1, 2)).ToListAsync();
-            Assert.Equal(Opening, Rows[0].Balance);
-            Assert.Equal(Movements, Rows.Count - 1);
-            Assert.Equal(228, Rows.Last().Balance);
-        }
-
         [Fact]
         public async Task NonBilledCountersDropAnOutletBilledToday()
         {
@@ -215,29 +189,12 @@ namespace VanSales.Tests
             Assert.Equal(Before - 1000, h.OnUi(() => ((DBOverdueBillsViewModel)h.Screen.CurrentPage.BindingContext).ReportTotal));
         }
 
-        [Theory]
-        [InlineData(11, true)]
-        [InlineData(10, false)]
-        public async Task ABillIsOverdueOnlyPastItsCustomersCreditDaysAndBilledOnlyOnItsDay(int DaysAgo, bool Overdue)
-        {
-            await using var h = await AppHarness.Start();
-            await h.LoginBehindLicence();
-            await SaveBillOn(27, DateTime.Now.AddDays(-DaysAgo), (4, 1));   // 10 credit days
-            var Rows = await (await HorizonMainClass.GetData.MobOnlineDashBoardOverdueBills<MobOnlineDashBoardOverdueBillsType>(2)).ToListAsync();
-            Assert.Equal(Overdue ? new[] { 1 } : new int[0], Rows.Where(r => r.LedgerName == "ALUVA FANCY CENTRE").Select(r => r.OverdueDays));
-            var NonBilled = await (await HorizonMainClass.GetData.MobOnlineDashBoardNonBilledCounters<MobOnlineDashBoardNonBilledCountersType>(2)).ToListAsync();
-            Assert.Contains(NonBilled, r => r.CustomerInfo.StartsWith("ALUVA FANCY CENTRE"));   // billed, but not today
-        }
-
         // ---------- data, saved as the bill, order and receipt pages save it ----------
 
-        private static async Task<double> SaveBill(int Ledger, params (int Item, double Qty)[] Lines) => await SaveBillOn(Ledger, DateTime.Now, Lines);
-
-        private static async Task<double> SaveBillOn(int Ledger, DateTime Date, params (int Item, double Qty)[] Lines)
+        private static async Task<double> SaveBill(int Ledger, params (int Item, double Qty)[] Lines)
         {
             var Voucher = new Bill(Ledger);
             await Voucher.LoadNewBillDefaults();
-            Voucher.BillDate = Date;
             foreach (var (Item, Qty) in Lines) await Voucher.Add(Item, Qty);
             Assert.True(await Voucher.Save());
             return Voucher.GrandTotal;

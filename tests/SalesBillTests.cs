@@ -66,7 +66,8 @@ namespace VanSales.Tests
             await h.OpenCustomer("PC1001");
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 2 2");
-            await h.Do("tap Preview");
+            await h.Do("pick ItemListView[2].Unit OUTER");         // 24 PCS at 17
+            Assert.Contains("CREAM BISCUIT 75G | 2 | 408 | OUTER |", await h.Do("tap Preview"));
             Assert.Contains("Bill Not Saved, Do you want to save?", await h.Do("tap Print"));
             await h.Do("answer no");
             Assert.False(Directory.Exists(Path.Combine(h.Home, "pdf")));
@@ -98,7 +99,8 @@ namespace VanSales.Tests
 
             await h.OpenCustomer("PC1001");
             await h.Do("tap Bills");
-            await h.Do("select SalesReportListView 1");
+            string Opened = await h.Do("select SalesReportListView 1");
+            Assert.Contains("list #ItemListView: 1 rows\n   1. CREAM BISCUIT 75G", Opened);   // just the bill's lines
             var Bill = Vm(h).SalesBillData;
             Assert.Equal(("SB-1", 1001, "UPDATE"), (Bill.VoucherNumber, Bill.SalesId, Bill.SaveMode));
             Assert.Equal("CREAM BISCUIT 75G 2", string.Join(",", Bill.SalesItems.Select(x => x.ItemName + " " + x.Qty)));

@@ -63,7 +63,7 @@ namespace VanSales.Tests
             var Order = Vm(h).SalesOrderData;
             Assert.Equal(("SO-1", 1001, "UPDATE", false), (Order.VoucherNumber, Order.SalesOrderId, Order.SaveMode, Order.TransationFlg));
 
-            await h.Do("toggle InCartFilterCheckBox");
+            Assert.Contains("list #ItemListView: 1 rows\n   1. GLUCO BISCUIT 100G", await h.Do("show"));   // just the order's lines
             await h.Do("step ItemListView 1 4");
             await h.Do("tap Preview");
             Assert.Contains("Do you want to save any modifications?", await h.Do("tap Print"));

@@ -37,6 +37,10 @@ namespace VanSales.Tests
             await h.Do("step ItemListView 3 2");
             Assert.Contains("Added : | 2 | picker \"Unit\": \"OUTER\"", await h.Do("pick ItemListView[3].Unit OUTER"));
             Assert.Equal("1:2,3:2", await Cart(2, 3));
+            string NewPreview = await h.Do("tap Preview");
+            Assert.Contains("From :\nVAN 1\nTo :\nVAN 2", NewPreview);
+            Assert.Contains("MANGO DRINK 200ML | 2 | 240 | OUTER | 480", NewPreview);   // 24 PCS at 10
+            await h.Do("tap Ok");
             Assert.Contains("Stock Transfer OUT Saved", await h.Do("tap Save"));
             Assert.Contains("1. SJ-1 |", await h.Do("answer ok"));
 

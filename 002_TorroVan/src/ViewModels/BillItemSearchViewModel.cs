@@ -267,6 +267,8 @@ namespace TorroVan.ViewModels
             // These values are copied from the loaded bill only after it has finished loading.
             CustomerId = SalesBillData.LedgerId;
             PriceListId = SalesBillData.LedgerInfo.PriceListId;
+            // The list is loaded again once the lines are in, so the filters above show just them.
+            await LoadItemList().ConfigureAwait(false);
         }
 
         /// <summary>

@@ -337,6 +337,8 @@ namespace TorroVan.ViewModels
             // The customer and price list are taken from the loaded order, after loading finishes.
             CustomerId = SalesOrderData.LedgerId;
             PriceListId = SalesOrderData.LedgerInfo.PriceListId;
+            // The list is loaded again once the lines are in, so the filters above show just them.
+            await LoadItemList().ConfigureAwait(false);
         }
         /// <summary>
         /// Without internet, only a message is shown and ItemCategoryList keeps its previous

@@ -257,10 +257,11 @@ namespace TorroVan.ViewModels
 			try
 			{
 
-				// The source godown comes from the device defaults captured when the fields were
-				// initialised.
+				// The source godown and its name come from the device defaults captured when the
+				// fields were initialised.
 				StockTransferOutData = new TelmeVel.DataModels.StockTransferMaster(HorizonMainClass.DeviceAppDefaults);
 				StockTransferOutData.SourceGodown = this.SourceGodownId;
+				StockTransferOutData.SourceGodownName = this.SourceGodownName;
 			}
 			catch (Exception)
 			{

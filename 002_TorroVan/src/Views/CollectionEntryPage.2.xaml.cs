@@ -186,7 +186,6 @@ namespace TorroVan.Views
                 Content = "Manual"
             };
             Grid.SetColumn(manualOption, 1);
-            manualOption.SetBinding(RadioButton.IsCheckedProperty, new Binding("ReceiptDat.IsCredit", BindingMode.TwoWay));
             allocationModeGrid.Children.Add(manualOption);
             entryGrid.Children.Add(allocationModeGrid);
 

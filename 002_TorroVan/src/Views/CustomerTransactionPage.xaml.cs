@@ -26,7 +26,7 @@ namespace TorroVan.Views
         }
         /// <summary>
         /// The customer id is set after the view model is created and before the page appears, so
-        /// the first LoadBills call sees it.
+        /// the view model's OnAppearing, called when the page appears, loads that customer.
         /// </summary>
         public CustomerTransactionPage(int _CustomerId)
         {

@@ -466,6 +466,7 @@ namespace TorroVan.Views
             {
                 _viewModel.SourceGodownId = _viewModel.SelectedGodown.Id;
                 _viewModel.StockTransferINData.SourceGodown = _viewModel.SourceGodownId;
+                _viewModel.StockTransferINData.SourceGodownName = _viewModel.SelectedGodown.Name;
                 // Only a new transfer, where StkJournalId is 0, rebuilds its cart when the source
                 // warehouse changes. A loaded transfer keeps its lines.
                 if (StkJournalId == 0)

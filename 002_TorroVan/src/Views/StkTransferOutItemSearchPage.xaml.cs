@@ -472,7 +472,7 @@ namespace TorroVan.Views
 
         /// <summary>
         /// Choosing a destination copies its id into both the view model and the transfer data,
-        /// which the save and print guards check. The item cart is reloaded only for a new
+        /// which the save and print guards check, and its name into the transfer for the preview. The item cart is reloaded only for a new
         /// transfer, so an existing transfer's lines are not replaced. The item list is refreshed
         /// in both cases.
         /// </summary>
@@ -482,6 +482,7 @@ namespace TorroVan.Views
             {
                 _viewModel.DestinationGodownId = _viewModel.SelectedGodown.Id;
                 _viewModel.StockTransferOutData.DestinationGodown = _viewModel.SelectedGodown.Id;
+                _viewModel.StockTransferOutData.DestinationGodownName = _viewModel.SelectedGodown.Name;
                 if (StkJournalId == 0)
                 {
                     _viewModel.LoadItemCart();

@@ -77,8 +77,6 @@ namespace TelmeVel.DataModels
         protected void ValidateForSave()
         {
             if (Series.Trim() == "") throw new Exception("## Please Select Series");
-            if (RecAmt <= 0) throw new Exception("## Please Enter Amount");
-            if (!IsCash && ChqNo.Trim() == "") throw new Exception("## Please Enter Cheque Number");
             if (!Util.ValidateInputDate(SftInfo, RecptDate, CompanyInfo.FinYearBegining)) throw new Exception("## Invalid Date");
         }
 

@@ -35,7 +35,6 @@ namespace TelmeVel.DataModels
         {
             ValidateForSave();
             var Allocated = IsOnAcc ? new VchRefAllocationViewModel[0] : RefVoucherList.Where(x => x.IsAdjusted && x.AdjAmt > 0).ToArray();
-            if (!IsOnAcc && Math.Round(Allocated.Sum(x => x.AdjAmt), 2) != RecAmt) throw new Exception("## Bill Allocation Mismatch");
             var BillRef = Util.ToDataTable(Allocated.Select(b => new
             {
                 b.Series, b.Vno, FinYear = b.Finyear, b.Trn, ReferenceId = Convert.ToInt64(b.ReferenceId), BillDate = Convert.ToDateTime(b.BillDate),

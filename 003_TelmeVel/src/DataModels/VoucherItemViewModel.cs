@@ -51,7 +51,8 @@ namespace TelmeVel.DataModels
         public int NosPerOuter { get => _NosPerOuter; set { _NosPerOuter = value; CalculateValues(); } }
         public int OuterPerCase { get => _OuterPerCase; set { _OuterPerCase = value; CalculateValues(); } }
         // A unit picker writes null back when its list is replaced; the line keeps its unit then.
-        public string Unit { get => _Unit; set { if (value != null && SetProperty(ref _Unit, value)) CalculateValues(); } }
+        // A new unit keeps the rate per base unit, so the rate of the new unit follows from it.
+        public string Unit { get => _Unit; set { double Rate = BaseUnitRate; if (value != null && SetProperty(ref _Unit, value)) { _InputRate = Rate * UnitFactor(); CalculateValues(); } } }
         public double Qty { get => _Qty; set { if (SetProperty(ref _Qty, value)) CalculateValues(); } }
         public double FQty { get => _FQty; set { if (SetProperty(ref _FQty, value)) CalculateValues(); } }
         public double InputRate { get => _InputRate; set { if (SetProperty(ref _InputRate, value)) CalculateValues(); } }
@@ -80,8 +81,7 @@ namespace TelmeVel.DataModels
         {
             double PerOuter = Math.Max(NosPerOuter, 1);
             double PerCase = PerOuter * Math.Max(OuterPerCase, 1);
-            string InputUnit = (Unit ?? "").Trim().ToUpper();
-            double Factor = InputUnit == "OUTER" ? PerOuter : InputUnit == "CASES" ? PerCase : 1;
+            double Factor = UnitFactor();
 
             BaseUnitQty = Qty * Factor;
             BaseUnitRate = InputRate / Factor;
@@ -110,6 +110,15 @@ namespace TelmeVel.DataModels
 
             // An empty name tells bindings that every computed value may have changed.
             OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>
+        /// Base units in one of the line's unit: NosPerOuter for OUTER, NosPerOuter x OuterPerCase for CASES.
+        /// </summary>
+        private double UnitFactor()
+        {
+            string InputUnit = (Unit ?? "").Trim().ToUpper();
+            return InputUnit == "OUTER" ? Math.Max(NosPerOuter, 1) : InputUnit == "CASES" ? Math.Max(NosPerOuter, 1) * Math.Max(OuterPerCase, 1) : 1;
         }
 
         protected override void ValidateData(string PropertyName)
