@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using CyveZo;
 using TelmeVel.DataModels;
 using TorroVan.ViewModels;
-using TorroVan.Views;
 using Xunit;
 
 namespace VanSales.Tests
@@ -156,15 +155,19 @@ namespace VanSales.Tests
             int Pending = await SalesOrder(21, 300, 2);
             await Bill(21, 450, 1, AgainstOrder: 1);
 
-            await h.Do("tap Customer Information");
-            Assert.Contains("Please Check Connectivity", await h.Do("tap New Order"));
-            await h.Do("answer ok");
-            await h.OnUi(() => h.Screen.CurrentPage.Navigation.PushAsync(new CustomerInformationPage(21)));
-            await AppHarness.Idle();
-            string Info = h.Screen.Render();
+            await h.Do("tap Route List");
+            await h.Do("select RouteListView 1");
+            await h.Do("select CustomerListView 1");
+            string Info = await h.Do("tap Customer Information");
             Assert.Contains("SREE KRISHNA STORES", Info);
             Assert.Contains("list #TransactionHistoryListView: 3 rows", Info);
             Assert.Contains(Today + " | Sales | 450 | 0 | 17150", Info);
+            foreach (var (Button, Page) in new[] { ("New Order", "OrderItemSearchPage"), ("Receipt", "CollectionEntryPage") })
+            {
+                await h.Do("tap " + Button);
+                Assert.Equal((Page, 21), Opened(h));
+                await h.Do("back");
+            }
 
             string Orders = await h.Do("tap Pending Orders");
             Assert.Contains("list #OrderHistoryListView: 1 rows", Orders);

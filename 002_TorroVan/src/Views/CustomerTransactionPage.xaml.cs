@@ -94,6 +94,24 @@ namespace TorroVan.Views
                 await _messageService.ShowAsync("No Connectivity", "DormeFen");
             }
         }
+        private async void Customer_Information_Clicked(object sender, EventArgs e)
+        {
+            if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+            {
+                try
+                {
+                    await Navigation.PushAsync(new CustomerInformationPage(_viewModel.CustomerId));
+                }
+                catch (Exception ex)
+                {
+                    await _messageService.ShowAsync("Please Check Connectivity", "DormeFen");
+                }
+            }
+            else
+            {
+                await _messageService.ShowAsync("No Connectivity", "DormeFen");
+            }
+        }
         private async void New_Order_Clicked(object sender, EventArgs e)
         {
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
