@@ -472,9 +472,9 @@ namespace TorroVan.Views
 
         /// <summary>
         /// Choosing a destination copies its id into both the view model and the transfer data,
-        /// which the save and print guards check, and its name into the transfer for the preview. The item cart is reloaded only for a new
-        /// transfer, so an existing transfer's lines are not replaced. The item list is refreshed
-        /// in both cases.
+        /// which the save and print guards check, and its name into the transfer for the preview.
+        /// The item cart is reloaded only for a new transfer, so an existing transfer's lines are
+        /// not replaced. The item list is refreshed in both cases.
         /// </summary>
         private void DestinationGodown_SelectedIndexChanged(object sender, EventArgs e)
         {

@@ -79,8 +79,6 @@ namespace TelmeVel.DataModels
 
         public void CalculateValues()
         {
-            double PerOuter = Math.Max(NosPerOuter, 1);
-            double PerCase = PerOuter * Math.Max(OuterPerCase, 1);
             double Factor = UnitFactor();
 
             BaseUnitQty = Qty * Factor;
@@ -112,13 +110,16 @@ namespace TelmeVel.DataModels
             OnPropertyChanged(string.Empty);
         }
 
+        private double PerOuter => Math.Max(NosPerOuter, 1);
+        private double PerCase => PerOuter * Math.Max(OuterPerCase, 1);
+
         /// <summary>
-        /// Base units in one of the line's unit: NosPerOuter for OUTER, NosPerOuter x OuterPerCase for CASES.
+        /// Base units in one of the line's unit: PerOuter for OUTER, PerCase for CASES.
         /// </summary>
         private double UnitFactor()
         {
             string InputUnit = (Unit ?? "").Trim().ToUpper();
-            return InputUnit == "OUTER" ? Math.Max(NosPerOuter, 1) : InputUnit == "CASES" ? Math.Max(NosPerOuter, 1) * Math.Max(OuterPerCase, 1) : 1;
+            return InputUnit == "OUTER" ? PerOuter : InputUnit == "CASES" ? PerCase : 1;
         }
 
         protected override void ValidateData(string PropertyName)
