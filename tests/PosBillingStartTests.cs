@@ -56,8 +56,10 @@ namespace VanSales.Tests
             Assert.Contains("Opening Balance", Statement);
             Assert.Contains("Closing balance: 16700.00", Statement);
 
-            await h.Do("tap Counter Sale");
+            string Counter = await h.Do("tap Counter Sale");
             Assert.Equal(("BillItemSearchPage", 24), Opened(h));
+            Assert.Contains("(BillItemSearchPage)\nCOUNTER SALE\n", Counter);
+            Assert.Contains("RUSK 200G | MQty : | 0 | Stock : | 50 | MRP : | 40 | Price : | 34 |", Counter);   // walk-in price list
             Assert.True(h.OnUi(() => ((BillItemSearchViewModel)h.Screen.CurrentPage.BindingContext).CounterMode));
         }
 

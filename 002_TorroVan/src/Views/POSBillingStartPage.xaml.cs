@@ -606,6 +606,7 @@ namespace TorroVan.Views
                     // selected. This replaces CustomerId on the view model, so the earlier
                     // selection is lost after a counter sale.
                     _viewModel.CustomerId = 24;
+                    await _viewModel.LoadCustomerData().ConfigureAwait(false);
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), true));
                     activityIndicator.IsRunning = false;
                 }
