@@ -47,7 +47,7 @@ namespace VanSales.Tests
 
             Assert.Contains("list #CustomerListView: 3 rows", await h.Do("toggle Name"));
             await h.Do("type searchBar SREE");
-            Assert.Contains("SREE KRISHNA STORES\nBalance :\n16700\n", await h.Do("select CustomerListView 1"));
+            Assert.Contains("SREE KRISHNA STORES\nBalance :\n16700\nPending Bills :\n2\n", await h.Do("select CustomerListView 1"));
             await h.Do("tap Ledger Statement");
             await h.Do("type LedgerStatementFromDatePicker 2026-04-01");
             await h.Do("tap Print Statement");

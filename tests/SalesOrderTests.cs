@@ -45,6 +45,8 @@ namespace VanSales.Tests
             Assert.Contains("Order Saved", await h.Do("answer yes"));
             await h.Do("answer ok");
             Assert.IsNotType<OrderItemSearchPage>(h.Screen.CurrentPage);
+            await h.Do("type CustomerCodeEntry PC1001");
+            Assert.Contains("Pending Orders :\n1\n", await h.Do("tap Search"));
 
             var Pending = (await AppHarness.Fetch(g => g.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(22))).Single();
             Assert.Equal(("SO-1", 76m, 1001L), (Pending.VchNo, Pending.GrandTotal, Pending.SalesOrderId));

@@ -630,6 +630,7 @@ namespace TorroVan.ViewModels
         public async Task LoadCustomerData()
         {
             await LoadTransactionHistoryofCustomer().ConfigureAwait(false);
+            await LoadCustomerPendingOrderData().ConfigureAwait(false);
         }
 
         /// <summary>
