@@ -214,7 +214,7 @@ namespace TorroVan
         {
             // Handle when your app starts
 
-            await LicRead(DeviceId, DeviceName).ConfigureAwait(false);
+            await LicRead(DeviceId, DeviceName);
             // The login page is only created once the licence settings have been read or
             // generated.
             MainPage = new LoginPage();
