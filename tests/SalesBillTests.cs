@@ -67,6 +67,7 @@ namespace VanSales.Tests
             await h.Do("tap New Bill");
             await h.Do("step ItemListView 2 2");
             await h.Do("pick ItemListView[2].Unit OUTER");         // 24 PCS at 17
+            Assert.Equal("2 OUTER", string.Join(",", (await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2))).Select(x => $"{x.Quantity:0.##} {x.SelectedUnit}")));
             Assert.Contains("CREAM BISCUIT 75G | 2 | 408 | OUTER |", await h.Do("tap Preview"));
             Assert.Contains("Bill Not Saved, Do you want to save?", await h.Do("tap Print"));
             await h.Do("answer no");
@@ -125,6 +126,9 @@ namespace VanSales.Tests
             Assert.Empty(await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2)));
             await h.Do("step ItemListView 2 3");
             await h.Do("step ItemListView 2 7");                  // a jump of more than one step is not taken
+            await h.Do("step ItemListView 2 4");                  // one step up is saved to the cart
+            Assert.Equal("2 x4", string.Join(",", (await AppHarness.Fetch(g => g.GetSalableItemDETBillCart<GetSalableItemDETBillCartType>(1, 22, 2))).Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
+            await h.Do("step ItemListView 2 3");
             await h.Do("select ItemListView 3");
             await h.Do("tap ItemListView[3].MANGO DRINK 200ML");
             await h.Do("type ItemQtyEntry 2");

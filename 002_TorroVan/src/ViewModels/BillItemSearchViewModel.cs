@@ -539,7 +539,7 @@ namespace TorroVan.ViewModels
         /// </summary>
         private void ItemSelectionChanged()
         {
-            SelectedCustomerMessage = $"Selection {selectionCount}: {_SelectedItem.ItemName}";
+            SelectedCustomerMessage = $"Selection {selectionCount}: {_SelectedItem?.ItemName}";
             OnPropertyChanged("SelectedCustomerMessage");
             selectionCount++;
         }
@@ -728,6 +728,7 @@ namespace TorroVan.ViewModels
                         if (QtyValue - _SalesBillItemTemp.Qty == 1 || QtyValue - _SalesBillItemTemp.Qty == -1)
                         {
                             _SalesBillItemTemp.Qty = QtyValue;
+                            await TempStorageSave(_SalesBillItemTemp).ConfigureAwait(false);
                         }
                     }
                 }
@@ -809,6 +810,10 @@ namespace TorroVan.ViewModels
                     if ((ItemDat.BillQty == Convert.ToDecimal(0.0)) && (SalesBillItem != null))
                     {
                         RemoveItem(SalesBillItem);
+                    }
+                    else
+                    {
+                        _ = TempStorageSave(SalesBillItem);
                     }
 
                     SalesBillData.AccountTotalsCalc();
@@ -1015,8 +1020,8 @@ namespace TorroVan.ViewModels
                 .Select(b => new SalesItemTaxConfiguration(_ItemId, _ItemSlno)
                 {
                     TaxComponentSlNo = b.TaxComponentSlNo,
-                    ItemId = b.ItemId,
-                    ItemSlno = b.ItemSlno,
+                    ItemId = _ItemId,
+                    ItemSlno = _ItemSlno,
                     TaxComponentId = b.TaxComponentId,
                     TaxComponentName = b.TaxComponentName.Trim(),
                     TaxComponentHashString = b.TaxComponentHashString,
