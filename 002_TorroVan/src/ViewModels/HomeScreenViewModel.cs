@@ -387,7 +387,17 @@ namespace TorroVan.ViewModels
         }
         public Command LoadListsCommand
         {
-            get => new Command(async () => await LoadLists().ConfigureAwait(false));
+            get => new Command(async () =>
+            {
+                try
+                {
+                    await LoadLists();
+                }
+                catch (Exception)
+                {
+                    await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
+                }
+            });
         }
 
         #endregion" Declaration "
@@ -412,12 +422,12 @@ namespace TorroVan.ViewModels
                 // WhenAll. Index 0 must stay the summary task.
                 tasks.Add(GetData.MobOnlineDashBoardSummaryInfo<MobOnlineDashBoardSummaryInfoType>(SalesManId));
 
-                await Task.WhenAll(tasks.ToArray()).ConfigureAwait(false);
+                await Task.WhenAll(tasks.ToArray());
 
                 // The cast assumes the call returns
                 // Task<IAsyncEnumerable<MobOnlineDashBoardSummaryInfoType>>. Reading Result is
                 // non-blocking here because WhenAll has already completed.
-                var MOBDBSMI = await this.LoadCollection<MobOnlineDashBoardSummaryInfoType>((tasks[0] as Task<IAsyncEnumerable<MobOnlineDashBoardSummaryInfoType>>).Result).ConfigureAwait(false);
+                var MOBDBSMI = await this.LoadCollection<MobOnlineDashBoardSummaryInfoType>((tasks[0] as Task<IAsyncEnumerable<MobOnlineDashBoardSummaryInfoType>>).Result);
                 // A new collection is assigned rather than the old one being filled, so the
                 // property-changed event fires and bound views reload.
                 TransactionSummary = MOBDBSMI;
@@ -451,7 +461,7 @@ namespace TorroVan.ViewModels
             tasks.Add(ExecuteLoadNameIdListToCollection(Enum_ListName.SeriesPayment.ToString(), 0, 0, 0, 0));
             tasks.Add(ExecuteLoadNameIdListToCollection(Enum_ListName.SeriesStockJournal.ToString(), 0, 0, 0, 0));
 
-            await Task.WhenAll(tasks.ToArray()).ConfigureAwait(false);
+            await Task.WhenAll(tasks.ToArray());
 
             // Each cast assumes ExecuteLoadNameIdListToCollection returns
             // Task<ObservableCollection<GetInv_Name_Id_ListType>>. If it does not, the cast yields
@@ -500,11 +510,10 @@ namespace TorroVan.ViewModels
             Def.StockJournalSeries = StockJournalSeries;
             Def.DefaultBillingMode = BillingMode;
             Def.DefaultPrintingMode = PrintingMode;
-            // SalesManId and GodownId must each match an entry in their loaded list when this
-            // runs, because the name is read directly from the FirstOrDefault result. The names
-            // are also written back to this view model.
-            Def.SalesmanName = SalesmanName = SalesManList.Where(x => x.Id == SalesManId).FirstOrDefault().Name;
-            Def.GodownName = GodownName = GodownList.Where(x=> x.Id == GodownId).FirstOrDefault().Name;
+            // If SalesManId or GodownId has no entry in its loaded list when this runs, the
+            // matching name is null. The names are also written back to this view model.
+            Def.SalesmanName = SalesmanName = SalesManList.Where(x => x.Id == SalesManId).FirstOrDefault()?.Name;
+            Def.GodownName = GodownName = GodownList.Where(x=> x.Id == GodownId).FirstOrDefault()?.Name;
 
             // The in-memory defaults are replaced after the save whatever res says. A failed save
             // therefore still changes the values used for the rest of the session.
