@@ -343,11 +343,19 @@ namespace TorroVan.ViewModels
                 // The company configuration and the user rights load at the same time. Both use
                 // GetData, so LoadCompanyInformation must have run first to point GetData at the
                 // chosen company.
-                await Task.WhenAll(new List<Task>()
+                try
                 {
-                    LoadComapnyConf(),
-                    LoadUserSpecialRights(SelectedUser.Id)
-                }).ConfigureAwait(false);
+                    await Task.WhenAll(new List<Task>()
+                    {
+                        LoadComapnyConf(),
+                        LoadUserSpecialRights(SelectedUser.Id)
+                    }).ConfigureAwait(false);
+                }
+                catch (Exception)
+                {
+                    await _messageServiceVM.ShowAsync("Please Check Connectivity","Horizon ERP");
+                    return;
+                }
                 // The user id is set only after authentication has passed and both loads have
                 // finished. SaveData below is then built with the final company, software and user
                 // state.
@@ -655,6 +663,7 @@ namespace TorroVan.ViewModels
                     // and configuration calls go to the newly loaded company.
                     GetData = HorizonMainClass.GetData;
                 }
+                Ret = true;
             }
             return Ret;
         }
