@@ -35,9 +35,9 @@ namespace VanSales.Tests
             await h.Do("select ItemListView 3");                  // item detail
             await h.Do("type ItemQtyEntry 4");
             await h.Do("tap Add");                                // one cart line saved
-            await h.Do("step ItemListView 1 2");                  // one step down
+            await h.Do("step ItemListView 1 2");                  // one step down, saved to the cart
             var Cart = await AppHarness.Fetch(g => g.GetSalableItemDETOrderCart<GetSalableItemDETOrderCartType>(1, 22, 2));
-            Assert.Equal("1 x3,3 x4", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
+            Assert.Equal("1 x2,3 x4", string.Join(",", Cart.Select(x => $"{x.ItemId} x{x.Quantity:0.##}")));
             var Order = Vm(h).SalesOrderData;
             Assert.Equal((2.0, 76.0), (Order.SalesItems[0].Qty, Order.GrandTotal));
 

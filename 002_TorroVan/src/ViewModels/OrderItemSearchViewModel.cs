@@ -604,9 +604,9 @@ namespace TorroVan.ViewModels
 
         private void ItemSelectionChanged()
         {
-            // Reads the backing field, so it shows whichever item is currently selected, or throws
-            // once SelectedItem has been set to null.
-            SelectedCustomerMessage = $"Selection {selectionCount}: {_SelectedItem.ItemName}";
+            // Reads the backing field, so it shows whichever item is currently selected, or no
+            // name once SelectedItem has been set to null.
+            SelectedCustomerMessage = $"Selection {selectionCount}: {_SelectedItem?.ItemName}";
             OnPropertyChanged(nameof(SelectedCustomerMessage));
             selectionCount++;
         }
@@ -739,7 +739,7 @@ namespace TorroVan.ViewModels
                         _SalesOrderItemTemp.Qty = QtyValue;
                     }
                     // This check comes after _SalesOrderItemTemp has already been used above, so a
-                    // null here would have thrown first, and the catch below would have swallowed
+                    // null here would have thrown first, and the catch below would have caught
                     // it.
                     if (_SalesOrderItemTemp != null)
                     {
@@ -764,6 +764,7 @@ namespace TorroVan.ViewModels
                         if ((QtyValue - _SalesOrderItemTemp.Qty) == 1 || (QtyValue - _SalesOrderItemTemp.Qty) == -1)
                         {
                             _SalesOrderItemTemp.Qty = QtyValue;
+                            await TempStorageSave(_SalesOrderItemTemp).ConfigureAwait(false);
                         }
                     }
                 }
@@ -798,7 +799,7 @@ namespace TorroVan.ViewModels
                             {
                                 // Here FirstOrDefault can return null when ApplyScheme did not add
                                 // a line for FreeProductId. The null dereference would go to the
-                                // empty catch.
+                                // catch below.
                                 var SalesOrderItem = SalesOrderData.SalesItems.Where(x => x.ItemId == FreeProductId).FirstOrDefault();
                                 if (SalesOrderItem.TaxConf != null)
                                 {
@@ -813,9 +814,10 @@ namespace TorroVan.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                _ = ex;
+                await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
 
         }
@@ -844,6 +846,10 @@ namespace TorroVan.ViewModels
                     if (ItemDat.OrderQty == 0 && SalesOrderItem != null)
                     {
                         RemoveItem(SalesOrderItem);
+                    }
+                    else
+                    {
+                        _ = TempStorageSave(SalesOrderItem);
                     }
                     SalesOrderData.AccountTotalsCalc();
                     ItemEditMode = false;
