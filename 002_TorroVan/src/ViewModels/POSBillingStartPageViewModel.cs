@@ -641,7 +641,7 @@ namespace TorroVan.ViewModels
         {
             var _Dat = await ExecuteLoadRouteCustomerIdList("Customer").ConfigureAwait(false);
             this.CustomerList = await LoadCollection(_Dat).ConfigureAwait(false);
-            this.SourceData = await _Dat.ToListAsync().ConfigureAwait(false);
+            this.SourceData = _Dat == null ? null : await _Dat.ToListAsync().ConfigureAwait(false);
         }
 
         private async Task<IAsyncEnumerable<MobOnlineGetRouteCustomerListType>> ExecuteLoadRouteCustomerIdList(string ListParam)
@@ -662,6 +662,7 @@ namespace TorroVan.ViewModels
         /// </summary>
         public void FilterItems(string filter)
         {
+            if (SourceData == null) return;
             int dataItems = SourceData.Count;
             int SearchTxtCharLimit = 0;
             if (dataItems < 100) { SearchTxtCharLimit = 1; }
