@@ -187,6 +187,7 @@ namespace TorroVan.ViewModels
 		private void ItemSelectionChanged()
 		{
 			// The counter starts at 1, so the first message reads "Selection 1: ...".
+			if (_SelectedCustomer == null) { return; }
 			SelectedCustomerMessage = $"Selection {selectionCount}: {_SelectedCustomer.Name}";
 			OnPropertyChanged("SelectedCustomerMessage");
 			selectionCount++;
@@ -197,6 +198,7 @@ namespace TorroVan.ViewModels
 			// The minimum filter length grows with list size, so large lists are not rescanned on
 			// every keystroke. For example, 250 outlets need 2 characters, and 3000 or more need
 			// 5.
+			if (SourceData == null) { return; }
 			var TotalCustomers = SourceData.Count;
 			var FilterLength = 0;
 
