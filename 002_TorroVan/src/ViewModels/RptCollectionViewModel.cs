@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeVel;
@@ -155,7 +156,7 @@ namespace TorroVan.ViewModels
             var _ret = (IAsyncEnumerable<MobOnlineRptCollectionType>)null;
 
             // With the filter off every row is kept, whatever the selection flags are.
-            if (EnableCategoryFilter)
+            if (EnableCategoryFilter && _Dat != null)
             {
                 List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> UnselectedCategories = new List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
                 // The unselected routes are captured when the query is built; the row filter
@@ -175,8 +176,8 @@ namespace TorroVan.ViewModels
         async Task<IAsyncEnumerable<MobOnlineRptCollectionType>> ExecuteLoadReportData()
         {
             // Dates go to the server as fixed MM/dd/yyyy strings, with the time part dropped.
-            string _FromDate = FromDate.ToString("MM/dd/yyyy");
-            string _ToDate = ToDate.ToString("MM/dd/yyyy");
+            string _FromDate = FromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            string _ToDate = ToDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             IAsyncEnumerable<MobOnlineRptCollectionType> Ret = null;
 
             IsBusy = true;
