@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeVel;
@@ -134,15 +135,16 @@ namespace TorroVan.ViewModels
         {
             // Order matters: fetch, then filter, then materialise, and only then refresh the total
             // from the new rows.
-            ReportData = await LoadCollection(ApplyFilters_Formatting(await ExecuteLoadReportData().ConfigureAwait(false))).ConfigureAwait(false);
+            var _Dat = await ExecuteLoadReportData().ConfigureAwait(false);
+            ReportData = _Dat == null ? new ObservableCollection<MobOnlineRptOutStandingType>() : await LoadCollection(ApplyFilters_Formatting(_Dat)).ConfigureAwait(false);
             OnPropertyChanged("ReportTotal");
         }
 
         private async Task<IAsyncEnumerable<MobOnlineRptOutStandingType>> ExecuteLoadReportData()
         {
             // Dates go to the server as fixed MM/dd/yyyy strings, with the time part dropped.
-            string _FromDate = FromDate.ToString("MM/dd/yyyy");
-            string _ToDate = ToDate.ToString("MM/dd/yyyy");
+            string _FromDate = FromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            string _ToDate = ToDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             IAsyncEnumerable<MobOnlineRptOutStandingType> Ret = null;
 
             IsBusy = true;
@@ -160,7 +162,7 @@ namespace TorroVan.ViewModels
                 IsBusy = false;
             }
 
-            // Null when the call throws; the caller goes on and filters that null.
+            // Null when the call throws; the caller then shows an empty report.
             return Ret;
         }
 
@@ -200,10 +202,16 @@ namespace TorroVan.ViewModels
 
         public async Task OnAppearing()
         {
-            // Set here but cleared only by a report fetch, so the busy flag stays on after the
-            // route list loads.
+            // Set here and cleared once the route list load ends, whether it succeeds or fails.
             IsBusy = true;
-            await LoadLists().ConfigureAwait(false);
+            try
+            {
+                await LoadLists().ConfigureAwait(false);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         protected override void ValidateData(string PropertyName)
