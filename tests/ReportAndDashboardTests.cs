@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -95,7 +96,11 @@ namespace VanSales.Tests
             double Second = await SaveBill(25, (5, 6), (7, 2));
             await SaveBill(27, (4, 1));   // route 3: salesman 2's customer
 
-            string Screen = await h.Do("tap Sales Report");
+            var Culture = h.OnUi(() => CultureInfo.CurrentCulture);
+            h.OnUi(() => CultureInfo.CurrentCulture = new CultureInfo("th-TH"));   // a device on the Buddhist calendar
+            string Screen;
+            try { Screen = await h.Do("tap Sales Report"); }
+            finally { h.OnUi(() => CultureInfo.CurrentCulture = Culture); }   // the UI thread outlives this test
             Assert.Contains("list #ReportListView: 2 rows", Screen);
             Assert.Contains("GREEN VALLEY MART", Screen);
             Assert.DoesNotContain("ALUVA FANCY", Screen);

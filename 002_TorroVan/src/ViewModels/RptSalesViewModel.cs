@@ -2,6 +2,7 @@ using CyveZo;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
@@ -63,7 +64,8 @@ namespace TorroVan.ViewModels
         private async Task LoadReportData()
         {
             var _Dat = await ExecuteLoadReportData().ConfigureAwait(false);
-            // If the fetch failed, _Dat is null and the filter's Where is applied to null.
+            // If the fetch failed, _Dat is null and an empty report is shown.
+            if (_Dat == null) { ReportData = new ObservableCollection<MobOnlineRptSalesType>(); OnPropertyChanged("ReportTotal"); return; }
             ReportData = await this.LoadCollection(ApplyFilters_Formatting(_Dat)).ConfigureAwait(false);
             // ReportTotal is computed on read and has no backing field, so it must be raised by
             // hand after ReportData is replaced.
@@ -96,10 +98,10 @@ namespace TorroVan.ViewModels
 
         private async Task<IAsyncEnumerable<MobOnlineRptSalesType>> ExecuteLoadReportData()
         {
-            // Dates go to the service as month/day/year text in the current culture's calendar;
+            // Dates go to the service as month/day/year text in the invariant culture;
             // time of day is dropped.
-            var _FromDate = this.FromDate.ToString("MM/dd/yyyy");
-            var _ToDate = this.ToDate.ToString("MM/dd/yyyy");
+            var _FromDate = this.FromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            var _ToDate = this.ToDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             IAsyncEnumerable<MobOnlineRptSalesType> Ret = null;
             IsBusy = true;
             try
