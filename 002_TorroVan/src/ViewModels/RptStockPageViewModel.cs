@@ -8,6 +8,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Globalization;
 
 namespace TorroVan.ViewModels
 {
@@ -86,6 +87,7 @@ namespace TorroVan.ViewModels
         private async Task LoadReportData()
         {
             var _Dat = await ExecuteLoadReportData().ConfigureAwait(false);
+            if (_Dat == null) return;
             // The filter step is awaited because it enumerates the sequence once to set StkFlg
             // before the sequence is loaded into the collection.
             ReportData = await this.LoadCollection(await ApplyFilters_Formatting(_Dat).ConfigureAwait(false)).ConfigureAwait(false);
@@ -124,8 +126,8 @@ namespace TorroVan.ViewModels
 
         private async Task<IAsyncEnumerable<RptItemGodownLedgerStatementType>> ExecuteLoadReportDataDetail()
         {
-            var _FromDate = this.FromDate.ToString("MM/dd/yyyy");
-            var _ToDate = this.ToDate.ToString("MM/dd/yyyy");
+            var _FromDate = this.FromDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            var _ToDate = this.ToDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             IAsyncEnumerable<RptItemGodownLedgerStatementType> Ret = null;
             IsBusy = true;
             try
