@@ -794,7 +794,7 @@ namespace TorroVan.ViewModels
             }
             catch (Exception)
             {
-
+                await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 
             }
 
@@ -850,6 +850,7 @@ namespace TorroVan.ViewModels
 
                     }
                 }
+                ItemEditMode = false;
             }
 
 
