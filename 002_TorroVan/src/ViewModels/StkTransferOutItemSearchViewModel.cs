@@ -711,6 +711,8 @@ namespace TorroVan.ViewModels
 			}
 			catch (Exception)
 			{
+				ItemEditMode = false;
+				await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 			}
 		}
 		/// <summary>
@@ -761,6 +763,7 @@ namespace TorroVan.ViewModels
 					await StockTransferOutData.AccountTotalsCalc().ConfigureAwait(false);
 					ItemEditMode = false;
 				}
+				ItemEditMode = false;
 			}
 		}
 		/// <summary>
