@@ -80,9 +80,9 @@ namespace TorroVan.Views
                     RowSpacing = 0,
                     ColumnSpacing = 0
                 };
-                // A headless grid adds no native view of its own, but this also means its
-                // background and gestures are not rendered natively.
-                CompressedLayout.SetIsHeadless(grid, true);
+                // The grid keeps its own native view so that its background and gestures are
+                // rendered natively.
+                CompressedLayout.SetIsHeadless(grid, false);
                 // Fixed widths add up to 320 units (100 + 40 + 60 + 60 + 60), so the row does not
                 // stretch to wider screens.
                 grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(100) });
