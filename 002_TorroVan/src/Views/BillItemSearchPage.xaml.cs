@@ -420,7 +420,14 @@ namespace TorroVan.Views
                 {
                     if (await _messageService.ShowAsync("Create copy of Invoice", true, "Horizon Erp"))
                     {
-                        await _viewModel.SalesBillData.CreateCopy().ConfigureAwait(false);
+                        try
+                        {
+                            await _viewModel.SalesBillData.CreateCopy().ConfigureAwait(false);
+                        }
+                        catch (Exception)
+                        {
+                            await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                        }
                     }
                 }
                 else
@@ -512,7 +519,14 @@ namespace TorroVan.Views
                     {
                         // Declining to save modifications still prints the bill as last loaded or
                         // saved.
-                        await _viewModel.PrintInvoice().ConfigureAwait(false);
+                        try
+                        {
+                            await _viewModel.PrintInvoice().ConfigureAwait(false);
+                        }
+                        catch (Exception)
+                        {
+                            await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                        }
                     }
                 }
 
