@@ -166,25 +166,33 @@ namespace TorroVan.Views
                 {
                     PopUpBillAllocation.IsVisible = false;
                 });
-                // Unlike the on-account path, this save has no try/catch, so an exception here
-                // escapes the async void handler.
-                if (await _viewModel.SaveReceipt().ConfigureAwait(false))
+                // As on the on-account path, a failed save is reported instead of escaping the
+                // async void handler.
+                try
                 {
-                    await _messageService.ShowAsync("Receipt Saved", "Horizon ERP");
-                    if (await _messageService.ShowAsync("Do you want to print ?", true, "Horizon Erp"))
+                    if (await _viewModel.SaveReceipt().ConfigureAwait(false))
                     {
-                        await _viewModel.PrintReceipt().ConfigureAwait(false);
+                        await _messageService.ShowAsync("Receipt Saved", "Horizon ERP");
+                        if (await _messageService.ShowAsync("Do you want to print ?", true, "Horizon Erp"))
+                        {
+                            await _viewModel.PrintReceipt().ConfigureAwait(false);
+                        }
+                        MainThread.BeginInvokeOnMainThread(async () =>
+                        {
+                            _viewModel?.Dispose();
+                            BindingContext = null;
+                            await Navigation.PopAsync();
+                        });
                     }
-                    MainThread.BeginInvokeOnMainThread(async () =>
+                    else
                     {
-                        _viewModel?.Dispose();
-                        BindingContext = null;
-                        await Navigation.PopAsync();
-                    });
+                        await _messageService.ShowAsync("Receipt Not Saved", "Horizon ERP");
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    await _messageService.ShowAsync("Receipt Not Saved", "Horizon ERP");
+                    var exmsg = ex.Message;
+                    await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
 
             }
