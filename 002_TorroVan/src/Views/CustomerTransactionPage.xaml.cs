@@ -220,7 +220,7 @@ namespace TorroVan.Views
             {
                 try
                 {
-                    await _viewModel.LoadOrderCartAutoGenerate().ConfigureAwait(false);
+                    await _viewModel.LoadOrderCartAutoGenerate();
                     await Navigation.PushAsync(new OrderItemSearchPage(_viewModel.GetLedgerInfo()));
                 }
                 catch (Exception ex)
@@ -241,7 +241,7 @@ namespace TorroVan.Views
                 {
                     // The bill cart is loaded before the bill search page is created. Any failure
                     // in either step shows the connectivity message instead of navigating.
-                    await _viewModel.LoadBillCartAutoGenerate().ConfigureAwait(false);
+                    await _viewModel.LoadBillCartAutoGenerate();
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), false));
                 }
                 catch (Exception ex)
