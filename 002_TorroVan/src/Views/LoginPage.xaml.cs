@@ -296,7 +296,7 @@ namespace TorroVan.Views
 
         private async void Enquiry_Submit_Clicked(object sender, EventArgs e)
         {
-            var saveEnquiry = await _viewModel.SaveNewEnquiry().ConfigureAwait(false);
+            var saveEnquiry = await _viewModel.SaveNewEnquiry();
 
             // When the save fails, the entered enquiry fields are kept so the user can try again.
             if (saveEnquiry == false)
