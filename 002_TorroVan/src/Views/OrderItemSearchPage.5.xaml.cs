@@ -39,7 +39,7 @@ namespace TorroVan.Views
 			VisualStateManager.GetVisualStateGroups(swipeView).Add(commonStates);
 
 			var itemGrid = new Grid { RowSpacing = 0, ColumnSpacing = 0, Padding = new Thickness(5) };
-			CompressedLayout.SetIsHeadless(itemGrid, true);
+			CompressedLayout.SetIsHeadless(itemGrid, false);
 			itemGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(16) });
 			itemGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(65) });
 
