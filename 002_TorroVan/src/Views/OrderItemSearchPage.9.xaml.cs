@@ -38,9 +38,9 @@ namespace TorroVan.Views {
                     RowSpacing = 0,
                     ColumnSpacing = 0
                 };
-                // Headless layout removes the grid's own native view; this works because the grid
-                // sets no background of its own and the double tap stays on the grid.
-                CompressedLayout.SetIsHeadless(grid, true);
+                // The grid is not headless, so it keeps its own native view and the double tap
+                // recognizer on the grid can fire.
+                CompressedLayout.SetIsHeadless(grid, false);
                 // Fixed widths total 320 units (100 + 40 + 60 × 3) plus 3 units margin each side,
                 // so the row does not resize with content.
                 grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(100) });
