@@ -320,9 +320,16 @@ namespace TorroVan.Views
         {
             if (Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
             {
-                if(await _messageService.ShowAsync("Create copy of Order", true, "Horizon Erp"))
+                try
                 {
-                    await _viewModel.SalesOrderData.CreateCopy().ConfigureAwait(false);
+                    if(await _messageService.ShowAsync("Create copy of Order", true, "Horizon Erp"))
+                    {
+                        await _viewModel.SalesOrderData.CreateCopy().ConfigureAwait(false);
+                    }
+                }
+                catch (Exception)
+                {
+                    await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
                 }
             }
             else
@@ -443,7 +450,14 @@ namespace TorroVan.Views
                 }
                 else
                 {
-                    await _viewModel.PrintInvoice().ConfigureAwait(false);
+                    try
+                    {
+                        await _viewModel.PrintInvoice().ConfigureAwait(false);
+                    }
+                    catch (Exception)
+                    {
+                        await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                    }
                 }
             }
             else
