@@ -72,8 +72,10 @@ namespace TorroVan.Views
         {
             var customerSearchBar = new SearchBar();
             // SearchCommand fires only when the search is submitted, not on each keystroke. No
-            // SearchCommandParameter is bound, so the command receives a null parameter.
+            // SearchCommandParameter is bound to the bar's own text, so the command receives the
+            // entered term.
             customerSearchBar.SetBinding(SearchBar.SearchCommandProperty, "FilterCommand");
+            customerSearchBar.SetBinding(SearchBar.SearchCommandParameterProperty, new Binding("Text", source: customerSearchBar));
 
             var customerListView = new ListView();
             customerListView.SetBinding(ListView.RefreshCommandProperty, "LoadCustomerCommand");
