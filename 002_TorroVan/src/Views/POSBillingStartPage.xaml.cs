@@ -238,11 +238,11 @@ namespace TorroVan.Views
 
                 try
                 {
-                    // ConfigureAwait(false) lets the code after the await run off the UI thread,
-                    // and Navigation.PushAsync is then called from that thread. The cart has to be
+                    // The code after the await resumes on the UI thread, so
+                    // Navigation.PushAsync is called from that thread. The cart has to be
                     // loaded before the push, because the next page is built from GetLedgerInfo
                     // right after.
-                    await _viewModel.LoadOrderCartAutoGenerate().ConfigureAwait(false);
+                    await _viewModel.LoadOrderCartAutoGenerate();
                     await Navigation.PushAsync(new OrderItemSearchPage(_viewModel.GetLedgerInfo()));
                 }
                 catch (Exception ex)
@@ -264,7 +264,7 @@ namespace TorroVan.Views
                 {
                     // This follows the same order as the auto order. The bill cart loads first,
                     // then BillItemSearchPage opens with the counter-sale flag set to false.
-                    await _viewModel.LoadBillCartAutoGenerate().ConfigureAwait(false);
+                    await _viewModel.LoadBillCartAutoGenerate();
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), false));
                 }
                 catch (Exception ex)
@@ -351,12 +351,12 @@ namespace TorroVan.Views
                     // name of spaces only is not empty, so it goes on to be saved.
                     if (_viewModel.NewCustomer.LedgerName != "")
                     {
-                        if (_viewModel.CustomerPrivilageCardCode.Length > 0)
+                        if (_viewModel.CustomerPrivilageCardCode.Length > 0 && !_viewModel.NewCustomer.LedgerName.Trim().EndsWith("-" + _viewModel.CustomerPrivilageCardCode.Trim()))
                         {
                             // The trimmed card code is appended to the name after a hyphen, so
                             // "Ravi " with code " 98765 " is saved as "Ravi-98765". This runs
                             // before Save, so a failed save leaves the suffix on
-                            // NewCustomer.LedgerName, and a second tap appends it again.
+                            // NewCustomer.LedgerName, and a second tap does not append it again.
                             _viewModel.NewCustomer.LedgerName = _viewModel.NewCustomer.LedgerName.Trim() + "-" + _viewModel.CustomerPrivilageCardCode.Trim();
                         }
                         ActivityIndicator activityIndicator = new ActivityIndicator { IsRunning = true, Color = Color.Blue };
@@ -551,7 +551,7 @@ namespace TorroVan.Views
         private void searchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Each keystroke filters the loaded list using the trimmed text.
-            _viewModel.FilterItems(searchBar.Text.ToString().Trim());
+            _viewModel.FilterItems((searchBar.Text ?? "").Trim());
         }
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
@@ -606,7 +606,7 @@ namespace TorroVan.Views
                     // selected. This replaces CustomerId on the view model, so the earlier
                     // selection is lost after a counter sale.
                     _viewModel.CustomerId = 24;
-                    await _viewModel.LoadCustomerData().ConfigureAwait(false);
+                    await _viewModel.LoadCustomerData();
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), true));
                     activityIndicator.IsRunning = false;
                 }
