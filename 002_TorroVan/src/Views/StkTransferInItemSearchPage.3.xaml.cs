@@ -40,7 +40,7 @@ namespace TorroVan.Views
             // Headless layouts add no native view of their own, so the grid cannot draw a
             // background; background colours belong on the SwipeView or on a grid that is not
             // headless.
-            CompressedLayout.SetIsHeadless(itemGrid, true);
+            CompressedLayout.SetIsHeadless(itemGrid, false);
             itemGrid.RowDefinitions.Add(new RowDefinition { Height = 20 });
             itemGrid.RowDefinitions.Add(new RowDefinition { Height = 55 });
 
