@@ -49,7 +49,7 @@ namespace TorroVan.Views
                 RowSpacing = 0,
                 ColumnSpacing = 0
             };
-            CompressedLayout.SetIsHeadless(itemGrid, true);
+            CompressedLayout.SetIsHeadless(itemGrid, false);
             // The five columns have fixed widths totalling 320 units (100+40+60+60+60), and each
             // column index matches one label below. Adding a field means adding a column here as
             // well.
