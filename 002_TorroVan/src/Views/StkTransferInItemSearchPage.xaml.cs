@@ -105,8 +105,8 @@ namespace TorroVan.Views
 
         private void searchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // searchBar.Text is assumed non-null here because this runs on a text change.
-            _viewModel.FilterItems(searchBar.Text.ToString().Trim());
+            // searchBar.Text can be null after the cancel button clears it, so it is treated as empty.
+            _viewModel.FilterItems((searchBar.Text ?? "").Trim());
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -308,7 +308,14 @@ namespace TorroVan.Views
                 {
                     if (await _messageService.ShowAsync("Create copy of Invoice", true, "Horizon Erp"))
                     {
-                        await _viewModel.StockTransferINData.CreateCopy().ConfigureAwait(false);
+                        try
+                        {
+                            await _viewModel.StockTransferINData.CreateCopy().ConfigureAwait(false);
+                        }
+                        catch (Exception)
+                        {
+                            await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                        }
                     }
                 }
                 else
@@ -392,7 +399,14 @@ namespace TorroVan.Views
                     }
                     else
                     {
-                        await _viewModel.PrintInvoice().ConfigureAwait(false);
+                        try
+                        {
+                            await _viewModel.PrintInvoice().ConfigureAwait(false);
+                        }
+                        catch (Exception)
+                        {
+                            await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                        }
                     }
                 }
 
