@@ -59,9 +59,9 @@ namespace TorroVan.Views
                         new ColumnDefinition { Width = 60 }
                     }
                 };
-                // A headless grid adds no native view of its own, which keeps long lists lighter;
-                // the grid then cannot draw a background or take input of its own.
-                CompressedLayout.SetIsHeadless(grid, true);
+                // The grid keeps a native view of its own, so that it can take the double-tap
+                // below; a headless grid could not take input of its own.
+                CompressedLayout.SetIsHeadless(grid, false);
 
                 // Double-tap rather than single tap, so a single touch still selects the row.
                 var doubleTap = new TapGestureRecognizer { NumberOfTapsRequired = 2 };
