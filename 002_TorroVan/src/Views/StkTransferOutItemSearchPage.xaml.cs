@@ -113,9 +113,8 @@ namespace TorroVan.Views
 
         private void searchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Unlike Add_Item_Clicked, this does not check searchBar.Text for null before calling
-            // ToString().
-            _viewModel.FilterItems(searchBar.Text.ToString().Trim());
+            // A null searchBar.Text is treated as empty text.
+            _viewModel.FilterItems((searchBar.Text ?? string.Empty).Trim());
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -313,7 +312,14 @@ namespace TorroVan.Views
                 {
                     if (await _messageService.ShowAsync("Create copy of Invoice", true,"Horizon Erp"))
                     {
-                        await _viewModel.StockTransferOutData.CreateCopy().ConfigureAwait(false);
+                        try
+                        {
+                            await _viewModel.StockTransferOutData.CreateCopy().ConfigureAwait(false);
+                        }
+                        catch (Exception)
+                        {
+                            await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                        }
                     }
                 }
                 else
@@ -396,7 +402,14 @@ namespace TorroVan.Views
                         }
                         else
                         {
-                            await _viewModel.PrintInvoice().ConfigureAwait(false);
+                            try
+                            {
+                                await _viewModel.PrintInvoice().ConfigureAwait(false);
+                            }
+                            catch (Exception)
+                            {
+                                await _messageService.ShowAsync("Error Occured, Try Again", "Horizon ERP");
+                            }
                         }
                     }
                 }
