@@ -889,7 +889,7 @@ namespace TelmeVel.DataModels
             BillDate = DateTime.Now; // Date is set to current date
             IsAllowDuplicate = false; // allow Duplicate is made false
             //Create new Vno for the copy
-            await foreach (var Item in await GetData.GetVoucherNo(Series, 3, FinYear).ConfigureAwait(false))
+            await foreach (var Item in await GetData.GetVoucherNo(Series, 4, FinYear).ConfigureAwait(false))
             {
                 Vno = Item.Vno;
             }
@@ -984,8 +984,9 @@ namespace TelmeVel.DataModels
                     // is recomputed. The stored RoundOff assigned later then overrides the
                     // computed value.
                     AutoRoundOff = Dat.AutoRoundOff;
-                    // Totals are recalculated with the loaded lines and account heads, before the
-                    // stored round-off is restored.
+                    // Totals are recalculated with the loaded lines and account heads, after the
+                    // stored round-off is set.
+                    RoundOff = Convert.ToDouble(Dat.RoundOff);
                     AccountTotalsCalc(); // Calculate account totals.
                     VoucherNumber = Series.Trim() + "-" + Vno.ToString();
                     // The IsEditable setter ignores the value and derives it from SaveMode, so an
