@@ -227,9 +227,9 @@ namespace TelmeVel.DataModels
 
         public async Task<bool> Save()
         {
-            // Rights are checked against SaveMode even when IsDelete is set. SaveToWeb sends
-            // DELETE in that case, so a delete is authorised under the UPDATE or insert right.
-            string strsavemode = SaveMode;
+            // Rights are checked against DELETE when IsDelete is set, matching what SaveToWeb
+            // sends; otherwise against SaveMode.
+            string strsavemode = IsDelete ? "DELETE" : SaveMode;
             bool flgres = false;
             try
             {
