@@ -1251,11 +1251,11 @@ namespace TelmeVel.DataModels
                                 {
                                         // The switch to DELETE has to come before the rights check
                                         // so the delete right is what gets tested. The struct took
-                                        // SaveMode earlier, so it still carries the mode from
-                                        // before this change.
+                                        // SaveMode earlier, so it is given the new mode here too.
                                         if (IsDelete)
                                         {
                                                 SaveMode = "DELETE";
+                                                id.SaveMode = SaveMode;
                                         }
 
                                         // Util.ValidateRights gets the access level and the mode
