@@ -193,12 +193,13 @@ namespace TelmeVel.DataModels
         }
 
         /// <summary>
-        /// Checks the user's rights for the current SaveMode before calling the service. Messages
-        /// starting with "##" are rethrown for the screen to show; any other error yields false.
+        /// Checks the user's rights for the mode that will be sent, DELETE when IsDelete is set,
+        /// before calling the service. Messages starting with "##" are rethrown for the screen to
+        /// show; any other error yields false.
         /// </summary>
         public async Task<bool> Save()
         {
-            string SaveMode = this.SaveMode;
+            string SaveMode = IsDelete ? "DELETE" : this.SaveMode;
             bool IsSavedSuccessfully = false;
             try
             {
