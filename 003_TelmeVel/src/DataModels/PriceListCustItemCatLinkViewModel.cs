@@ -209,12 +209,12 @@ namespace TelmeVel.DataModels
         }
 
         /// <summary>
-        /// The rights check uses SaveMode as it stands before SaveToWeb turns it into DELETE. Only
+        /// The rights check uses DELETE when IsDelete is set, otherwise the current SaveMode. Only
         /// "##" messages reach the caller; other failures return false.
         /// </summary>
         public async Task<bool> Save()
         {
-            string SaveMode = this.SaveMode;
+            string SaveMode = IsDelete ? "DELETE" : this.SaveMode;
             bool IsSavedSuccessfully = false;
             try
             {
