@@ -139,11 +139,11 @@ namespace TelmeVel.DataModels
         {
             // CurrSaveMode.ToString() below throws if SaveMode is null. That exception has no "##"
             // prefix, so Save returns false.
-            var CurrSaveMode = SaveMode;
+            var CurrSaveMode = IsDelete ? "DELETE" : SaveMode;
             bool flg = false;
             try
             {
-                // Rights are checked against the current SaveMode before anything is sent. A
+                // Rights are checked against the mode that will be sent before anything is sent. A
                 // missing right throws a "##" message rather than returning false.
                 if (Util.ValidateRights(UserAccessLevel, CurrSaveMode.ToString()))
                 {                   
