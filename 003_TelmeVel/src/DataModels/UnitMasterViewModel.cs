@@ -322,7 +322,7 @@ namespace TelmeVel.DataModels
         /// </summary>
         public async Task<bool> Save()
         {
-            string _SaveMode = this.SaveMode;
+            string _SaveMode = IsDelete ? "DELETE" : this.SaveMode;
             bool _retStatus = false;
 
             try
