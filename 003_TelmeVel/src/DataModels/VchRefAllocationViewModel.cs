@@ -108,7 +108,7 @@ namespace TelmeVel.DataModels
             {
                 // Only a nonzero amount up to balance is accepted; anything else, including
                 // negatives, resets the adjustment to zero and the balance to full.
-                if (value <= balance && value != 0)
+                if (value <= balance && value > 0)
                 {
                     _AdjAmt = value;
                     // BalAmt is remaining after adjustment, e.g. balance 500 and AdjAmt 200 give
@@ -121,10 +121,13 @@ namespace TelmeVel.DataModels
 
                 else
                 {
-                    // On rejection IsAdjusted is not cleared and no AdjAmt change is raised, so a
-                    // bound entry field keeps showing the rejected text.
+                    // On rejection IsAdjusted is cleared and the AdjAmt change is raised, so a
+                    // bound entry field shows the stored value.
                     _AdjAmt = 0;
                     BalAmt = balance - AdjAmt;
+                    IsAdjusted = false;
+                    OnPropertyChanged("AdjAmt");
+                    OnPropertyChanged("IsAdjusted");
                 }
             }
         }
