@@ -393,9 +393,8 @@ namespace TelmeVel.DatabaseClasses
             {
                 if (SftInfo.RemoteLogin != "FALSE")
                 {
-                    // LedgerName is free text sent unescaped in the query. Names containing '&',
-                    // '=' or '#' change the request, and a null name throws at ToString.
-                    MfgList = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetPaymentTerminalInitiationData", "SalesId=" + SalesId.ToString() + "&LedgerName=" + LedgerName.ToString(), "FetchData",false).ConfigureAwait(false);
+                    // LedgerName is free text and is escaped for the query. A null name throws.
+                    MfgList = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetPaymentTerminalInitiationData", "SalesId=" + SalesId.ToString() + "&LedgerName=" + Uri.EscapeDataString(LedgerName.ToString()), "FetchData",false).ConfigureAwait(false);
                 }
             }
             catch (Exception ex)
@@ -598,8 +597,8 @@ namespace TelmeVel.DatabaseClasses
                 if (SftInfo.RemoteLogin != "FALSE")
                 {
                     // Price list, godown and ledger are sent by name, not by id, so each must be
-                    // non-null and free of '&', '=' and '#'.
-                    MfgList = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("EcomConnectorGetProductMaster", "PriceListName=" + PriceListName.ToString() + "&GodownName=" + GodownName.ToString() + "&LedgerName=" + LedgerName.ToString(), "FetchData", false).ConfigureAwait(false);
+                    // non-null. Each name is escaped for the query.
+                    MfgList = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("EcomConnectorGetProductMaster", "PriceListName=" + Uri.EscapeDataString(PriceListName.ToString()) + "&GodownName=" + Uri.EscapeDataString(GodownName.ToString()) + "&LedgerName=" + Uri.EscapeDataString(LedgerName.ToString()), "FetchData", false).ConfigureAwait(false);
                 }
             }
             catch (Exception ex)
