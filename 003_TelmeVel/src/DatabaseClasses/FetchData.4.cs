@@ -96,6 +96,7 @@ namespace TelmeVel.DatabaseClasses
                 if (SftInfo.RemoteLogin != "FALSE")
                     Rset = await WebApiHandler.FetchService<IAsyncEnumerable<GetMast_NewIdType>>("GetMast_NewId", "ViewName=" + ViewName.ToString(), "FetchData",false).ConfigureAwait(false);
 
+                if (Rset != null)
                 await foreach (GetMast_NewIdType R in Rset)
                 {
                     NewCode = R.NxtMastId.ToString();
@@ -161,6 +162,7 @@ namespace TelmeVel.DatabaseClasses
                 if (SftInfo.RemoteLogin != "FALSE")
                     Rset = await WebApiHandler.FetchService<IAsyncEnumerable<GetUserRightType>>("GetUserRight", "ScreenName=" + ScreenName.ToString() + "&UserId=" + UserId.ToString(), "FetchData",false).ConfigureAwait(false);
 
+                if (Rset != null)
                 await foreach (GetUserRightType R in Rset)
                 {
                     UserRight = R.UserRight.Trim();
@@ -185,6 +187,7 @@ namespace TelmeVel.DatabaseClasses
                 if (SftInfo.RemoteLogin != "FALSE")
                     Rset = await WebApiHandler.FetchService<IAsyncEnumerable<GetUserAuthenticityType>>("GetUserAuthenticity", "UserId=" + UserId.ToString() + "&PassWord=" + PassWord.ToString(), "FetchData",false).ConfigureAwait(false);
                 
+                if (Rset != null)
                 await foreach (GetUserAuthenticityType R in Rset)
                 {
                     UserValid = R.Valid;
