@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using System.Diagnostics;
+using System.Globalization;
 using TelmeVel.GeneralClasses;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -329,8 +330,8 @@ namespace TelmeVel.DatabaseClasses
             {
                 // The query string is built by plain concatenation. For example, ItemId 5 and
                 // BaseUnitQty 2.5 give "ItemId=5&BaseUnitQty=2.5", with the double formatted by
-                // the current culture's ToString.
-                TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetRawMaterial", "ItemId=" + ItemId + "&BaseUnitQty=" + BaseUnitQty, "FetchData", false).ConfigureAwait(false);
+                // the invariant culture's ToString.
+                TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetRawMaterial", "ItemId=" + ItemId + "&BaseUnitQty=" + BaseUnitQty.ToString(CultureInfo.InvariantCulture), "FetchData", false).ConfigureAwait(false);
             }
             catch (Exception)
             {
@@ -395,9 +396,9 @@ namespace TelmeVel.DatabaseClasses
             {
                 if (SftInfo.RemoteLogin != "FALSE")
                 {
-                    // The Mrp double is formatted with the current culture. For example, 99.5
+                    // The Mrp double is formatted with the invariant culture. For example, 99.5
                     // gives "Mrp=99.5", where the decimal separator is a full stop.
-                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetAllPriceList", "Mrp=" + Mrp, "FetchData", false).ConfigureAwait(false);
+                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetAllPriceList", "Mrp=" + Mrp.ToString(CultureInfo.InvariantCulture), "FetchData", false).ConfigureAwait(false);
                 }
             }
             catch (Exception)
@@ -522,7 +523,7 @@ namespace TelmeVel.DatabaseClasses
                     // Four values are appended in this fixed order: ItemId, ItemQty, BillDate,
                     // ItemTot. For example, 7, 3, a date string and 150.5 give
                     // "ItemId=7&ItemQty=3&BillDate=...&ItemTot=150.5".
-                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetItemSchemeDet", "ItemId=" + ItemId + "&ItemQty=" + ItemQty + "&BillDate=" + BillDate + "&ItemTot=" + ItemTot, "FetchData", false).ConfigureAwait(false);
+                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetItemSchemeDet", "ItemId=" + ItemId + "&ItemQty=" + ItemQty.ToString(CultureInfo.InvariantCulture) + "&BillDate=" + BillDate + "&ItemTot=" + ItemTot.ToString(CultureInfo.InvariantCulture), "FetchData", false).ConfigureAwait(false);
                 }
             }
             catch (Exception)
@@ -792,7 +793,7 @@ namespace TelmeVel.DatabaseClasses
                 {
                     // Combines both filters. For example, item 8 at Mrp 20 gives
                     // "ItemId=8&Mrp=20".
-                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetPriceListItemWise", "ItemId=" + ItemId + "&Mrp=" + Mrp, "FetchData", false).ConfigureAwait(false);
+                    TableReturn = await WebApiHandler.FetchService<IAsyncEnumerable<T>>("GetPriceListItemWise", "ItemId=" + ItemId + "&Mrp=" + Mrp.ToString(CultureInfo.InvariantCulture), "FetchData", false).ConfigureAwait(false);
                 }
             }
             catch (Exception)
