@@ -70,6 +70,8 @@ namespace TelmeVel.GeneralClasses
         }
         public static void ResetHeadersCAMApiHandler(string DbName,SoftwareInfo _SftInfo, CurrentUser _UserInfo, bool VAS = false)
         {
+            CAMApiHandler.DbName = DbName;
+            CAMApiHandler.VAS = VAS;
             SftInfo = _SftInfo;
             UserInfo = _UserInfo;
             ConnectiontTimeout = SftInfo.ConnectionTimeout;
