@@ -85,7 +85,7 @@ namespace TelmeVel.GeneralClasses
                     rtdata = "Convert.ToInt32(b.Field<Int64>(\"" + ColName + "\")),";
                     break;
                 case "DateTime":
-                    rtdata = "b.Field<DateTime>(\"" + ColName + "\")),";
+                    rtdata = "b.Field<DateTime>(\"" + ColName + "\"),";
                     break;
                 case "Decimal":
                     rtdata = "b.Field<decimal>(\"" + ColName + "\"),";
@@ -185,7 +185,7 @@ namespace TelmeVel.GeneralClasses
                     // A property is written when it has no custom attributes at all, or when its
                     // CsvIgnore IgnoreField is anything other than exactly "TRUE". Values are
                     // joined with commas exactly as ToString returns them, without quoting.
-                    var line = string.Join(",", properties.Where(x => x.CustomAttributes.Count() == 0 || x.GetCustomAttribute<CsvIgnore>() != null && x.GetCustomAttribute<CsvIgnore>().IgnoreField != "TRUE").Select(d => item.GetType().GetProperty(d.Name).GetValue(item, null).ToString()).ToArray());
+                    var line = string.Join(",", properties.Where(x => x.CustomAttributes.Count() == 0 || x.GetCustomAttribute<CsvIgnore>() != null && x.GetCustomAttribute<CsvIgnore>().IgnoreField != "TRUE").Select(d => item.GetType().GetProperty(d.Name).GetValue(item, null)?.ToString() ?? "").ToArray());
                     sw.Write(line + newLine);
                 }
                 sw.Close();
