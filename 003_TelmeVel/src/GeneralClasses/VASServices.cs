@@ -129,11 +129,13 @@ namespace TelmeVel.GeneralClasses
         }
 
         /// <summary>
-        /// The DbName and VAS parameters shadow the static fields, so DbName is left unchanged and
-        /// VAS only picks the URL here; the AccessToken header still follows the stored VAS flag.
+        /// The DbName and VAS parameters shadow the static fields, so they are stored through the
+        /// class name; the URL and the AccessToken header both follow the VAS argument.
         /// </summary>
         public static void ResetHeadersCAMApiHandler(string DbName, SoftwareInfo _SftInfo, CurrentUser _UserInfo, bool VAS = false)
         {
+            VASApiHandler.DbName = DbName;
+            VASApiHandler.VAS = VAS;
             SftInfo = _SftInfo;
             UserInfo = _UserInfo;
 
