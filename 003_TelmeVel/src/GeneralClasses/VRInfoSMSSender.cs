@@ -15,21 +15,19 @@ namespace TelmeVel.GeneralClasses
     {
         private readonly SMSConfig SMSConf = new SMSConfig();
         private readonly HUtil Util = new HUtil();
-        private string Url = string.Empty;
         public VRInfoSMSSender(SMSConfig _SMSConf)
         {
             SMSConf = _SMSConf;
         }
         /// <summary>
-        /// Runs on its own thread and reads the shared Url field, so it sends whatever Url holds
-        /// when it starts; errors are logged, not rethrown.
+        /// Runs on its own thread and sends the URL it is given; errors are logged, not rethrown.
         /// </summary>
-        void SendRequestSingleMsg()
+        void SendRequestSingleMsg(string RequestUrl)
         {
             HttpWebResponse resp = null;
             try
             {
-                var req = (HttpWebRequest)WebRequest.Create(Url);
+                var req = (HttpWebRequest)WebRequest.Create(RequestUrl);
                 resp = (HttpWebResponse)req.GetResponse();
                 var stream = resp.GetResponseStream();
                 var encode = Encoding.GetEncoding("utf-8");
@@ -59,16 +57,15 @@ namespace TelmeVel.GeneralClasses
                 // Every @ in the template becomes =, so a template such as to@#PhoneNumber# turns
                 // into to=5550100 after substitution.
                 string tempurl = SMSConf.Url.Replace("@", "=");
-                tempurl = tempurl.Replace("#PhoneNumber#", SendTo);
-                // The message text is inserted unencoded, so spaces, & or # in it reach the
-                // gateway as raw URL characters.
-                tempurl = tempurl.Replace("#MessageContent#", MsgTxt);
-                Url = tempurl;
+                tempurl = tempurl.Replace("#PhoneNumber#", Uri.EscapeDataString(SendTo ?? string.Empty));
+                // The message text is percent-encoded, so spaces, & or # in it reach the
+                // gateway as data.
+                tempurl = tempurl.Replace("#MessageContent#", Uri.EscapeDataString(MsgTxt ?? string.Empty));
                 try
                 {
                     // The send runs on a separate thread so the caller does not wait on the
-                    // gateway; a second call before the thread reads Url can replace it.
-                    var thread = new Thread(SendRequestSingleMsg);
+                    // gateway; each thread is given its own URL.
+                    var thread = new Thread(() => SendRequestSingleMsg(tempurl));
                     thread.Start();
                 }
                 catch (Exception ex)
