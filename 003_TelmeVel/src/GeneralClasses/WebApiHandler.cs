@@ -64,7 +64,14 @@ namespace TelmeVel.GeneralClasses
             {
                 if (ReqClient.BaseAddress != baseAddress)
                 {
-                    ReqClient.BaseAddress = baseAddress;
+                    try
+                    {
+                        ReqClient.BaseAddress = baseAddress;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // Requests are built from FetchDataURI as absolute URIs, so the earlier address can stay.
+                    }
                 }
             }
             else
@@ -100,7 +107,14 @@ namespace TelmeVel.GeneralClasses
             {
                 if (ReqClient.BaseAddress != baseAddress)
                 {
-                    ReqClient.BaseAddress = baseAddress;
+                    try
+                    {
+                        ReqClient.BaseAddress = baseAddress;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // Requests are built from FetchDataURI as absolute URIs, so the earlier address can stay.
+                    }
                 }
             }
             else
