@@ -162,15 +162,15 @@ namespace TelmeVel.DataModels
 
         #region Save
         /// <summary>
-        /// Rights are checked against SaveMode as it stands; the "DELETE" swap for IsDelete happens
-        /// later, in SaveToWeb. Exceptions whose message starts with "##" are meant for the user
+        /// Rights are checked against the mode that SaveToWeb sends, "DELETE" when IsDelete is set.
+        /// Exceptions whose message starts with "##" are meant for the user
         /// and are rethrown, and every other failure returns false. A null SaveMode fails in
         /// sm.ToString() and also ends as false.
         /// </summary>
         public async Task<bool> Save()
         {
             string sm;
-            sm = this.SaveMode;
+            sm = IsDelete ? "DELETE" : this.SaveMode;
             bool _ret = false;
             try
             {
