@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeVel.DatabaseClasses;
@@ -250,7 +251,7 @@ namespace TelmeVel.DataModels
         public async Task<int> ApplyScheme(SalesItemsViewModel Line, int SchemeId = -1)
         {
             if (Line == null || Line.ItemId == 0) return 0;
-            var Schemes = await (await GetData.GetItemSchemeDet<GetItemSchemeDetType>(Line.ItemId, Line.Qty, BillDate.ToString("MM/dd/yyyy"), Line.ItemTotal).ConfigureAwait(false)).ToListAsync().ConfigureAwait(false);
+            var Schemes = await (await GetData.GetItemSchemeDet<GetItemSchemeDetType>(Line.ItemId, Line.Qty, BillDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), Line.ItemTotal).ConfigureAwait(false)).ToListAsync().ConfigureAwait(false);
             var Scheme = Schemes.FirstOrDefault(x => SchemeId == -1 || x.SchemeId == SchemeId);
             Line.LineSchemePercent = Scheme == null ? 0 : Convert.ToDouble(Scheme.DiscPer);
             Line.LineSchemeAmount = Scheme == null ? 0 : Convert.ToDouble(Scheme.DiscAmt);
