@@ -99,7 +99,7 @@ namespace TorroVan.Views
         private void searchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Filtering uses the trimmed text, so "  abc " and "abc" give the same list.
-            _viewModel.FilterItems(searchBar.Text.ToString().Trim());
+            _viewModel.FilterItems((searchBar.Text ?? "").Trim());
         }
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)

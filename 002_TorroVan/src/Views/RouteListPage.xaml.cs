@@ -85,7 +85,7 @@ namespace TorroVan.Views
         {
             // Runs on every keystroke, in addition to the search bar's bound FilterCommand on
             // submit.
-            _viewModel.FilterItems(searchBar.Text.ToString().Trim());
+            _viewModel.FilterItems((searchBar.Text ?? "").Trim());
         }
 
 
