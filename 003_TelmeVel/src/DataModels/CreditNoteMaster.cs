@@ -723,9 +723,10 @@ namespace TelmeVel.DataModels
                     GodownId = row.GodownId;
                     Narration = row.Narration.Trim();
                     // Setting AutoRoundOff also updates IsRoundOffEditable. The saved RoundOff is
-                    // set after AccountTotalsCalc, so the stored value overrides the recomputed
-                    // one.
+                    // set before AccountTotalsCalc, which keeps it when AutoRoundOff is off, and
+                    // again after it, so the stored value overrides the recomputed one.
                     AutoRoundOff = row.AutoRoundOff;
+                    RoundOff = Convert.ToDouble(row.RoundOff);
                     AccountTotalsCalc();
                     VoucherNumber = Series.Trim() + "-" + Vno.ToString();
                     IsEditable = false;
