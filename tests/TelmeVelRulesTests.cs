@@ -7,7 +7,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// Rules of 003 that every job rests on: the DataTable-in-a-string replies, and the device check
+    /// Rules of TelmeVel that every job rests on: the DataTable-in-a-string replies, and the device check
     /// of the cloud licence file.
     /// </summary>
     public class TelmeVelRulesTests
