@@ -229,11 +229,10 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineGetCustomerWiseBillSummary<MobOnlineGetCustomerWiseBillSummaryType>(CustomerId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // The exception is discarded, so every failure, not only a network one, shows the
                 // same connectivity message.
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -250,9 +249,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineGetCustomerWiseOrderSummary<MobOnlineGetCustomerWiseOrderSummaryType>(CustomerId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -269,9 +267,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineGetCustomerWiseReceiptsSummary<MobOnlineGetCustomerWiseReceiptsSummaryType>(CustomerId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -289,9 +286,8 @@ namespace TorroVan.ViewModels
                 // Only the first ledger row is kept, and any further rows are ignored.
                 Dat = await (await GetData.GetLedgerIdInfoForSales<GetLedgerIdInfoForSalesType>(CustomerId).ConfigureAwait(false)).FirstOrDefaultAsync().ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -308,9 +304,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.TransactionHistory<TransactionHistoryType>(CustomerId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -327,9 +322,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineGetCustomerPendingSalesOrder<MobOnlineGetCustomerPendingSalesOrderType>(CustomerId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -356,9 +350,8 @@ namespace TorroVan.ViewModels
                     Ret = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -383,9 +376,8 @@ namespace TorroVan.ViewModels
                     Ret = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -406,9 +398,8 @@ namespace TorroVan.ViewModels
                     Ret = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -432,9 +423,8 @@ namespace TorroVan.ViewModels
                     Ret = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally

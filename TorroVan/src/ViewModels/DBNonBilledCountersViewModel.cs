@@ -63,9 +63,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineDashBoardNonBilledCounters<MobOnlineDashBoardNonBilledCountersType>(SalesManId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally

@@ -62,9 +62,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineDashBoardOverdueBills<MobOnlineDashBoardOverdueBillsType>(SalesManId).ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                _ = e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally

@@ -380,9 +380,8 @@ namespace TorroVan.ViewModels
                     await UpdateItemList().ConfigureAwait(false);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 
             }
@@ -407,9 +406,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.GetInv_Name_Id_List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>(ListParam, 0, 0, 0, 0).ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -499,9 +497,8 @@ namespace TorroVan.ViewModels
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally
@@ -814,9 +811,8 @@ namespace TorroVan.ViewModels
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
 

@@ -169,10 +169,9 @@ namespace TorroVan.ViewModels
 					Ret = await GetData.MobOnlineGetRouteCustomerList<MobOnlineGetRouteCustomerListType>(RouteId).ConfigureAwait(false);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				// The exception is discarded; the user sees only the generic message.
-				_ = ex;
 
 				await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 			}
@@ -293,9 +292,8 @@ namespace TorroVan.ViewModels
 					}
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				_ = ex;
 
 				await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 			}
@@ -329,9 +327,8 @@ namespace TorroVan.ViewModels
 					Ret = true;
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				_ = ex;
 
 				await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
 			}

@@ -193,9 +193,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineRptOrders<MobOnlineRptOrdersType>(_FromDate, _ToDate, SalesManId).ConfigureAwait(false);
             }
-            catch (Exception _e)
+            catch (Exception)
             {
-                _ = _e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally

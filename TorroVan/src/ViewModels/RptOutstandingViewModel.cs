@@ -152,9 +152,8 @@ namespace TorroVan.ViewModels
             {
                 Ret = await GetData.MobOnlineRptOutStanding<MobOnlineRptOutStandingType>(_FromDate, _ToDate, SalesManId).ConfigureAwait(false);
             }
-            catch (Exception _e)
+            catch (Exception)
             {
-                _ = _e;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally

@@ -410,9 +410,8 @@ namespace TorroVan.ViewModels
                 }
 
             }
-            catch (Exception ex1)
+            catch (Exception)
             {
-                var Dat = ex1;
 
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
@@ -528,9 +527,8 @@ namespace TorroVan.ViewModels
 
 
             }
-            catch (Exception ex1)
+            catch (Exception)
             {
-                var Dat = ex1;
 
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
@@ -606,9 +604,8 @@ namespace TorroVan.ViewModels
 
 
             }
-            catch (Exception ex1)
+            catch (Exception)
             {
-                var Dat = ex1;
                 await _messageServiceVM.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
             finally { IsBusy = false; }

@@ -55,9 +55,8 @@ namespace TorroVan.Views
                     await Task.WhenAll(new List<Task> { _viewModel.ReceiptDat.LoadNewReceiptDefaults(), _viewModel.LoadBankList() }).ConfigureAwait(false);
                 }
 
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    var exmsg = ex.Message;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -141,9 +140,8 @@ namespace TorroVan.Views
                                 await _messageService.ShowAsync("Receipt Not Saved", "Horizon ERP");
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            var exmsg = ex.Message;
                             await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                         }
                     }
@@ -189,9 +187,8 @@ namespace TorroVan.Views
                         await _messageService.ShowAsync("Receipt Not Saved", "Horizon ERP");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    var exmsg = ex.Message;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
 

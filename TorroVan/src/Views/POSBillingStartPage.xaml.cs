@@ -75,9 +75,8 @@ namespace TorroVan.Views
                 {
                     await Navigation.PushAsync(new CollectionEntryPage(_viewModel.GetLedgerInfo()));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -99,9 +98,8 @@ namespace TorroVan.Views
                         popUpLedgerStatement.IsVisible = true;
                     });
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -124,9 +122,8 @@ namespace TorroVan.Views
                     });
                     await _viewModel.PrintLedgerStatement();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -143,9 +140,8 @@ namespace TorroVan.Views
                 {
                     await Navigation.PushAsync(new OrderItemSearchPage(_viewModel.GetLedgerInfo()));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -162,9 +158,8 @@ namespace TorroVan.Views
                 {
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), false));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -245,9 +240,8 @@ namespace TorroVan.Views
                     await _viewModel.LoadOrderCartAutoGenerate();
                     await Navigation.PushAsync(new OrderItemSearchPage(_viewModel.GetLedgerInfo()));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -267,9 +261,8 @@ namespace TorroVan.Views
                     await _viewModel.LoadBillCartAutoGenerate();
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), false));
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -330,9 +323,8 @@ namespace TorroVan.Views
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -453,9 +445,8 @@ namespace TorroVan.Views
                         await _messageService.ShowAsync("Incorrect PIN Code", "Horizon ERP");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
 
@@ -485,9 +476,8 @@ namespace TorroVan.Views
                         await _messageService.ShowAsync("Incorrect GST Number", "Horizon ERP");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
 
@@ -515,9 +505,8 @@ namespace TorroVan.Views
                         popupNewCustomerView.IsVisible = true;
                     });
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -537,9 +526,8 @@ namespace TorroVan.Views
                         popupNewCustomerView.IsVisible = false;
                     });
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -572,9 +560,8 @@ namespace TorroVan.Views
                         });
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -610,9 +597,8 @@ namespace TorroVan.Views
                     await Navigation.PushAsync(new BillItemSearchPage(_viewModel.GetLedgerInfo(), true));
                     activityIndicator.IsRunning = false;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    _ = ex;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }

@@ -52,9 +52,8 @@ namespace TorroVan.Views
                 // the catch only shows a message box.
                 await _viewModel.OnAppearing().ConfigureAwait(false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
             }
         }

@@ -90,7 +90,7 @@ namespace TorroVan.Views
                     {
                         await Navigation.PushAsync(new StkTransferInItemSearchPage());
                     }
-                    catch (Exception stakes)
+                    catch (Exception)
                     {
                         await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                     }

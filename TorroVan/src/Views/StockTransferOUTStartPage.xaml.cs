@@ -33,10 +33,9 @@ namespace TorroVan.Views
                     // ConfigureAwait(false), including the message in the catch below.
                     await _viewModel.OnAppearing().ConfigureAwait(false);
                 }
-                catch (Exception loadEx)
+                catch (Exception)
                 {
                     // The exception detail is discarded; the user only sees the generic message.
-                    _ = loadEx;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
@@ -75,9 +74,8 @@ namespace TorroVan.Views
                 {
                     await Navigation.PushAsync(new StkTransferOutItemSearchPage());
                 }
-                catch (Exception loadEx)
+                catch (Exception)
                 {
-                    _ = loadEx;
                     await _messageService.ShowAsync("Please Check Connectivity", "Horizon ERP");
                 }
             }
