@@ -25,7 +25,7 @@ namespace TelmeVel.DataModels
             // StateId.
             FinYear = Convert.ToInt32(CompanyInfo.FinYrCd);
             trndate = CompanyInfo.BooksFromDate;
-            StateId = (int)CompanyInfo.StateId;
+            StateId = CompanyInfo.StateId;
             UserId = UserInfo.UserId;
             MachineName = UserInfo.MachineName;
         }

@@ -1099,12 +1099,12 @@ namespace TelmeVel.DataModels
                                                select new { g, list = g.ToList() } into a
                                                select new TaxSummary_Internal_Type
                                                {
-                                                   LedgerId = (int)a.g.Key.LedgerId,
+                                                   LedgerId = a.g.Key.LedgerId,
                                                    LedgerName = a.g.Key.LedgerName,
                                                    IsLedger = a.g.Key.IsLedger,
                                                    ValueConverter = (a.g.Key.LedgerName != "LINESCHEMEAMOUNT") ? Convert.ToDecimal(1) : Convert.ToDecimal(-1),
                                                    Amount = Convert.ToDecimal(a.list.Sum(x => x.ComputedAmount)),
-                                                   AccountHeadId = (int)a.g.Key.AccountHeadId
+                                                   AccountHeadId = a.g.Key.AccountHeadId
                                                };
             var Final = new List<TaxSummary_Internal_Type>();
             Final = listTaxConfigurationsSummary.ToList();

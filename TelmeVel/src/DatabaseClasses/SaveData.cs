@@ -85,7 +85,7 @@ namespace TelmeVel.DatabaseClasses
                 HUtil Util = new HUtil();
                 // Only the exception message is logged. The stack trace and any inner exception
                 // are not written.
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 // A bare throw rethrows the same exception with its stack trace. The caller sees
                 // "Transaction Failed" or the transport error, not a wrapper. The error is logged
                 // here first, so a caller that also logs it records it twice.
@@ -114,7 +114,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -146,7 +146,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception Ex)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(Ex.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(Ex.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -172,7 +172,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -198,7 +198,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -224,7 +224,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -253,7 +253,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -279,7 +279,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -305,7 +305,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -330,7 +330,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -355,7 +355,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -383,7 +383,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -408,7 +408,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -433,7 +433,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -460,7 +460,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -487,7 +487,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -511,7 +511,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -537,7 +537,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -562,7 +562,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -599,7 +599,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -633,7 +633,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -662,7 +662,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -690,7 +690,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -718,7 +718,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -754,7 +754,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -789,7 +789,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -822,7 +822,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -856,7 +856,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -889,7 +889,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -923,7 +923,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -958,7 +958,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -994,7 +994,7 @@ namespace TelmeVel.DatabaseClasses
                 HUtil Util = new HUtil();
                 // The log tag here ends in " : Error Msg" instead of ":". A log search on the
                 // usual tag form will miss this method.
-                Util.ErrLogger(Ex.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + " : Error Msg"),false);
+                Util.ErrLogger(Ex.Message.ToString(), MethodBase.GetCurrentMethod().Name + " : Error Msg",false);
                 throw;
             }
             return VoucherId;
@@ -1027,7 +1027,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1062,7 +1062,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1097,7 +1097,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1131,7 +1131,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1165,7 +1165,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1200,7 +1200,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1230,7 +1230,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1258,7 +1258,7 @@ namespace TelmeVel.DatabaseClasses
                 // The tag here is the runtime type's full name, then a colon and the method name,
                 // and the last argument is true. GetType() reports the subclass name if this class
                 // is derived from.
-                Util.ErrLogger(e.Message.ToString(), (string)(GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name),true);
+                Util.ErrLogger(e.Message.ToString(), GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name,true);
                 throw;
             }
         }
@@ -1284,7 +1284,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)(GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name), true);
+                Util.ErrLogger(e.Message.ToString(), GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name, true);
                 throw;
             }
         }
@@ -1310,7 +1310,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)(GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name), true);
+                Util.ErrLogger(e.Message.ToString(), GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name, true);
                 throw;
             }
         }
@@ -1336,7 +1336,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)(GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name), true);
+                Util.ErrLogger(e.Message.ToString(), GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name, true);
                 throw;
             }
         }
@@ -1362,7 +1362,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)(GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name), true);
+                Util.ErrLogger(e.Message.ToString(), GetType().FullName.ToString() + ":" + MethodBase.GetCurrentMethod().Name, true);
                 throw;
             }
         }
@@ -1391,7 +1391,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1418,7 +1418,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -1447,7 +1447,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1479,7 +1479,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1513,7 +1513,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1544,7 +1544,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1571,7 +1571,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1613,7 +1613,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception Ex)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(Ex.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(Ex.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
 
@@ -1643,7 +1643,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1672,7 +1672,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1701,7 +1701,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1728,7 +1728,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1755,7 +1755,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1786,7 +1786,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1811,7 +1811,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1839,7 +1839,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1863,7 +1863,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                 throw;
             }
         }
@@ -1891,7 +1891,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -1918,7 +1918,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -1946,7 +1946,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -1973,7 +1973,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2000,7 +2000,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2027,7 +2027,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2054,7 +2054,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2081,7 +2081,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2108,7 +2108,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2135,7 +2135,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2162,7 +2162,7 @@ namespace TelmeVel.DatabaseClasses
             catch (Exception e)
             {
                 HUtil Util = new HUtil();
-                Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                 throw;
             }
         }
@@ -2190,7 +2190,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2217,7 +2217,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2245,7 +2245,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2273,7 +2273,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2302,7 +2302,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2330,7 +2330,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2361,7 +2361,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2389,7 +2389,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2417,7 +2417,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2442,7 +2442,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2470,7 +2470,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2498,7 +2498,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2525,7 +2525,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2552,7 +2552,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"),false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":",false);
                     throw;
                 }
         }
@@ -2579,7 +2579,7 @@ namespace TelmeVel.DatabaseClasses
                 catch (Exception e)
                 {
                     HUtil Util = new HUtil();
-                    Util.ErrLogger(e.Message.ToString(), (string)((MethodBase.GetCurrentMethod().Name) + ":"), false);
+                    Util.ErrLogger(e.Message.ToString(), MethodBase.GetCurrentMethod().Name + ":", false);
                     throw;
                 }
         }
