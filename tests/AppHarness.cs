@@ -33,7 +33,8 @@ namespace VanSales.Tests
 
         /// <summary>
         /// The device defaults the device is configured with before login (salesman 1, van 1 and
-        /// the seed's series), as J4 leaves them; null leaves the device unconfigured.
+        /// the seed's series), as the device configuration leaves them; null leaves the device
+        /// unconfigured.
         /// </summary>
         public MobileDeviceDefaults Configured { get; set; } = new MobileDeviceDefaults
         {
@@ -86,8 +87,8 @@ namespace VanSales.Tests
 
         /// <summary>
         /// Begins behind the licence: sets what a passed licence leaves (the cloud user id and the
-        /// company list of C6), then chooses the company on LoginPage and logs the ERP user in,
-        /// which opens AppShell's home page.
+        /// company list the cloud returns for the user), then chooses the company on LoginPage and
+        /// logs the ERP user in, which opens AppShell's home page.
         /// </summary>
         public async Task<string> LoginBehindLicence(string User = "ADMIN", string Password = "admin")
         {

@@ -10,13 +10,14 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J13 collection (receipt) entry: CollectionEntryPage, CollectionEntryViewModel, ReceiptVoucher.
+    /// Collection (receipt) entry: CollectionEntryPage, CollectionEntryViewModel, ReceiptVoucher.
     /// </summary>
     public class CollectionEntryTests
     {
         /// <summary>
         /// Opens the receipt page for a customer the way the start pages do (POSBillingStartPage's
-        /// New Receipt): a LedgerInfoSalesVoucher built from the customer's E12 row.
+        /// New Receipt): a LedgerInfoSalesVoucher built from the customer's GetLedgerIdInfoForSales
+        /// row.
         /// </summary>
         private static async Task<string> OpenReceipt(AppHarness h, int CustomerId)
         {

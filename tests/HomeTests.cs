@@ -7,7 +7,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J3 home summary, J4 device configuration, J5 reset.
+    /// The home summary, the device configuration and the reset.
     /// </summary>
     public class HomeTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J14 expense payments: PaymentEntryStartPage, PaymentEntryPage, PaymentEntryViewModel, PaymentVoucher.
+    /// Expense payments: PaymentEntryStartPage, PaymentEntryPage, PaymentEntryViewModel, PaymentVoucher.
     /// </summary>
     public class PaymentTests
     {

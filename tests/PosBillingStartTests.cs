@@ -12,7 +12,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J10 POS billing start: finding the customer, a new customer when none is found, the ledger
+    /// POS billing start: finding the customer, a new customer when none is found, the ledger
     /// statement and the buttons that open the customer's vouchers.
     /// </summary>
     public class PosBillingStartTests
@@ -82,7 +82,7 @@ namespace VanSales.Tests
             Assert.Contains(Route, c => c.Id == 28);
         }
 
-        /// <summary>E46: no statement is kept when the server writes none for the ledger.</summary>
+        /// <summary>No ledger statement is kept when the server writes none for the ledger.</summary>
         [Fact]
         public async Task NoLedgerStatementIsKeptForAnUnknownLedger()
         {

@@ -11,8 +11,8 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J17–J21 the collection, order, outstanding, sales and stock reports; J22 non-billed counters
-    /// and J23 overdue bills. Their data is saved first through the program's voucher models.
+    /// The collection, order, outstanding, sales and stock reports; the non-billed counters and the
+    /// overdue bills. Their data is saved first through the program's voucher models.
     /// </summary>
     public class ReportAndDashboardTests
     {

@@ -11,8 +11,8 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J6 routes and their outlets, J7 a new outlet, J8 an outlet's transactions, J9 outlet
-    /// information and pending orders.
+    /// Routes and their outlets, a new outlet, an outlet's transactions, outlet information and
+    /// pending orders.
     /// </summary>
     public class RoutesAndOutletsTests
     {
@@ -65,7 +65,7 @@ namespace VanSales.Tests
             Assert.Equal(("KAIRALI PROVISIONS", "Door 7/21", "32ABCDE1234F1Z5"), (Saved.LedgerName, Saved.Add1, Saved.TinNo));
         }
 
-        /// <summary>J7: a ledger is posted only with a right that allows adding, and stored only with a name.</summary>
+        /// <summary>A ledger is posted only with a right that allows adding, and stored only with a name.</summary>
         [Theory]
         [InlineData("ADMIN", "admin", "ANIL STORES", true)]
         [InlineData("RAVI", "ravi123", "ANIL STORES", true)]
@@ -82,7 +82,7 @@ namespace VanSales.Tests
             Assert.Equal(Saved ? 3 : 2, Route.Count);
         }
 
-        /// <summary>J7: a GSTIN is looked up only in its pattern, and fills the outlet only when the look-up knows it.</summary>
+        /// <summary>A GSTIN is looked up only in its pattern, and fills the outlet only when the look-up knows it.</summary>
         [Theory]
         [InlineData("33AAACT9876Q1Z1", true, "TIRUPUR WHOLESALE", 24)]
         [InlineData("32ZZZZZ9999Z1Z9", false, "", 23)]
@@ -129,7 +129,7 @@ namespace VanSales.Tests
             Assert.Contains("SREE KRISHNA STORES", h.Screen.Render());
         }
 
-        /// <summary>J8: auto-generate fills the outlet's cart from its latest voucher, and reports false for an outlet with none.</summary>
+        /// <summary>Auto-generate fills the outlet's cart from its latest voucher, and reports false for an outlet with none.</summary>
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

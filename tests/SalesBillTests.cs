@@ -15,7 +15,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J11 sales bill: BillItemSearchPage from the Billing start page, against the server stand-in.
+    /// Sales bill: BillItemSearchPage from the Billing start page, against the server stand-in.
     /// Customers: 9847000021 SREE KRISHNA STORES (21, GST registered), PC1001 NEW INDIA BAKERY (22).
     /// </summary>
     public class SalesBillTests

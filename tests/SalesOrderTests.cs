@@ -13,8 +13,8 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J12 sales order, and order to bill: OrderItemSearchPage from the Billing start page, against
-    /// the server stand-in. Customer PC1001 NEW INDIA BAKERY (22).
+    /// Sales order, and order to bill: OrderItemSearchPage from the Billing start page, against the
+    /// server stand-in. Customer PC1001 NEW INDIA BAKERY (22).
     /// </summary>
     public class SalesOrderTests
     {

@@ -10,8 +10,8 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// Rules of the voucher models that J11 and J12 rest on: a line's values, the checks a save
-    /// makes, and the item schemes put on a line.
+    /// Rules of the voucher models that sales bills and orders rest on: a line's values, the checks
+    /// a save makes, and the item schemes put on a line.
     /// </summary>
     public class SalesVoucherRulesTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J1 start, cloud sign-in, licence, company and user login; J2 the sales enquiry.
+    /// Start, cloud sign-in, licence, company and user login; the sales enquiry.
     /// </summary>
     public class StartAndLoginTests
     {

@@ -8,12 +8,12 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// J15 stock transfer out and J16 stock transfer in: the start pages, the item search pages,
+    /// Stock transfer out and stock transfer in: the start pages, the item search pages,
     /// StockTransferMaster and StockJournalItemsViewModel.
     /// </summary>
     public class StockTransferTests
     {
-        /// <summary>Stock (base units) of an item in a godown as the server now answers it (E19).</summary>
+        /// <summary>Stock (base units) of an item in a godown as the server's item list now answers it.</summary>
         private static async Task<decimal> Stock(int ItemId, int GodownId) =>
             (await (await HorizonMainClass.GetData.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, GodownId)).FirstAsync(i => i.ItemId == ItemId)).StockBalance;
 

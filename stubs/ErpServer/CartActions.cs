@@ -1,7 +1,7 @@
 // Server-side carts of the ERP cloud stand-in: the bill and order carts of a customer (per
 // company DataStore and LedgerId) and the stock-journal cart of a godown pair. Reading them
-// joined with item data and tax components (E25–E29), saving one line, the whole cart or
-// deleting a line (E48–E55), and filling a cart from stored vouchers (E43, E44, I7).
+// joined with item data and tax components, saving one line, the whole cart or deleting a line,
+// and filling a cart from stored vouchers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,18 +13,18 @@ namespace ErpServer
     {
         void RegisterCarts()
         {
-            // E25, E26: bill cart lines with item data; their tax components.
+            // Bill cart lines with item data; their tax components.
             Api("GetSalableItemDETBillCart", r => Json.Rows(CartRows<GetSalableItemDETBillCartType>(r.Erp, r.Erp.BillCarts, r.QI("LedgerId"), 0, r.QI("GodownId"),
                 (row, c) => row.SalesItemCartId = c.CartId)));
             Api("GetItemTaxConfigurationBillCartList", r => Json.Rows(CartTax<GetItemTaxConfigurationBillCartListType>(r.Erp, r.Erp.BillCarts, r.QI("LedgerId"),
                 (row, c) => row.SalesItemCartId = c.CartId)));
-            // E27, E28: the same for the order cart.
+            // The same for the order cart.
             Api("GetSalableItemDETOrderCart", r => Json.Rows(CartRows<GetSalableItemDETOrderCartType>(r.Erp, r.Erp.OrderCarts, r.QI("LedgerId"), r.QI("PListId"), r.QI("GodownId"),
                 (row, c) => row.SalesOrderItemCartId = c.CartId)));
             Api("GetItemTaxConfigurationOrderCartList", r => Json.Rows(CartTax<GetItemTaxConfigurationOrderCartListType>(r.Erp, r.Erp.OrderCarts, r.QI("LedgerId"),
                 (row, c) => row.SalesOrderItemCartId = c.CartId)));
 
-            // E29: the stock-journal cart of a godown pair, stock at the source.
+            // The stock-journal cart of a godown pair, stock at the source.
             Api("GetSalableItemDETStockJournalCart", r =>
             {
                 var e = r.Erp;
@@ -37,7 +37,7 @@ namespace ErpServer
                 }));
             });
 
-            // E48, E51: one line, upserted by ItemId.
+            // One line, upserted by ItemId.
             Api("SaveBillItemToCart", r =>
             {
                 var b = Row.ParseObject(r.Body);
@@ -51,7 +51,7 @@ namespace ErpServer
                 return Json.Str("TRUE");
             });
 
-            // E49, E52: the whole cart of each ledger named in the rows (bill and order columns differ).
+            // The whole cart of each ledger named in the rows (bill and order columns differ).
             Api("SaveBillItemToCartBulk", r =>
             {
                 foreach (var g in r.BodyRows().GroupBy(x => x.I("LedgerId")))
@@ -65,11 +65,11 @@ namespace ErpServer
                 return Json.Raw("TRUE");
             });
 
-            // E50, E53: remove a line by ItemId.
+            // Remove a line by ItemId.
             Api("DeleteItemFromBillCart", r => DeleteLine(r.Erp.BillCarts, r));
             Api("DeleteItemFromSalesOrderCart", r => DeleteLine(r.Erp.OrderCarts, r));
 
-            // E54, E55: the stock-journal cart of a godown pair.
+            // The stock-journal cart of a godown pair.
             Api("SaveStockJournalItemToCartBulk", r =>
             {
                 var e = r.Erp;
@@ -91,7 +91,7 @@ namespace ErpServer
                 return Json.Str("TRUE");
             });
 
-            // E43: bill cart from the customer's latest pending order, else its latest bill.
+            // Bill cart from the customer's latest pending order, else its latest bill.
             Api("LoadBillCartAutoGenerate", r =>
             {
                 var e = r.Erp; int id = r.QI("LedgerId");
@@ -102,7 +102,7 @@ namespace ErpServer
                 Replace(e, e.BillCarts, id, lines);
                 return Json.Str("TRUE");
             });
-            // E44: order cart from the customer's latest order, else its latest bill.
+            // Order cart from the customer's latest order, else its latest bill.
             Api("LoadOrderCartAutoGenerate", r =>
             {
                 var e = r.Erp; int id = r.QI("LedgerId");
@@ -114,7 +114,7 @@ namespace ErpServer
                 return Json.Str("TRUE");
             });
 
-            // I7: the cart of the voucher's customer gets that voucher's lines.
+            // The cart of the voucher's customer gets that voucher's lines.
             Api("LoadBillCartFromPreviousBill", r =>
             {
                 if (!r.Erp.Sales.TryGetValue(r.QI("SalesId"), out var s)) return Json.Str("FALSE");

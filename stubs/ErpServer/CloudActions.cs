@@ -1,7 +1,7 @@
-// Cloud-side actions of the ERP cloud stand-in: cloud sign-in and the company list/info (C2, C6,
-// C7); the licence service's actions (C1, C3, C4, C5), which always refuse; the VAS GSTIN and
-// PIN-code look-ups (V1, V2); lead management (L1, L2, and the stand-in's own inspection call
-// LeadManagement_GetEnquiries); and the GST e-invoice service (G3) that issues an IRN.
+// Cloud-side actions of the ERP cloud stand-in: cloud sign-in and the company list/info; the
+// licence service's actions, which always refuse; the VAS GSTIN and PIN-code look-ups; lead
+// management (and the stand-in's own inspection call LeadManagement_GetEnquiries); and the GST
+// e-invoice service that issues an IRN.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,10 +28,10 @@ namespace ErpServer
             // The same encoder the client compares with, over "YOUR_AUTH_TOKEN-<UserKey>-<password>".
             cloudAuthString = new Scrypt.ScryptEncoder().Encode("YOUR_AUTH_TOKEN-" + cu.UserKey + "-" + cu.Password);
 
-            // C1: client-access licence check. No licence is ever issued, so no row.
+            // Client-access licence check. No licence is ever issued, so no row.
             Cloud("CloudAdmin_GetCloudUserID", r => Json.Dt(new List<IDictionary<string, object>>()));
 
-            // C2: cloud sign-in of the seeded cloud user; unknown user → no rows.
+            // Cloud sign-in of the seeded cloud user; unknown user → no rows.
             Cloud("CloudAdmin_GetUserAthenticity", r =>
             {
                 var rows = new List<IDictionary<string, object>>();
@@ -40,13 +40,13 @@ namespace ErpServer
                 return Json.Dt(rows);
             });
 
-            // C3, C4: licence lists: refused.
+            // Licence lists: refused.
             Cloud("CloudAdmin_GetCloudClientAccessLicenseInfo", r => Results.Text(LicenceRefusal, statusCode: 403));
             Cloud("CloudAdmin_GetCloudDatabaseLicenseInfo", r => Results.Text(LicenceRefusal, statusCode: 403));
-            // C5: activation: refused ("0" = failure).
+            // Activation: refused ("0" = failure).
             Cloud("Activation_CloudClientAccessActivation", r => Json.Str("0"));
 
-            // C6: the companies of a cloud user.
+            // The companies of a cloud user.
             Cloud("GetAppBookListCurrentFinancialYear", r =>
                 Json.Rows(companies.Values.Select(e => e.Co).Where(c => c.CloudUserId == r.QI("CloudUserId")).Select(c => new CompanyList
                 {
@@ -54,24 +54,24 @@ namespace ErpServer
                     Id = c.Id, DbName = c.DbName, FinYrCd = c.FinYrCd.ToString()
                 })));
 
-            // C7: one company's information.
+            // One company's information.
             Cloud("GetAppBookInfo", r =>
                 Json.Rows(companies.Values.Select(e => e.Co).Where(c => c.Id == r.QI("CmpId")).Select(c => Json.Map<CompanyInfo>(c))));
 
-            // V1, V2: GSTIN and PIN-code look-ups from the seeded tables.
+            // GSTIN and PIN-code look-ups from the seeded tables.
             Vas("VASFetch_GSTIN_Info", r => Json.Rows(seed.Gstins.Where(g => string.Equals(g.GSTIN, r.Q("GSTIN").Trim(), StringComparison.OrdinalIgnoreCase))
                 .Select(g => Json.Map<VASFetch_GSTIN_InfoType>(g))));
             Vas("VASFetch_PINCODE_Info", r => Json.Rows(seed.Pincodes.Where(p => p.Pincode == r.Q("Pincode").Trim())
                 .Select(p => Json.Map<VASFetch_PINCODE_InfoType>(p))));
 
-            // L1: state and industry lists of the enquiry form.
+            // State and industry lists of the enquiry form.
             Lead("LeadManagement_GetInv_Name_Id_List", r => Json.Rows(r.Q("ViewName") switch
             {
                 "State" => seed.LeadStates,
                 "Industry" => seed.LeadIndustries,
                 _ => new List<SimpleObJect>()
             }));
-            // L2: store an enquiry; the reply is its number.
+            // Store an enquiry; the reply is its number.
             Lead("LeadManagement_SaveNewEnquiry", r =>
             {
                 var e = r.BodyAs<LeadManagement_NewEnquiry>();
@@ -82,7 +82,7 @@ namespace ErpServer
             // The stand-in's own inspection call: the enquiries stored so far.
             Lead("LeadManagement_GetEnquiries", r => Json.Rows(enquiries));
 
-            // G3: e-invoice registration. The IRN is the lowercase hex SHA-256 of seller GSTIN +
+            // E-invoice registration. The IRN is the lowercase hex SHA-256 of seller GSTIN +
             // document type + document number + year of the document date; the answer is remembered.
             Cloud("GenerateEInvoiceOnline", r =>
             {

@@ -1,8 +1,8 @@
-// Master and look-up actions of the ERP cloud stand-in: name/id lists (E1), ERP user login,
-// company config, rights and special rights (E2–E5), new ledger id and next voucher number (E6,
-// E7), route customers and customer information (E11–E18), item lists, item detail, billing
-// history and tax components (E19–E24), schemes and account heads the voucher models ask for, and
-// saving a new customer ledger (E57). Balances, stock and histories come from the stored vouchers.
+// Master and look-up actions of the ERP cloud stand-in: name/id lists, ERP user login, company
+// config, rights and special rights, new ledger id and next voucher number, route customers and
+// customer information, item lists, item detail, billing history and tax components, schemes and
+// account heads the voucher models ask for, and saving a new customer ledger. Balances, stock and
+// histories come from the stored vouchers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,6 @@ namespace ErpServer
     {
         void RegisterMasters()
         {
-            // E1
             Api("GetInv_Name_Id_List", r =>
             {
                 var e = r.Erp; string v = r.Q("ViewName").Trim();
@@ -40,21 +39,19 @@ namespace ErpServer
                 { Id = x.Id, Name = x.Name, Listname = Json.ListName(x.Name), ListName = Json.ListName(x.Name), Code = x.Code ?? "", Discription = x.Name }));
             });
 
-            // E2: the seeded plain password of the user.
+            // The seeded plain password of the user.
             Api("GetUserAuthenticity", r =>
             {
                 var u = seed.Users.FirstOrDefault(x => x.Id == r.QI("UserId"));
                 return Json.Rows(new[] { new GetUserAuthenticityType { Valid = u != null && u.Password == r.Q("PassWord") } });
             });
 
-            // E3
             Api("GetCompConfig", r => Json.Rows(seed.Config.Select((c, i) => new GetCompConfigType { Id = i + 1, Parameter = c.Key, ParVal = c.Value, Discription = c.Key })));
 
-            // E4
             Api("GetUserSplRights", r => Json.Rows((seed.Users.FirstOrDefault(x => x.Id == r.QI("UserId"))?.SplRights ?? new Dictionary<string, bool>())
                 .Select(s => new GetUserSplRightsType { Parameter = s.Key, ParaVal = s.Value })));
 
-            // E5: no row for an unknown user or screen (the client then refuses).
+            // No row for an unknown user or screen (the client then refuses).
             Api("GetUserRight", r =>
             {
                 var u = seed.Users.FirstOrDefault(x => x.Id == r.QI("UserId"));
@@ -63,13 +60,11 @@ namespace ErpServer
                 return Json.Rows(rows);
             });
 
-            // E6
             Api("GetMast_NewId", r => Json.Rows(new[] { new GetMast_NewIdType { NxtMastId = r.Erp.Ledgers.Max(l => l.Id) + 1 } }));
 
-            // E7: highest stored number of that series, kind and year, plus one.
+            // Highest stored number of that series, kind and year, plus one.
             Api("GetVoucherNo", r => Json.Rows(new[] { new GetVoucherNoType { Vno = r.Erp.NextVno(r.Q("Series"), r.QI("TrnCode"), r.QI("FinYear")), IsManual = false, FormType = "" } }));
 
-            // E11
             Api("MobOnlineGetRouteCustomerList", r =>
             {
                 var e = r.Erp;
@@ -87,7 +82,6 @@ namespace ErpServer
                 }));
             });
 
-            // E12
             Api("GetLedgerIdInfoForSales", r =>
             {
                 var e = r.Erp; var c = e.Ledger(r.QI("Id"));
@@ -107,10 +101,9 @@ namespace ErpServer
                 return Json.Rows(rows);
             });
 
-            // E13: the customer's bills and receipts in date order with the running balance.
+            // The customer's bills and receipts in date order with the running balance.
             Api("TransactionHistory", r => Json.Rows(History(r.Erp, r.QI("LedgerId"), null, null)));
 
-            // E14
             Api("MobOnlineGetCustomerWiseBillSummary", r =>
             {
                 var e = r.Erp; int id = r.QI("LedgerId"); var c = e.Ledger(id);
@@ -128,7 +121,6 @@ namespace ErpServer
                 }));
             });
 
-            // E15
             Api("MobOnlineGetCustomerWiseOrderSummary", r =>
             {
                 var e = r.Erp; int id = r.QI("LedgerId");
@@ -143,7 +135,6 @@ namespace ErpServer
                 }));
             });
 
-            // E16
             Api("MobOnlineGetCustomerWiseReceiptsSummary", r =>
                 Json.Rows(r.Erp.LiveReceipts.Where(x => x.M.LedgerId == r.QI("LedgerId")).OrderByDescending(x => x.M.RecptDate).ThenByDescending(x => x.M.RecieptId)
                     .Select(x => new MobOnlineGetCustomerWiseReceiptsSummaryType
@@ -152,12 +143,11 @@ namespace ErpServer
                         ChequeDate = x.M.IsCash ? "" : Json.Dmy(x.M.ChqDate), RecptDate = x.M.RecptDate, RecieptId = x.M.RecieptId
                     })));
 
-            // E17
             Api("MobOnlineGetCustomerPendingSalesOrder", r =>
                 Json.Rows(r.Erp.PendingOrders(r.QI("LedgerId")).OrderByDescending(o => o.M.BillDate).Select(o => new MobOnlineGetCustomerPendingSalesOrderType
                 { VchNo = o.M.Series + "-" + o.M.Vno, OrderDate = Json.Dmy(o.M.BillDate), GrandTotal = Erp.Money(o.M.GrandTotal), SalesOrderId = o.M.SalesOrderId, BillDate = o.M.BillDate })));
 
-            // E18: by privilege card code or mobile number; points less those redeemed on bills.
+            // By privilege card code or mobile number; points less those redeemed on bills.
             Api("GetCustomerPrivilageInfo", r =>
             {
                 var e = r.Erp; string code = r.Q("PrivilageCardCode").Trim();
@@ -168,7 +158,7 @@ namespace ErpServer
                 }));
             });
 
-            // E19–E21: item lists with the godown's stock and the price list's rate.
+            // Item lists with the godown's stock and the price list's rate.
             Api("MobOnlineGetItemListWithPrice", r => ItemList(r.Erp, seed.Items, PList(r.QI("PListId")), r.QI("GodownId"), null));
             Api("MobOnlineGetCustomerNonBilledItemListWithPrice", r =>
             {
@@ -184,7 +174,7 @@ namespace ErpServer
                 return ItemList(e, lines.Select(x => x.Item), e.Ledger(cust)?.PriceListId ?? 1, r.QI("GodownId"), lines.ToDictionary(x => x.Item.Id, x => x.Max));
             });
 
-            // E22: one item's detail for a bill/order line or a stock-journal line.
+            // One item's detail for a bill/order line or a stock-journal line.
             Api("GetMastDataForViewEdit_SalesItemAdd", r =>
             {
                 var e = r.Erp; var it = e.Item(r.QI("Id"));
@@ -195,7 +185,7 @@ namespace ErpServer
                     : Json.Rows(new[] { Json.Map<GetMastDataForViewEditType_SalesItemAdd>(info) });
             });
 
-            // E23: the customer's bill lines of the item, newest first.
+            // The customer's bill lines of the item, newest first.
             Api("GetItemBillingHistory", r => Json.Rows(BilledLines(r.Erp, r.QI("LedgerId")).Where(x => x.Row.I("ItemId") == r.QI("ItemId"))
                 .OrderByDescending(x => x.Sale.M.BillDate).ThenByDescending(x => x.Sale.M.SalesId).Select(x =>
                 {
@@ -207,7 +197,7 @@ namespace ErpServer
                     };
                 })));
 
-            // E24: "GetItemTaxConfiguration <LedgerId>, <ItemId>, <TaxConfId>,'S'"
+            // "GetItemTaxConfiguration <LedgerId>, <ItemId>, <TaxConfId>,'S'"
             Api("PurchaseWindowTaxConf", r =>
             {
                 var m = Regex.Match(r.Q("Qry"), @"GetItemTaxConfiguration\s+(-?\d+)\s*,\s*(-?\d+)\s*,\s*(-?\d+)", RegexOptions.IgnoreCase);
@@ -230,7 +220,7 @@ namespace ErpServer
             // The seed has no extra account heads on any voucher screen.
             Api("ScreenAccountHeads", r => Json.Rows(new List<ScreenAccountHeadsType>()));
 
-            // E57: create (or update/delete) a customer ledger from the whole LedgersViewModel.
+            // Create (or update/delete) a customer ledger from the whole LedgersViewModel.
             Api("SaveLedgerDetailObj", r =>
             {
                 var e = r.Erp; var b = Row.ParseObject(r.Body);
@@ -266,7 +256,7 @@ namespace ErpServer
         static IEnumerable<(Sale Sale, Row Row)> BilledLines(Erp e, int ledgerId) =>
             e.LiveSales.Where(s => s.M.LedgerId == ledgerId).SelectMany(s => s.Items.Select(row => (s, row)));
 
-        /// <summary>Item list rows (E19–E21); LastSInputUnit and UnitName are sent too, as the client copies them.</summary>
+        /// <summary>Item list rows; LastSInputUnit and UnitName are sent too, as the client copies them.</summary>
         IResult ItemList(Erp e, IEnumerable<Item> items, int priceListId, int godownId, Dictionary<int, decimal> maxQty)
         {
             var arr = new JsonArray();
@@ -287,9 +277,10 @@ namespace ErpServer
         }
 
         /// <summary>
-        /// An item's detail for a customer (E22, and the item half of the cart rows): stock in the
-        /// godown, price-list rate, and the unit and rate of the customer's last bill line of it
-        /// (SelRate is the rate of that unit, DefaultSelRate the base-unit rate).
+        /// An item's detail for a customer (for a bill/order line, and the item half of the cart
+        /// rows): stock in the godown, price-list rate, and the unit and rate of the customer's
+        /// last bill line of it (SelRate is the rate of that unit, DefaultSelRate the base-unit
+        /// rate).
         /// </summary>
         public static Dictionary<string, object> ItemInfo(Erp e, Item it, int priceListId, int ledgerId, int godownId)
         {
@@ -312,7 +303,7 @@ namespace ErpServer
             };
         }
 
-        /// <summary>A customer's opening balance, opening bills, bills and receipts in date order with the running balance (E13, ledger statement).</summary>
+        /// <summary>A customer's opening balance, opening bills, bills and receipts in date order with the running balance (transaction history and ledger statement).</summary>
         public static List<TransactionHistoryType> History(Erp e, int ledgerId, DateTime? from, DateTime? to)
         {
             var l = e.Ledger(ledgerId);

@@ -1,5 +1,5 @@
-// Printouts of the ERP cloud stand-in: a stored voucher (E45: sales bill, receipt, payment, sales
-// order, stock journal), a customer's ledger statement (E46) and a godown stock report (E47), each
+// Printouts of the ERP cloud stand-in: a stored voucher (sales bill, receipt, payment, sales
+// order, stock journal), a customer's ledger statement and a godown stock report, each
 // written as a minimal PDF 1.4 (pages of Helvetica text lines) from the stored data by the small
 // writer below; no PDF library.
 using System;
@@ -16,7 +16,6 @@ namespace ErpServer
     {
         void RegisterPrints()
         {
-            // E45
             Api("PrintManager_GetTransactionPDF", r =>
             {
                 var p = r.BodyAs<GetTransactionPrintPDFType>();
@@ -25,7 +24,6 @@ namespace ErpServer
                 return Json.Pdf(PdfText.Write(Head(r.Erp, p.PrintTitle).Concat(lines)));
             });
 
-            // E46
             Api("PrintLedgerStatement_GetReportPdf", r =>
             {
                 var e = r.Erp; var p = r.BodyAs<PrintLedgerStatementProperties>(); var l = e.Ledger(p.LedgerId);
@@ -42,7 +40,6 @@ namespace ErpServer
                 return Json.Pdf(PdfText.Write(lines));
             });
 
-            // E47
             Api("PrintStockReport_GetReportPdf", r =>
             {
                 var e = r.Erp; var p = r.BodyAs<PrintStockReportProperties>();

@@ -1,8 +1,8 @@
 // Dashboards and reports of the ERP cloud stand-in, all computed from the stored vouchers and
-// the seeded opening data: the salesman's summary, non-billed counters and overdue bills (E8–E10),
-// the collection, order, outstanding and sales reports of a salesman's customers in a date range
-// (E37–E40), stock with pending-order quantity per item of a godown (E41) and an item's godown
-// ledger (E42). A salesman's customers are those on his routes; SalesManId 0 means all.
+// the seeded opening data: the salesman's summary, non-billed counters and overdue bills, the
+// collection, order, outstanding and sales reports of a salesman's customers in a date range,
+// stock with pending-order quantity per item of a godown and an item's godown ledger. A
+// salesman's customers are those on his routes; SalesManId 0 means all.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace ErpServer
     {
         void RegisterReports()
         {
-            // E8: today's and this month's bills, orders and collections, outstanding and overdue, for the salesman's customers.
+            // Today's and this month's bills, orders and collections, outstanding and overdue, for the salesman's customers.
             Api("MobOnlineDashBoardSummaryInfo", r =>
             {
                 var e = r.Erp; var mine = e.CustomersOf(r.QI("SalesManId")).Select(c => c.Id).ToHashSet();
@@ -38,7 +38,7 @@ namespace ErpServer
                 });
             });
 
-            // E9: the salesman's customers with no bill today.
+            // The salesman's customers with no bill today.
             Api("MobOnlineDashBoardNonBilledCounters", r =>
             {
                 var e = r.Erp;
@@ -47,10 +47,10 @@ namespace ErpServer
                     .Select(c => new MobOnlineDashBoardNonBilledCountersType { CustomerInfo = c.Name + (c.Mobile != "" ? " (" + c.Mobile + ")" : ""), RouteName = e.Route(c.RouteId)?.Name ?? "" }));
             });
 
-            // E10: bills with a balance older than the customer's credit days.
+            // Bills with a balance older than the customer's credit days.
             Api("MobOnlineDashBoardOverdueBills", r => Json.Rows(Overdue(r.Erp, r.QI("SalesManId"))));
 
-            // E37: receipts of the salesman's customers in the range.
+            // Receipts of the salesman's customers in the range.
             Api("MobOnlineRptCollection", r =>
             {
                 var (e, mine, from, to) = Range(r);
@@ -58,7 +58,7 @@ namespace ErpServer
                     .OrderBy(x => x.M.RecptDate).ThenBy(x => x.M.RecieptId).Select(x => new MobOnlineRptCollectionType
                     { VoucherNo = x.M.Series + "-" + x.M.Vno, RecDate = Json.Dmy(x.M.RecptDate), LedgerName = mine[x.M.LedgerId].Name, IsCash = x.M.IsCash, RecAmt = Erp.Money(x.M.RecAmt), RouteId = mine[x.M.LedgerId].RouteId }));
             });
-            // E38: orders.
+            // Orders.
             Api("MobOnlineRptOrders", r =>
             {
                 var (e, mine, from, to) = Range(r);
@@ -66,14 +66,14 @@ namespace ErpServer
                     .OrderBy(o => o.M.BillDate).ThenBy(o => o.M.SalesOrderId).Select(o => new MobOnlineRptOrdersType
                     { VoucherNo = o.M.Series + "-" + o.M.Vno, OrderDate = Json.Dmy(o.M.BillDate), LedgerName = mine[o.M.LedgerId].Name, IsCash = o.M.IsCash, GrandTotal = Erp.Money(o.M.GrandTotal), RouteId = mine[o.M.LedgerId].RouteId }));
             });
-            // E39: balances of the salesman's customers as at the end of the range.
+            // Balances of the salesman's customers as at the end of the range.
             Api("MobOnlineRptOutStanding", r =>
             {
                 var (e, mine, from, to) = Range(r);
                 return Json.Rows(mine.Values.Select(c => (c, Bal: e.Balance(c.Id, to))).Where(x => x.Bal != 0).OrderBy(x => x.c.Name).Select(x => new MobOnlineRptOutStandingType
                 { Customer = x.c.Name, OverallCreditLimit = x.c.OverallCreditLimit != 0 ? x.c.OverallCreditLimit : x.c.CreditLimit, Balance = x.Bal, RouteId = x.c.RouteId }));
             });
-            // E40: bills.
+            // Bills.
             Api("MobOnlineRptSales", r =>
             {
                 var (e, mine, from, to) = Range(r);
@@ -82,7 +82,7 @@ namespace ErpServer
                     { VoucherNo = s.M.Series + "-" + s.M.Vno, BillDate = Json.Dmy(s.M.BillDate), LedgerName = mine[s.M.LedgerId].Name, IsCash = s.M.IsCash, GrandTotal = Erp.Money(s.M.GrandTotal), RouteId = mine[s.M.LedgerId].RouteId }));
             });
 
-            // E41: stock of each item in the godown and the quantity of pending orders taken for it.
+            // Stock of each item in the godown and the quantity of pending orders taken for it.
             Api("MobOnlineRptItemStockAndOrders", r =>
             {
                 var e = r.Erp; int g = r.QI("GodownId");
@@ -93,7 +93,7 @@ namespace ErpServer
                 }));
             });
 
-            // E42: opening balance at FromDate, then the movements in the range with the running balance.
+            // Opening balance at FromDate, then the movements in the range with the running balance.
             Api("GetRptItemGodownLedgerStatement", r =>
             {
                 var e = r.Erp; int item = r.QI("ItemId"), g = r.QI("GodownId");

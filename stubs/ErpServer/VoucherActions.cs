@@ -1,8 +1,8 @@
 // Vouchers of the ERP cloud stand-in: saving sales bills, sales orders, receipts, payments and
-// stock journals (I1–I4, E56; SAVE stores under a new id, UPDATE replaces, DELETE removes,
-// CANCEL cancels; every effect on stock, balances and order status is derived from what is
-// stored), reading them back for edit (I5, I6, E30, E31, tax rows), the voucher lists (E34–E36),
-// a customer's receivable bills (E32, E33) and the e-invoice header, lines and update (G1, G2, G4).
+// stock journals (SAVE stores under a new id, UPDATE replaces, DELETE removes, CANCEL cancels;
+// every effect on stock, balances and order status is derived from what is stored), reading them
+// back for edit (tax rows too), the voucher lists, a customer's receivable bills and the e-invoice
+// header, lines and update.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace ErpServer
     {
         void RegisterVouchers()
         {
-            // I1: sales bill. Stock, the customer's bills and balance and the order's billed state follow from the stored bill.
+            // Sales bill. Stock, the customer's bills and balance and the order's billed state follow from the stored bill.
             Api("SaveSales", r =>
             {
                 var e = r.Erp; var b = r.BodyAs<Save_SalesObject>(); var m = b.SalesMaster;
@@ -27,7 +27,7 @@ namespace ErpServer
                 }, s => s.Cancelled = true, s => e.BillCarts.Remove(s.M.LedgerId));
             });
 
-            // I2: sales order, pending for the customer until a bill names it.
+            // Sales order, pending for the customer until a bill names it.
             Api("SaveSalesOrder", r =>
             {
                 var e = r.Erp; var b = r.BodyAs<Save_SalesOrderObject>(); var m = b.SalesOrderMaster;
@@ -38,7 +38,7 @@ namespace ErpServer
                 }, o => o.Cancelled = true, o => e.OrderCarts.Remove(o.M.LedgerId));
             });
 
-            // I3: receipt with its bill allocations (ReferenceId = the bill's id, AdjAmt).
+            // Receipt with its bill allocations (ReferenceId = the bill's id, AdjAmt).
             Api("SaveReciept", r =>
             {
                 var e = r.Erp; var b = r.BodyAs<Save_RecieptObject>(); var m = b.RecieptMaster;
@@ -49,14 +49,14 @@ namespace ErpServer
                 }, x => x.Cancelled = true, x => { });
             });
 
-            // I4: payment (expense), listed for its godown.
+            // Payment (expense), listed for its godown.
             Api("SavePayment", r =>
             {
                 var e = r.Erp; var m = r.BodyAs<SavePayment>();
                 return SaveVoucher(e, e.Payments, m.SaveMode, m.PaymentId, id => { m.PaymentId = id; return new Payment { M = m }; }, x => x.Cancelled = true, x => { });
             });
 
-            // E56: stock journal; stock leaves the source godown and reaches the destination.
+            // Stock journal; stock leaves the source godown and reaches the destination.
             Api("SaveStkJournal", r =>
             {
                 var e = r.Erp; var b = r.BodyAs<Save_StkJournalObject>(); var m = b.StockJournalMaster;
@@ -67,7 +67,7 @@ namespace ErpServer
                 }, j => j.Cancelled = true, j => e.StkCarts.Remove((j.M.SourceGodown, j.M.DestinationGodown)));
             });
 
-            // I5: a stored bill for view/edit.
+            // A stored bill for view/edit.
             Api("GetMastDataForViewEdit_SalesMaster", r =>
             {
                 var e = r.Erp; var rows = new List<GetMastDataForViewEditType_SalesMaster>();
@@ -95,7 +95,7 @@ namespace ErpServer
             Api("GetMastDataForViewEdit_SalesAccChild", r =>
                 Json.Rows(r.Erp.Sales.TryGetValue(r.QI("Id"), out var s) ? s.Acc.Select(x => Json.Map<GetMastDataForViewEditType_SalesAccChild>(x)).ToList() : new List<GetMastDataForViewEditType_SalesAccChild>()));
 
-            // I6: a stored order for view/edit (also read when an order is converted to a bill).
+            // A stored order for view/edit (also read when an order is converted to a bill).
             Api("GetMastDataForViewEdit_SalesOrderMaster", r =>
             {
                 var e = r.Erp; var rows = new List<GetMastDataForViewEditType_SalesOrderMaster>();
@@ -133,7 +133,7 @@ namespace ErpServer
             Api("GetSalesOrderItemTaxConfData", r =>
                 Json.Rows(r.Erp.Orders.TryGetValue(r.QI("SalesOrderId"), out var o) ? TaxRows<GetSalesOrderItemTaxConfDataType>(r.Erp, o.M.LedgerId, o.Items, o.Tax) : new List<GetSalesOrderItemTaxConfDataType>()));
 
-            // E30, E31: a stored stock journal for view/edit.
+            // A stored stock journal for view/edit.
             Api("GetMastDataForViewEdit_StkJournalMaster", r =>
             {
                 var e = r.Erp; var rows = new List<GetMastDataForViewEditType_StkJournalMaster>();
@@ -157,7 +157,7 @@ namespace ErpServer
                 }));
             });
 
-            // E32: the customer's bills still carrying a balance, with the running total.
+            // The customer's bills still carrying a balance, with the running total.
             Api("GetLedgerWiseRecivableRef", r =>
             {
                 decimal run = 0;
@@ -167,11 +167,11 @@ namespace ErpServer
                     return new GetLedgerWiseRecivableRefType { VchNo = b.No, TrnDate = Json.Dmy(b.Date), TrnName = b.Trn == 0 ? "Opening Bill" : "Sales", VchAmount = b.Amount, PendingAmount = b.Balance, Balance = run };
                 }).ToList());
             });
-            // E33: the same bills as allocation rows (ReferenceId = the bill's id).
+            // The same bills as allocation rows (ReferenceId = the bill's id).
             Api("GetCustomerBillWiseRef", r => Json.Rows(r.Erp.Bills(r.QI("LedgerId")).Where(b => b.Balance > 0).Select(b => new GetCustomerBillWiseRefType
             { Series = b.Series, Vno = b.Vno, Finyear = b.FinYear, Trn = b.Trn, ReferenceId = b.RefId, BillDate = b.Date.ToString("yyyy-MM-dd"), balance = b.Balance, AdjAmt = 0, BalAmt = b.Balance, IsAdjusted = false })));
 
-            // E34–E36: payments of a godown; stock transfers into / out of a godown.
+            // Payments of a godown; stock transfers into / out of a godown.
             Api("MobOnlineGetGodownWisePaymentsSummary", r => Json.Rows(r.Erp.LivePayments.Where(p => p.M.GodownId == r.QI("GodownId"))
                 .OrderByDescending(p => p.M.RecptDate).ThenByDescending(p => p.M.PaymentId).Select(p => new MobOnlineGetGodownWisePaymentsSummaryType
                 {
@@ -191,7 +191,7 @@ namespace ErpServer
                     GrandTotal = Erp.Money(j.M.GrandTotal), StkJournalId = j.M.StkJournalId, TransactionDate = j.M.TransactionDate
                 })));
 
-            // G1: e-invoice header of a stored bill (DocId = SalesId).
+            // E-invoice header of a stored bill (DocId = SalesId).
             Api("EInvoiceGetSalesInvoiceHeader", r =>
             {
                 var e = r.Erp; var rows = new List<EInvoiceGetSalesInvoiceHeaderType>();
@@ -211,7 +211,7 @@ namespace ErpServer
                 return Json.Rows(rows);
             });
 
-            // G2: e-invoice lines of a stored bill, worked out by the tax convention (numbers as doubles, Slno as an integer).
+            // E-invoice lines of a stored bill, worked out by the tax convention (numbers as doubles, Slno as an integer).
             Api("EInvoiceGetSalesLineDetail", r =>
             {
                 var e = r.Erp; var rows = new List<IDictionary<string, object>>();
@@ -233,7 +233,7 @@ namespace ErpServer
                 return Json.Dt(rows);
             });
 
-            // G4: the IRN and acknowledgement kept on the bill.
+            // The IRN and acknowledgement kept on the bill.
             Api("UpdateEInvoiceInfoSalesInvoice", r =>
             {
                 var u = r.BodyAs<UpdateEInvoiceInfoSalesInvoice>();
