@@ -14,7 +14,7 @@ namespace TorroVan.Views
         public HomeScreenPage()
         {
             InitializeComponent();
-            SummaryListView.ItemTemplate = new DataTemplate(new cq().LoadDataTemplate);
+            SummaryListView.ItemTemplate = new DataTemplate(new SummaryRowTemplate().LoadDataTemplate);
             BindingContext = _viewModel = new HomeScreenViewModel();
         }
 

@@ -4,7 +4,7 @@ namespace TorroVan.Views {
     
     
     public partial class HomeScreenPage : global::Xamarin.Forms.ContentPage {
-        private sealed partial class cq {
+        private sealed partial class SummaryRowTemplate {
             internal object LoadDataTemplate() {
                 var root = new global::Xamarin.Forms.Grid {
                     RowSpacing = 0,

@@ -171,7 +171,7 @@ namespace TorroVan.Views
             {
                 StyleId = "ReportListView",
                 SelectionMode = SelectionMode.Single,
-                ItemTemplate = new DataTemplate(new gy().LoadDataTemplate)
+                ItemTemplate = new DataTemplate(new SalesRowTemplate().LoadDataTemplate)
             };
             ReportListView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("ReportData", BindingMode.OneWay));
             reportRefreshView.Content = ReportListView;

@@ -7,7 +7,7 @@ namespace TorroVan.Views {
     /// RptSalesPage
     /// </summary>
     public partial class RptSalesPage : global::Xamarin.Forms.ContentPage {
-        private sealed partial class gy {
+        private sealed partial class SalesRowTemplate {
             internal object[] parentValues;
             internal object LoadDataTemplate() {
                 var swipeView = new global::Xamarin.Forms.SwipeView();
