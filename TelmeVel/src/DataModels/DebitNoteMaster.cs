@@ -1547,11 +1547,11 @@ namespace TelmeVel.DataModels
             // The headers are reset before each call so the request carries the current company
             // database and user.
             TelmeVel.GeneralClasses.WebApiHandler.ResetHeadersWebApiHandler(CompanyInfo.DBname, SftInfo, UserInfo, false, "");
-            string dummydevvegNo = await TelmeVel.GeneralClasses.WebApiHandler.SaveDataService(dat, "SaveDebitNote", "SaveData", false).ConfigureAwait(false);
+            string Reply = await TelmeVel.GeneralClasses.WebApiHandler.SaveDataService(dat, "SaveDebitNote", "SaveData", false).ConfigureAwait(false);
             // The service returns the new id as a quoted string. The quotes are blanked and
             // trimmed before parsing, and "0" means the server rejected the save.
-            dummydevvegNo = dummydevvegNo.Replace('"', ' ').Trim();
-            int Status = dummydevvegNo == "0" ? throw new Exception("Transaction Failed") : Convert.ToInt32(dummydevvegNo);
+            Reply = Reply.Replace('"', ' ').Trim();
+            int Status = Reply == "0" ? throw new Exception("Transaction Failed") : Convert.ToInt32(Reply);
             return Status;
         }
         public async Task SetVoucherNo()
@@ -1566,11 +1566,11 @@ namespace TelmeVel.DataModels
                     GetData.GetVoucherNo(Series, 4, FinYear),
                 };
             await Task.WhenAll(tasks.ToArray()).ConfigureAwait(false);
-            var dummyplaceholder = ((Task<IAsyncEnumerable<GetVoucherNoType>>)tasks[0]).Result;
-            if (dummyplaceholder != null)
+            var VoucherNos = ((Task<IAsyncEnumerable<GetVoucherNoType>>)tasks[0]).Result;
+            if (VoucherNos != null)
             {
                 // When several rows are returned, the last one sets Vno and IsManual.
-                await foreach (var dat in dummyplaceholder)
+                await foreach (var dat in VoucherNos)
                 {
                     Vno = dat.Vno;
                     IsManual = dat.IsManual;

@@ -166,19 +166,19 @@ namespace TorroVan.ViewModels
             bool _Handled = false;
             // Both totals are rounded to 2 decimals so that floating-point residue does not leave
             // a tiny unallocated amount.
-            double TotAlannAmt = Math.Round(ReceiptDat.RefVoucherList.Sum(Pi => Pi.AdjAmt), 2);
+            double TotalAllocated = Math.Round(ReceiptDat.RefVoucherList.Sum(Pi => Pi.AdjAmt), 2);
             // Worked example: a receipt of 1000 with 600 already allocated leaves 400. A bill with
             // a balance of 250 gets 250, and a bill with a balance of 700 gets 400. If the
             // selected bill already holds an amount, that amount is counted in the total, so its
             // share shrinks.
-            double BilAmt = Math.Round(ReceiptDat.RecAmt - TotAlannAmt, 2);
-            if (__SelectedBillInfo.BalAmt <= BilAmt)
+            double Unallocated = Math.Round(ReceiptDat.RecAmt - TotalAllocated, 2);
+            if (__SelectedBillInfo.BalAmt <= Unallocated)
             {
                 __SelectedBillInfo.AdjAmt = __SelectedBillInfo.BalAmt;
             }
             else
             {
-                __SelectedBillInfo.AdjAmt = BilAmt;
+                __SelectedBillInfo.AdjAmt = Unallocated;
             }
 
             // Always returns false. The caller gets the result only through the bill's AdjAmt.
@@ -193,10 +193,10 @@ namespace TorroVan.ViewModels
         {
             bool _Handled = false;
 
-            double TotAlannAmt = Math.Round(ReceiptDat.RefVoucherList.Sum(Pi => Pi.AdjAmt), 2);
+            double TotalAllocated = Math.Round(ReceiptDat.RefVoucherList.Sum(Pi => Pi.AdjAmt), 2);
             // This is an exact double comparison. Only the allocated total is rounded here, so a
             // RecAmt with more than 2 decimals never matches.
-            if (ReceiptDat.RecAmt == TotAlannAmt)
+            if (ReceiptDat.RecAmt == TotalAllocated)
             {
                 _Handled = true;
 

@@ -997,11 +997,10 @@ namespace TorroVan.ViewModels
         private ObservableCollection<SalesItemTaxConfiguration> TaxConfObjectConverter(IAsyncEnumerable<PurchaseWindowTaxConfType> TaxConf, int _ItemId, int _ItemSlno)
         {
 
-            var TaxConfLibree = new List<SalesItemTaxConfiguration>();
-            var TaxConfLibreeNew = new ObservableCollection<SalesItemTaxConfiguration>();
+            var TaxConfs = new ObservableCollection<SalesItemTaxConfiguration>();
 
 
-            TaxConfLibreeNew = new ObservableCollection<SalesItemTaxConfiguration>(TaxConf.ToEnumerable().Select(b => new SalesItemTaxConfiguration(_ItemId, _ItemSlno)
+            TaxConfs = new ObservableCollection<SalesItemTaxConfiguration>(TaxConf.ToEnumerable().Select(b => new SalesItemTaxConfiguration(_ItemId, _ItemSlno)
             {
                 TaxComponentSlNo = b.TaxComponentSlNo,
                 ItemId = b.ItemId,
@@ -1021,13 +1020,12 @@ namespace TorroVan.ViewModels
                 LedgerId = b.LedgerId,
                 AccountHeadId = b.AccountHeadId
             }).ToList());
-            return TaxConfLibreeNew;
+            return TaxConfs;
         }
         private ObservableCollection<SalesItemTaxConfiguration> GetItemTaxCOnf(IAsyncEnumerable<GetItemTaxConfigurationOrderCartListType> TaxConfData, int _ItemId, int _SalesOrderItemCartId)
         {
-            var TaxConfLibreeNew = new ObservableCollection<SalesItemTaxConfiguration>();
-            var TaxConfLibree = new List<SalesItemTaxConfiguration>();
-            TaxConfLibreeNew = new ObservableCollection<SalesItemTaxConfiguration>(TaxConfData.ToEnumerable()
+            var TaxConfs = new ObservableCollection<SalesItemTaxConfiguration>();
+            TaxConfs = new ObservableCollection<SalesItemTaxConfiguration>(TaxConfData.ToEnumerable()
                 .Where(b => b.ItemId == _ItemId && b.SalesOrderItemCartId == _SalesOrderItemCartId)
                 .Select(b => new SalesItemTaxConfiguration()
                 {
@@ -1049,7 +1047,7 @@ namespace TorroVan.ViewModels
                     LedgerId = b.LedgerId,
                     AccountHeadId = b.AccountHeadId
                 }).ToList());
-            return TaxConfLibreeNew;
+            return TaxConfs;
         }
         /// <summary>
         /// The cart lines and their tax rows are fetched in parallel. The casts depend on the list

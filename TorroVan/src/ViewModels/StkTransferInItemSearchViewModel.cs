@@ -578,8 +578,8 @@ namespace TorroVan.ViewModels
 
                     if (NonBilledItems == false)
                     {
-                        var Xdat = await GetData.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, SourceGodownId).ConfigureAwait(false);
-                        _Dat = ApplyFilters_Formatting(Xdat);
+                        var Items = await GetData.MobOnlineGetItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, SourceGodownId).ConfigureAwait(false);
+                        _Dat = ApplyFilters_Formatting(Items);
                         var Ret = await LoadCollection(_Dat).ConfigureAwait(false);
                         ItemList = Ret;
                         var _TempList = await _Dat.ToListAsync().ConfigureAwait(false);
@@ -587,8 +587,8 @@ namespace TorroVan.ViewModels
                     }
                     else
                     {
-                        var Xdat = await GetData.MobOnlineGetCustomerNonBilledItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 24, SourceGodownId).ConfigureAwait(false);
-                        _Dat = ApplyFilters_Formatting(Xdat);
+                        var Items = await GetData.MobOnlineGetCustomerNonBilledItemListWithPrice<MobOnlineGetItemListWithPriceType>(1, 24, SourceGodownId).ConfigureAwait(false);
+                        _Dat = ApplyFilters_Formatting(Items);
                         var Ret = await LoadCollection(_Dat).ConfigureAwait(false);
                         ItemList = Ret;
                         var _TempList = await _Dat.ToListAsync().ConfigureAwait(false);
