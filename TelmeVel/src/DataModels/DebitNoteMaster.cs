@@ -1096,8 +1096,7 @@ namespace TelmeVel.DataModels
         }
         private ObservableCollection<string> LoadUnitList(string UnitList)
         {
-            ObservableCollection<string> L = new(UnitList.Split(',').ToList());
-            return L;
+            return new(UnitList.Split(',').ToList());
         }
         private ObservableCollection<DebitNoteItemTaxConfiguration> LoadTaxConfData(IAsyncEnumerable<GetDebitNoteItemTaxConfDataType> TaxConfData, int ItemId, int ItemSlno)
         {
@@ -1124,8 +1123,7 @@ namespace TelmeVel.DataModels
                 LedgerId = b.LedgerId,
                 AccountHeadId = b.AccountHeadId
             }).ToList();
-            ObservableCollection<DebitNoteItemTaxConfiguration> Q = new(p);
-            return Q;
+            return new(p);
         }
         private List<ScreenAccountHeadsType> ScreenAccountHeadsConverter(IAsyncEnumerable<GetMastDataForViewEditType_DebitNoteAccChild> _Dat)
         {
@@ -1551,8 +1549,7 @@ namespace TelmeVel.DataModels
             // The service returns the new id as a quoted string. The quotes are blanked and
             // trimmed before parsing, and "0" means the server rejected the save.
             Reply = Reply.Replace('"', ' ').Trim();
-            int Status = Reply == "0" ? throw new Exception("Transaction Failed") : Convert.ToInt32(Reply);
-            return Status;
+            return Reply == "0" ? throw new Exception("Transaction Failed") : Convert.ToInt32(Reply);
         }
         public async Task SetVoucherNo()
         {
@@ -1711,8 +1708,7 @@ namespace TelmeVel.DataModels
         public async Task<string> EInvoiceGeneration(int DebitNoteId)
         {
             GSTNApiServices GSTNApiServices = new GSTNApiServices();
-            var status = await GSTNApiServices.GenerateEInvoiceDebitNote(DebitNoteId);
-            return status;
+            return await GSTNApiServices.GenerateEInvoiceDebitNote(DebitNoteId);
         }
         #endregion Public Methods
 

@@ -35,8 +35,7 @@ namespace TelmeVel.GeneralClasses
             {
                 // The value is appended to the query unencoded, so characters such as & or # in it
                 // would change the URL; a null argument throws before any request.
-                List<VASFetch_GSTIN_InfoType> _DT = await VASApiHandler.FetchService<List<VASFetch_GSTIN_InfoType>>("VASFetch_GSTIN_Info", "GSTIN=" + GSTIN.ToString(), "FetchData");
-                return _DT;
+                return await VASApiHandler.FetchService<List<VASFetch_GSTIN_InfoType>>("VASFetch_GSTIN_Info", "GSTIN=" + GSTIN.ToString(), "FetchData");
             }
             catch (Exception)
             {
@@ -48,8 +47,7 @@ namespace TelmeVel.GeneralClasses
         {
             try
             {
-                List<VASFetch_EAN_InfoType> _DT = await VASApiHandler.FetchService<List<VASFetch_EAN_InfoType>>("VASFetch_EAN_Info", "EANCode=" + EANCode.ToString(), "FetchData");
-                return _DT;
+                return await VASApiHandler.FetchService<List<VASFetch_EAN_InfoType>>("VASFetch_EAN_Info", "EANCode=" + EANCode.ToString(), "FetchData");
             }
             catch (Exception)
             {
@@ -61,8 +59,7 @@ namespace TelmeVel.GeneralClasses
         {
             try
             {
-                List<VASFetch_PINCODE_InfoType> _DT = await VASApiHandler.FetchService<List<VASFetch_PINCODE_InfoType>>("VASFetch_PINCODE_Info", "Pincode=" + Pincode.ToString(), "FetchData");
-                return _DT;
+                return await VASApiHandler.FetchService<List<VASFetch_PINCODE_InfoType>>("VASFetch_PINCODE_Info", "Pincode=" + Pincode.ToString(), "FetchData");
             }
             catch (Exception)
             {

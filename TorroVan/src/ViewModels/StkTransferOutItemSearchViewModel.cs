@@ -846,8 +846,7 @@ namespace TorroVan.ViewModels
 		}
 		private ObservableCollection<string> LoadUnitList(string UnitList)
 		{
-			var RetStr = new ObservableCollection<string>(UnitList.Split(',').ToList());
-			return RetStr;
+			return new ObservableCollection<string>(UnitList.Split(',').ToList());
 		}
 		/// <summary>
 		/// An unknown id yields an empty object rather than null.
