@@ -146,9 +146,7 @@ namespace TorroVan.ViewModels
 
         IAsyncEnumerable<MobOnlineRptCollectionType> ApplyFilters_Formatting(IAsyncEnumerable<MobOnlineRptCollectionType> _Dat)
         {
-            var _ret = _Dat;
-            _ret = Apply_Filter(_ret);
-            return _ret;
+            return Apply_Filter(_Dat);
         }
 
         IAsyncEnumerable<MobOnlineRptCollectionType> Apply_Filter(IAsyncEnumerable<MobOnlineRptCollectionType> _Dat)

@@ -155,9 +155,7 @@ namespace TorroVan.ViewModels
 
         IAsyncEnumerable<MobOnlineRptOrdersType> ApplyFilters_Formatting(IAsyncEnumerable<MobOnlineRptOrdersType> _Dat)
         {
-            var _ret = _Dat;
-            _ret = Apply_Filter(_ret);
-            return _ret;
+            return Apply_Filter(_Dat);
         }
 
         IAsyncEnumerable<MobOnlineRptOrdersType> Apply_Filter(IAsyncEnumerable<MobOnlineRptOrdersType> _Dat)

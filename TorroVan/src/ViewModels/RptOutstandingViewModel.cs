@@ -167,9 +167,7 @@ namespace TorroVan.ViewModels
 
         IAsyncEnumerable<MobOnlineRptOutStandingType> ApplyFilters_Formatting(IAsyncEnumerable<MobOnlineRptOutStandingType> _Dat)
         {
-            var _ret = _Dat;
-            _ret = Apply_Filter(_ret);
-            return _ret;
+            return Apply_Filter(_Dat);
         }
 
         IAsyncEnumerable<MobOnlineRptOutStandingType> Apply_Filter(IAsyncEnumerable<MobOnlineRptOutStandingType> _Dat)
