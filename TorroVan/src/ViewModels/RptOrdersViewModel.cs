@@ -148,8 +148,7 @@ namespace TorroVan.ViewModels
         {
             // Order matters: fetch, then filter, then materialise, and only then refresh the total
             // from the new rows.
-            var _data = await ExecuteLoadReportData().ConfigureAwait(false);
-            ReportData = _data == null ? new ObservableCollection<MobOnlineRptOrdersType>() : await LoadCollection(ApplyFilters_Formatting(_data)).ConfigureAwait(false);
+            ReportData = await LoadCollection(ApplyFilters_Formatting(await ExecuteLoadReportData().ConfigureAwait(false))).ConfigureAwait(false);
             OnPropertyChanged("ReportTotal");
         }
 
@@ -162,7 +161,7 @@ namespace TorroVan.ViewModels
         {
             var _ret = (IAsyncEnumerable<MobOnlineRptOrdersType>)null;
 
-            if (EnableCategoryFilter)
+            if (EnableCategoryFilter && _Dat != null)
             {
                 List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> UnselectedCategories = new List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
                 // The unselected routes are captured when the query is built; the row filter

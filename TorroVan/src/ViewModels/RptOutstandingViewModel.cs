@@ -135,8 +135,7 @@ namespace TorroVan.ViewModels
         {
             // Order matters: fetch, then filter, then materialise, and only then refresh the total
             // from the new rows.
-            var _Dat = await ExecuteLoadReportData().ConfigureAwait(false);
-            ReportData = _Dat == null ? new ObservableCollection<MobOnlineRptOutStandingType>() : await LoadCollection(ApplyFilters_Formatting(_Dat)).ConfigureAwait(false);
+            ReportData = await LoadCollection(ApplyFilters_Formatting(await ExecuteLoadReportData().ConfigureAwait(false))).ConfigureAwait(false);
             OnPropertyChanged("ReportTotal");
         }
 
@@ -174,7 +173,7 @@ namespace TorroVan.ViewModels
         {
             var _ret = (IAsyncEnumerable<MobOnlineRptOutStandingType>)null;
 
-            if (EnableCategoryFilter)
+            if (EnableCategoryFilter && _Dat != null)
             {
                 List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> UnselectedCategories = new List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
                 // The unselected routes are captured when the query is built; the row filter

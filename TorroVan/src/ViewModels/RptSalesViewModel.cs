@@ -64,8 +64,7 @@ namespace TorroVan.ViewModels
         private async Task LoadReportData()
         {
             var _Dat = await ExecuteLoadReportData().ConfigureAwait(false);
-            // If the fetch failed, _Dat is null and an empty report is shown.
-            if (_Dat == null) { ReportData = new ObservableCollection<MobOnlineRptSalesType>(); OnPropertyChanged("ReportTotal"); return; }
+            // If the fetch failed, _Dat is null; the filter passes it on and the report is empty.
             ReportData = await this.LoadCollection(ApplyFilters_Formatting(_Dat)).ConfigureAwait(false);
             // ReportTotal is computed on read and has no backing field, so it must be raised by
             // hand after ReportData is replaced.
@@ -83,7 +82,7 @@ namespace TorroVan.ViewModels
         private IAsyncEnumerable<MobOnlineRptSalesType> Apply_Filter(IAsyncEnumerable<MobOnlineRptSalesType> _Dat)
         {
             IAsyncEnumerable<MobOnlineRptSalesType> Dat = null;
-            if (EnableCategoryFilter)
+            if (EnableCategoryFilter && _Dat != null)
             {
                 List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension> UnselectedCategories = new List<GetInv_Name_Id_ListType_WithSelectionFlag_Extension>();
                 UnselectedCategories = FilterList.Where(x => x.IsSelected == false).ToList();
