@@ -49,6 +49,9 @@ namespace VanSales.Tests
             Assert.Equal("VANDEMO", HorizonMainClass.CompanyInfo.DBname);
             Assert.Equal("2026", HorizonMainClass.CompanyInfo.FinYrCd);
             await h.Do("answer Ok");
+            await h.Do("type PasswordEntry admin&1");     // a delimiter in the password stays in it
+            Assert.Contains("Login Failed", await h.Do("tap Login"));
+            await h.Do("answer Ok");
 
             await h.Do("type PasswordEntry admin");
             await h.Do("tap Login");

@@ -185,7 +185,7 @@ namespace TelmeVel.DatabaseClasses
             try
             {
                 if (SftInfo.RemoteLogin != "FALSE")
-                    Rset = await WebApiHandler.FetchService<IAsyncEnumerable<GetUserAuthenticityType>>("GetUserAuthenticity", "UserId=" + UserId.ToString() + "&PassWord=" + PassWord.ToString(), "FetchData",false).ConfigureAwait(false);
+                    Rset = await WebApiHandler.FetchService<IAsyncEnumerable<GetUserAuthenticityType>>("GetUserAuthenticity", "UserId=" + UserId.ToString() + "&PassWord=" + Uri.EscapeDataString(PassWord), "FetchData",false).ConfigureAwait(false);
                 
                 if (Rset != null)
                 await foreach (GetUserAuthenticityType R in Rset)
