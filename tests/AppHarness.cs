@@ -85,6 +85,10 @@ namespace VanSales.Tests
 
         public T OnUi<T>(Func<T> Read) => ConsolePlatform.Invoke(Read);
 
+        /// <summary>The customer's e-mail on the ledger details the bill or order page on top was opened with.</summary>
+        public string OpenedCustomerEmail() => OnUi(() => Screen.CurrentPage.BindingContext is BillItemSearchViewModel Bill
+            ? Bill.SalesBillData.LedgerInfo.CustomerEmail : ((OrderItemSearchViewModel)Screen.CurrentPage.BindingContext).SalesOrderData.LedgerInfo.CustomerEmail);
+
         /// <summary>
         /// Begins behind the licence: sets what a passed licence leaves (the cloud user id and the
         /// company list the cloud returns for the user), then chooses the company on LoginPage and

@@ -42,6 +42,8 @@ namespace VanSales.Tests
             {
                 await h.Do("tap " + Button);
                 Assert.Equal((Page, 25), Opened(h));
+                if (Button == "New Bill")
+                    Assert.Equal("", h.OpenedCustomerEmail());      // the outlet has no e-mail
                 await h.Do("back");
             }
 

@@ -126,6 +126,7 @@ namespace VanSales.Tests
             await h.Do("tap Bill Summary");
             await h.Do("tap New Bill");
             Assert.Equal(("BillItemSearchPage", 21), Opened(h));
+            Assert.Equal("sreekrishna@example.in", h.OpenedCustomerEmail());
             Assert.Contains("SREE KRISHNA STORES", h.Screen.Render());
         }
 
@@ -166,6 +167,8 @@ namespace VanSales.Tests
             {
                 await h.Do("tap " + Button);
                 Assert.Equal((Page, 21), Opened(h));
+                if (Button == "New Order")
+                    Assert.Equal("sreekrishna@example.in", h.OpenedCustomerEmail());
                 await h.Do("back");
             }
 

@@ -65,9 +65,9 @@ namespace TorroVan.ViewModels
             PendingBillCount = CustomerData.PendingBillCount,
             PendingBillDayCount = CustomerData.PendingBillDayCount,
             BillAmt = Convert.ToDouble(CustomerData.BalAmt),
-            SalesBillSeries = CustomerData.LedgerName,
-            PurchaseBillSeries = CustomerData.LedgerName,
-            CustomerEmail = CustomerData.LedgerName
+            SalesBillSeries = CustomerData.SalesBillSeries,
+            PurchaseBillSeries = CustomerData.PurchaseBillSeries,
+            CustomerEmail = CustomerData.EmailId
         };
         private async Task LoadCustomerData()
         {

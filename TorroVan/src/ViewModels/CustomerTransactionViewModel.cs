@@ -159,9 +159,9 @@ namespace TorroVan.ViewModels
                 PendingBillDayCount = CustomerData.PendingBillDayCount,
                 BillAmt = Convert.ToDouble(CustomerData.BalAmt),
 
-                SalesBillSeries = CustomerData.LedgerName,
-                PurchaseBillSeries = CustomerData.LedgerName,
-                CustomerEmail = CustomerData.LedgerName,
+                SalesBillSeries = CustomerData.SalesBillSeries,
+                PurchaseBillSeries = CustomerData.PurchaseBillSeries,
+                CustomerEmail = CustomerData.EmailId,
                 IsGSTRegistered = CustomerData.IsGSTRegistered
             };
             return Ret;

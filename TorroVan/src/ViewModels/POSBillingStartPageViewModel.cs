@@ -367,7 +367,7 @@ namespace TorroVan.ViewModels
         public LedgerInfoSalesVoucher GetLedgerInfo()
         {
             // A price list id of 0 is sent as 1, so a ledger always carries a price list. BillAmt
-            // takes the balance, and both bill series and CustomerEmail take the ledger name.
+            // takes the balance.
             return new LedgerInfoSalesVoucher()
             {
                 LedgerId = CustomerId,
@@ -385,9 +385,9 @@ namespace TorroVan.ViewModels
                 PendingBillCount = CustomerData.PendingBillCount,
                 PendingBillDayCount = CustomerData.PendingBillDayCount,
                 BillAmt = Convert.ToDouble(CustomerData.BalAmt),
-                SalesBillSeries = CustomerData.LedgerName,
-                PurchaseBillSeries = CustomerData.LedgerName,
-                CustomerEmail = CustomerData.LedgerName,
+                SalesBillSeries = CustomerData.SalesBillSeries,
+                PurchaseBillSeries = CustomerData.PurchaseBillSeries,
+                CustomerEmail = CustomerData.EmailId,
                 IsGSTRegistered = CustomerData.IsGSTRegistered
             };
         }
