@@ -163,6 +163,11 @@ namespace VanSales.Tests
             Assert.Contains("SREE KRISHNA STORES", Info);
             Assert.Contains("list #TransactionHistoryListView: 3 rows", Info);
             Assert.Contains(Today + " | Sales | 450 | 0 | 17150", Info);
+            var Recent = h.OnUi(() => (CustomerInformationViewModel)h.Screen.CurrentPage.BindingContext);
+            await Recent.LoadTransactionHistoryofCustomer();
+            Assert.Equal(new[] { "SB-1" }, Recent.CustomerRecentBillingHistory.Select(b => b.BillNo));
+            Assert.Equal(new[] { "SO-2", "SO-1" }, Recent.CustomerRecentOrderHistory.Select(o => o.VchNo));
+            Assert.Empty(Recent.CustomerRecentCollectionHistory);
             foreach (var (Button, Page) in new[] { ("New Order", "OrderItemSearchPage"), ("Receipt", "CollectionEntryPage") })
             {
                 await h.Do("tap " + Button);

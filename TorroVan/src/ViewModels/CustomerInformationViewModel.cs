@@ -159,9 +159,7 @@ namespace TorroVan.ViewModels
             IsBusy = true;
             try
             {
-                // The same TransactionHistory call is used for all three summaries, changing only
-                // the row type, so the shape of the result decides which type it is read as.
-                Ret = await GetData.TransactionHistory<CyveZo.MobOnlineGetCustomerWiseBillSummaryType>(CustomerId).ConfigureAwait(false);
+                Ret = await GetData.MobOnlineGetCustomerWiseBillSummary<CyveZo.MobOnlineGetCustomerWiseBillSummaryType>(CustomerId).ConfigureAwait(false);
             }
             catch (Exception _Ex)
             {
@@ -181,7 +179,7 @@ namespace TorroVan.ViewModels
             IsBusy = true;
             try
             {
-                Ret = await GetData.TransactionHistory<CyveZo.MobOnlineGetCustomerWiseOrderSummaryType>(CustomerId).ConfigureAwait(false);
+                Ret = await GetData.MobOnlineGetCustomerWiseOrderSummary<CyveZo.MobOnlineGetCustomerWiseOrderSummaryType>(CustomerId).ConfigureAwait(false);
             }
             catch (Exception _Ex)
             {
@@ -201,7 +199,7 @@ namespace TorroVan.ViewModels
             IsBusy = true;
             try
             {
-                Ret = await GetData.TransactionHistory<CyveZo.MobOnlineGetCustomerWiseReceiptsSummaryType>(CustomerId).ConfigureAwait(false);
+                Ret = await GetData.MobOnlineGetCustomerWiseReceiptsSummary<CyveZo.MobOnlineGetCustomerWiseReceiptsSummaryType>(CustomerId).ConfigureAwait(false);
             }
             catch (Exception _Ex)
             {
