@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using CyveZo;
 using TelmeVel.GeneralClasses;
 using Xunit;
@@ -7,8 +8,8 @@ using Xunit;
 namespace VanSales.Tests
 {
     /// <summary>
-    /// Rules of TelmeVel that every job rests on: the DataTable-in-a-string replies, and the device check
-    /// of the cloud licence file.
+    /// Rules of TelmeVel: the DataTable-in-a-string replies that every job rests on, the SMS settings
+    /// file, and the device check of the cloud licence file.
     /// </summary>
     public class TelmeVelRulesTests
     {
@@ -32,6 +33,19 @@ namespace VanSales.Tests
         public void EmptyJsonTableGivesNoRows()
         {
             Assert.Equal(0, new HUtil().JSONToDataTableWithJSONNet("[]").Rows.Count);
+        }
+
+        [Fact]
+        public void SmsGreetingsKeepTheirOwnLinesBesideTheMonthLines()
+        {
+            string Dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Dir);
+            File.WriteAllLines(Dir + "SMSSettings.Config", new[] { "GreetingsBirthday=Happy birthday", "GreetingsBirthdayMonth=Birthday month offer",
+                "GreetingsAnniversary=Happy anniversary", "GreetingsAnniversaryMonth=Anniversary month offer" });
+            var Conf = new HUtil().ReadSMSSettingsConf(Dir);
+            Directory.Delete(Dir, true);
+            Assert.Equal(("Happy birthday", "Birthday month offer"), (Conf.GreetingsBirthday, Conf.GreetingsBirthdayMonth));
+            Assert.Equal(("Happy anniversary", "Anniversary month offer"), (Conf.GreetingsAnniversary, Conf.GreetingsAnniversaryMonth));
         }
 
         [Theory]

@@ -960,7 +960,7 @@ namespace TelmeVel.GeneralClasses
                                     }
                                 }
                             }
-                            if ((s.IndexOf("GreetingsBirthday".ToUpper()) != -1))
+                            if ((s.IndexOf("GreetingsBirthday".ToUpper()) != -1) && (s.IndexOf("GreetingsBirthdayMonth".ToUpper()) == -1))
                             {
                                 for (int i = 0; i <= s.Length; i++)
                                 {
@@ -982,7 +982,7 @@ namespace TelmeVel.GeneralClasses
                                     }
                                 }
                             }
-                            if ((s.IndexOf("GreetingsAnniversary".ToUpper()) != -1))
+                            if ((s.IndexOf("GreetingsAnniversary".ToUpper()) != -1) && (s.IndexOf("GreetingsAnniversaryMonth".ToUpper()) == -1))
                             {
                                 for (int i = 0; i <= s.Length; i++)
                                 {
